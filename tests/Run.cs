@@ -7,10 +7,11 @@ using System.IO;
 static class Run
 {
     public static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+    public static readonly string Root = Path.GetFullPath(Path.Combine(Bin, "../../../.."));
 
-    public static int Mono(string exe, string arguments, string workingDirectory, out string output, IDictionary<string, string> environment = null)
+    public static int Mono(string exe, string arguments, string workingDirectory, out string output, IDictionary<string, string> environment = null, string monoOptions = "")
     {
-        var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments)
+        var start = new ProcessStartInfo("mono", monoOptions + " \"" + exe + "\" " + arguments)
         {
             WorkingDirectory = workingDirectory,
             RedirectStandardOutput = true,
