@@ -1063,10 +1063,6 @@ internal partial class Module1 {
         return _wcsset_s((char*)_String, 9u, _Value);
     }
 
-    internal static unsafe char* UnwrapIterator(std.agw* _It) {
-        return (char*)*(int*)_It;
-    }
-
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool StringNotEquals(std.eu* _Left, sbyte* _Right) {
         return !StringEqualsTo(_Left, _Right);
@@ -1111,10 +1107,6 @@ internal partial class Module1 {
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool StringEquals(std.eu* _Left, sbyte* _Right) {
         return StringEqualsTo(_Left, _Right);
-    }
-
-    internal static unsafe std.eu* ForwardString(std.eu* _Val) {
-        return _Val;
     }
 
     internal static unsafe void CheckStringCompatible(std.gv* _Left, std.gv* _Right) {

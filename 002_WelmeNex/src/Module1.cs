@@ -90,7 +90,6 @@ partial class Module1
 	/// LocalFree.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* malloc(uint p0);
 
@@ -99,7 +98,6 @@ partial class Module1
 	/// FreeLibrary. Once the count reaches zero, any pointer into the module is invalid.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int FreeLibrary(HINSTANCE__* p0);
 
@@ -109,17 +107,14 @@ partial class Module1
 	/// required byte count.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegGetValueA(HKEY__* p0, sbyte* p1, sbyte* p2, uint p3, uint* p4, void* p5, uint* p6);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void VariantInit(tagVARIANT* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void free(void* p0);
 
@@ -128,12 +123,10 @@ partial class Module1
 	/// calls.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* LocalFree(void* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
@@ -146,12 +139,10 @@ partial class Module1
 	internal unsafe static extern void* AllocateMemory(uint p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern HINSTANCE__* LoadLibraryA(sbyte* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __ExceptionPtrDestroy(void* p0);
 
@@ -160,7 +151,6 @@ partial class Module1
 	/// uninitialized destination must first go through VariantInit.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int VariantCopy(tagVARIANT* p0, tagVARIANT* p1);
 
@@ -169,7 +159,6 @@ partial class Module1
 	internal unsafe static extern void delete(void* p0, uint p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
 
@@ -178,12 +167,10 @@ partial class Module1
 	internal unsafe static extern void* __std_search_1(void* p0, void* p1, void* p2, uint p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void RaiseLengthError(sbyte* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __ExceptionPtrCopy(void* p0, void* p1);
 
@@ -192,7 +179,6 @@ partial class Module1
 	internal unsafe static extern void* @new(uint p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void _invoke_watson(char* p0, char* p1, char* p2, uint p3, uint p4);
 
@@ -204,7 +190,6 @@ partial class Module1
 	/// Unlike memcpy, memmove handles overlapping source and destination. p2 is a byte count.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* memmove(void* p0, void* p1, uint p2);
 
@@ -213,7 +198,6 @@ partial class Module1
 	internal unsafe static extern void FreeBlock(void* p0, uint p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __std_exception_destroy(__std_exception_data* p0);
 
@@ -242,47 +226,38 @@ partial class Module1
 	/// constructed instance for the whole call.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* AssignString(ATL.NativeValueHolder* p0, ATL.vj* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* AppendString(ATL.NativeValueHolder* p0, char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* AppendString(ATL.NativeValueHolder* p0, ATL.NativeValueHolder* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyString(ATL.NativeValueHolder* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* ConstructString(ATL.NativeValueHolder* p0, char* p1, int p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* ConstructString(ATL.NativeValueHolder* p0, sbyte* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* ConstructString(ATL.NativeValueHolder* p0, char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* ConstructString(ATL.NativeValueHolder* p0, ATL.NativeValueHolder* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* ConstructString(ATL.NativeValueHolder* p0);
 
@@ -291,18 +266,15 @@ partial class Module1
 	/// would read the wrong width here.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool IsStringEmpty(ATL.vj* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void ClearString(ATL.vj* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* GetStringBuffer(ATL.vj* p0);
 
@@ -311,7 +283,6 @@ partial class Module1
 	/// none. For example, wcscspn("a b", " ") is 1.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint wcscspn(char* p0, char* p1);
 
@@ -320,7 +291,6 @@ partial class Module1
 	/// means failure, and the destination then starts with a terminator.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int wcsncpy_s(char* p0, uint p1, char* p2, uint p3);
 
@@ -329,7 +299,6 @@ partial class Module1
 	/// hold 39 characters: a 38-character braced product code plus the terminator.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiEnumRelatedProductsW(char* p0, uint p1, uint p2, char* p3);
 
@@ -338,7 +307,6 @@ partial class Module1
 	/// includes the terminator.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
@@ -346,7 +314,6 @@ partial class Module1
 	/// The process heap belongs to the process. It must never be passed to HeapDestroy.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* GetProcessHeap();
 
@@ -355,7 +322,6 @@ partial class Module1
 	/// afterwards.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
@@ -363,12 +329,10 @@ partial class Module1
 	/// Fails while any window of the class still exists, so destroy the windows first.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int UnregisterClassW(char* p0, HINSTANCE__* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int HeapDestroy(void* p0);
 
@@ -376,7 +340,6 @@ partial class Module1
 	/// Accepts null. Only strings from the SysAlloc family may be passed here.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void SysFreeString(char* p0);
 
@@ -384,12 +347,10 @@ partial class Module1
 	/// Returns null on failure unless the heap was created to raise exceptions. p2 is a byte count.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* HeapAlloc(void* p0, uint p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void AfxThrowMemoryException();
 
@@ -398,7 +359,6 @@ partial class Module1
 	/// the result straight back to the only pointer loses that block.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* HeapReAlloc(void* p0, uint p1, void* p2, uint p3);
 
@@ -406,7 +366,6 @@ partial class Module1
 	/// Returns the length in bytes without the terminator, and 0 for null.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint SysStringByteLen(char* p0);
 
@@ -419,7 +378,6 @@ partial class Module1
 	internal unsafe static extern void DestroyRegUtil(ObrotroUtility.RegUtil* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void AfxThrowOleException(int p0);
 
@@ -428,12 +386,10 @@ partial class Module1
 	/// uninitialized.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* SysAllocStringByteLen(sbyte* p0, uint p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void AfxThrowInvalidArgException();
 
@@ -441,7 +397,6 @@ partial class Module1
 	/// Read this right after the failing call; any call in between can overwrite the value.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint GetLastError();
 
@@ -450,7 +405,6 @@ partial class Module1
 	/// buffer is too small, ERROR_MORE_DATA is returned.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiGetProductInfoW(char* p0, char* p1, char* p2, uint* p3);
 
@@ -458,7 +412,6 @@ partial class Module1
 	/// Failure returns the all-ones value, 0xFFFFFFFF for this uint result, not 0.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint HeapSize(void* p0, uint p1, void* p2);
 
@@ -466,7 +419,6 @@ partial class Module1
 	/// Non-numeric text returns 0, which cannot be told apart from a real "0".
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int _wtoi(char* p0);
 
@@ -474,7 +426,6 @@ partial class Module1
 	/// p2 must come from the same heap passed in p0.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int HeapFree(void* p0, uint p1, void* p2);
 
@@ -484,7 +435,6 @@ partial class Module1
 	internal unsafe static extern void FreeBlock(void* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int SetWindowTextValue(ATL.NativeValueHolder* p0, char* p1);
 
@@ -494,7 +444,6 @@ partial class Module1
 	/// ERROR_OLD_WIN_VERSION.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int VerifyVersionInfoW(_OSVERSIONINFOEXW* p0, uint p1, ulong p2);
 
@@ -503,7 +452,6 @@ partial class Module1
 	/// VerifyVersionInfoW fail.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern ulong VerSetConditionMask(ulong p0, uint p1, byte p2);
 
@@ -511,12 +459,10 @@ partial class Module1
 	/// Service manager and service handles close here, never with CloseHandle.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CloseServiceHandle(SC_HANDLE__* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern SC_HANDLE__* OpenSCManagerW(char* p0, char* p1, uint p2);
 
@@ -537,7 +483,6 @@ partial class Module1
 	/// RegQueryValueExW does not guarantee.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegGetValueW(HKEY__* p0, char* p1, char* p2, uint p3, uint* p4, void* p5, uint* p6);
 
@@ -546,7 +491,6 @@ partial class Module1
 	/// call made on the handle.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern SC_HANDLE__* OpenServiceW(SC_HANDLE__* p0, char* p1, uint p2);
 
@@ -555,17 +499,14 @@ partial class Module1
 	/// ERROR_INSUFFICIENT_BUFFER, and p4 gives the bytes needed.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int QueryServiceStatusEx(SC_HANDLE__* p0, _SC_STATUS_TYPE p1, byte* p2, uint p3, uint* p4);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* AssignString(ATL.NativeValueHolder* p0, char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* GetConstString(ATL.vj* p0);
 
@@ -586,62 +527,50 @@ partial class Module1
 	internal unsafe static extern ObrotroUtility.RegUtil* ConstructRegUtil(ObrotroUtility.RegUtil* p0, ObrotroUtility.RegUtil* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void RaiseRangeError(sbyte* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* TrimString(ATL.NativeValueHolder* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int DeleteChars(ATL.NativeValueHolder* p0, int p1, int p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetStringLength(ATL.vj* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int __CxxQueryExceptionSize();
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxDetectRethrow(void* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* AppendString(ATL.NativeValueHolder* p0, sbyte* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void ReleaseStringBuffer(ATL.vj* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* GetWritableBuffer(ATL.vj* p0, int p1);
 
@@ -650,7 +579,6 @@ partial class Module1
 	/// until it is set again.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern tagINSTALLUILEVEL MsiSetInternalUI(tagINSTALLUILEVEL p0, HWND__** p1);
 
@@ -658,12 +586,10 @@ partial class Module1
 	/// The view must be executed before MsiViewFetch can return rows.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint MsiViewExecute(uint p0, uint p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern _Thrd_result _Thrd_join(_Thrd_t p0, int* p1);
 
@@ -671,17 +597,14 @@ partial class Module1
 	/// Each key opened or created must be closed exactly once. Predefined root keys need no close.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegCloseKey(HKEY__* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern HINSTANCE__* GetModuleHandleW(char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint _Thrd_id();
 
@@ -689,7 +612,6 @@ partial class Module1
 	/// Deletes only a key with no subkeys. RegDeleteTreeW removes a whole branch.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegDeleteKeyW(HKEY__* p0, char* p1);
 
@@ -706,7 +628,6 @@ partial class Module1
 	internal unsafe static extern std.StringBuilderCore* GetFilePathString(ObrotroUtility.FileUtil* p0, std.StringBuilderCore* p1, char* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _Cnd_do_broadcast_at_thread_exit();
 
@@ -715,12 +636,10 @@ partial class Module1
 	/// key in p7 must be closed.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegCreateKeyExW(HKEY__* p0, char* p1, uint p2, char* p3, uint p4, uint p5, _SECURITY_ATTRIBUTES* p6, HKEY__** p7, uint* p8);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void terminate();
 
@@ -730,7 +649,6 @@ partial class Module1
 	/// restart at 0 or count down.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegEnumKeyExW(HKEY__* p0, uint p1, char* p2, uint* p3, uint* p4, char* p5, uint* p6, _FILETIME* p7);
 
@@ -739,7 +657,6 @@ partial class Module1
 	/// short buffer.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiFormatRecordW(uint p0, uint p1, char* p2, uint* p3);
 
@@ -747,7 +664,6 @@ partial class Module1
 	/// The database handle must be closed with MsiCloseHandle, and after every view opened from it.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiOpenDatabaseW(char* p0, char* p1, uint* p2);
 
@@ -755,7 +671,6 @@ partial class Module1
 	/// Returns ERROR_NO_MORE_ITEMS after the last row. Each record handle fetched must be closed.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiViewFetch(uint p0, uint* p1);
 
@@ -764,7 +679,6 @@ partial class Module1
 	/// 1) * 2 = 8 bytes.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegSetValueExW(HKEY__* p0, char* p1, uint p2, uint p3, byte* p4, uint p5);
 
@@ -772,12 +686,10 @@ partial class Module1
 	/// Field 0 is the format field; data fields are numbered from 1.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiRecordSetStringW(uint p0, uint p1, char* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void RaiseSystemError(int p0);
 
@@ -786,7 +698,6 @@ partial class Module1
 	/// changes which physical key is opened.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegOpenKeyExW(HKEY__* p0, char* p1, uint p2, uint p3, HKEY__** p4);
 
@@ -795,7 +706,6 @@ partial class Module1
 	/// handle leaks.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint MsiCloseHandle(uint p0);
 
@@ -803,12 +713,10 @@ partial class Module1
 	/// p0 is the number of data fields. Indexes 1 through p0 are valid, plus the format field 0.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint MsiCreateRecord(uint p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiOpenPackageExW(char* p0, uint p1, uint* p2);
 
@@ -817,7 +725,6 @@ partial class Module1
 	/// without it.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiDatabaseApplyTransformW(uint p0, char* p1, int p2);
 
@@ -825,7 +732,6 @@ partial class Module1
 	/// For string fields the size is in characters, without the terminator.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint MsiRecordDataSize(uint p0, uint p1);
 
@@ -834,7 +740,6 @@ partial class Module1
 	/// characters. The caller must leave room for the terminator and write it itself.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegQueryValueExW(HKEY__* p0, char* p1, uint* p2, uint* p3, byte* p4, uint* p5);
 
@@ -843,7 +748,6 @@ partial class Module1
 	/// needs 4 characters.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiRecordGetStringW(uint p0, uint p1, char* p2, uint* p3);
 
@@ -851,22 +755,18 @@ partial class Module1
 	/// The view handle must be closed before the database handle it came from.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiDatabaseOpenViewW(uint p0, char* p1, uint* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* TrimEnd(ATL.NativeValueHolder* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int FindSubstring(ATL.NativeValueHolder* p0, char* p1, int p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int FindSubstring(ATL.NativeValueHolder* p0, char* p1);
 
@@ -883,27 +783,22 @@ partial class Module1
 	internal unsafe static extern GalretiaSecurityTokenApiWrapper* ConstructSecurityTokenWrapper(GalretiaSecurityTokenApiWrapper* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* TokenizeString(ATL.NativeValueHolder* p0, ATL.NativeValueHolder* p1, char* p2, int* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.IAtlStringMgr* GetStringManager(ATL.NativeValueHolder* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* ConstructString(ATL.NativeValueHolder* p0, ATL.IAtlStringMgr* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void ConcatenateStrings(ATL.vj* p0, char* p1, int p2, char* p3, int p4);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int WriteSecureValue(char* p0);
 
@@ -911,7 +806,6 @@ partial class Module1
 	/// p1 must have room for MAX_PATH characters. A nonzero p3 creates the folder if it is missing.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int SHGetSpecialFolderPathW(HWND__* p0, char* p1, int p2, int p3);
 
@@ -920,7 +814,6 @@ partial class Module1
 	/// be deleted first.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int _wrename(char* p0, char* p1);
 
@@ -944,7 +837,6 @@ partial class Module1
 	/// p1 is the total size of p0 in characters, including its current contents and terminator.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int wcscat_s(char* p0, uint p1, char* p2);
 
@@ -953,12 +845,10 @@ partial class Module1
 	/// becomes empty.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int wcscpy_s(char* p0, uint p1, char* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int FindClose(void* p0);
 
@@ -967,52 +857,42 @@ partial class Module1
 	/// FindClose, not CloseHandle.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* FindFirstFileW(char* p0, _WIN32_FIND_DATAW* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern _Cvtvec* GetConversionVector(std._Locinfo* p0, _Cvtvec* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ushort* GetDayNames(std._Locinfo* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ushort* GetMonthNames(std._Locinfo* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroySimpleString(ATL.vj* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.vj* ConstructSimpleString(ATL.vj* p0, ATL.IAtlStringMgr* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.IAtlStringMgr* AfxGetStringManager();
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void RaiseAllocationError();
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* calloc(uint p0, uint p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int ReplaceSubstring(ATL.NativeValueHolder* p0, char* p1, char* p2);
 
@@ -1020,27 +900,22 @@ partial class Module1
 	/// The Path functions edit strings in place and assume buffers of at least MAX_PATH characters.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int PathIsDirectoryW(char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* PathSkipRootW(char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void GetLocalTime(_SYSTEMTIME* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void PathStripPathW(char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int PathAppendW(char* p0, char* p1);
 
@@ -1053,12 +928,10 @@ partial class Module1
 	internal unsafe static extern void LogMessage(ObrotroUtility.GALRIZOHelper* p0, uint p1, char* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void OutputDebugStringW(char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int PathFileExistsW(char* p0);
 
@@ -1067,7 +940,6 @@ partial class Module1
 	/// that value before testing any attribute bit.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint GetFileAttributesW(char* p0);
 
@@ -1076,17 +948,14 @@ partial class Module1
 	/// The path returned ends with a backslash.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint GetTempPathW(uint p0, char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void PathRemoveExtensionW(char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
@@ -1095,12 +964,10 @@ partial class Module1
 	/// Entries nest per thread.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void LeaveCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int fclose(_iobuf* p0);
 
@@ -1108,7 +975,6 @@ partial class Module1
 	/// p0 needs MAX_PATH characters. Failure returns null.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* PathCombineW(char* p0, char* p1, char* p2);
 
@@ -1117,7 +983,6 @@ partial class Module1
 	/// means retry with a larger buffer.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint GetModuleFileNameW(HINSTANCE__* p0, char* p1, uint p2);
 
@@ -1125,17 +990,14 @@ partial class Module1
 	/// p2 sets how other openers may share the file while it is open.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern _iobuf* _wfsopen(char* p0, char* p1, int p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void EnterCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int PathStripToRootW(char* p0);
 
@@ -1144,7 +1006,6 @@ partial class Module1
 	/// ERROR_ALREADY_EXISTS.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CreateDirectoryW(char* p0, _SECURITY_ATTRIBUTES* p1);
 
@@ -1152,7 +1013,6 @@ partial class Module1
 	/// Returns p1 when no terminator lies within the first p1 characters.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint wcsnlen(char* p0, uint p1);
 
@@ -1164,7 +1024,6 @@ partial class Module1
 	/// The argument must be an unsigned char value or EOF; a negative char is out of range.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int tolower(int p0);
 
@@ -1172,27 +1031,22 @@ partial class Module1
 	/// Runs registered exit handlers and does not return.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void exit(int p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegDeleteValueW(HKEY__* p0, char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* TrimStart(ATL.NativeValueHolder* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* LeftPart(ATL.NativeValueHolder* p0, ATL.NativeValueHolder* p1, int p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* RightPart(ATL.NativeValueHolder* p0, ATL.NativeValueHolder* p1, int p2);
 
@@ -1200,12 +1054,10 @@ partial class Module1
 	/// U2 marshals the char as a 16-bit wchar_t, matching the native parameter width.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int FindChar(ATL.NativeValueHolder* p0, [MarshalAs(UnmanagedType.U2)] char p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void AppendToString(ATL.vj* p0, char* p1);
 
@@ -1213,12 +1065,10 @@ partial class Module1
 	/// p2 controls where dependencies are searched, which differs from plain LoadLibraryW.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern HINSTANCE__* LoadLibraryExW(char* p0, void* p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int AllocConsole();
 
@@ -1226,7 +1076,6 @@ partial class Module1
 	/// A nonzero p2 makes the copy fail when the destination already exists.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CopyFileW(char* p0, char* p1, int p2);
 
@@ -1234,7 +1083,6 @@ partial class Module1
 	/// Some values of p2 only record the move and perform it at the next reboot.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int MoveFileExW(char* p0, char* p1, uint p2);
 
@@ -1242,12 +1090,10 @@ partial class Module1
 	/// p2 counts characters, not bytes.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int WriteConsoleW(void* p0, void* p1, uint p2, uint* p3, void* p4);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern HINSTANCE__* LoadLibraryW(char* p0);
 
@@ -1255,12 +1101,10 @@ partial class Module1
 	/// A 32-bit process on 64-bit Windows sees the emulated view here.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void GetSystemInfo(_SYSTEM_INFO* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int DeleteFileW(char* p0);
 
@@ -1295,12 +1139,10 @@ partial class Module1
 	/// p1 is ignored. p2 must be the size returned by GetFileVersionInfoSizeW.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetFileVersionInfoW(char* p0, uint p1, uint p2, void* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int ReadConsoleW(void* p0, void* p1, uint p2, uint* p3, _CONSOLE_READCONSOLE_CONTROL* p4);
 
@@ -1308,12 +1150,10 @@ partial class Module1
 	/// Fills every character of p0 up to its terminator with p2. p1 is the buffer size.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int _wcsset_s(char* p0, uint p1, [MarshalAs(UnmanagedType.U2)] char p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int PathRemoveFileSpecW(char* p0);
 
@@ -1321,7 +1161,6 @@ partial class Module1
 	/// Reverses p0 in place and returns p0.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* _wcsrev(char* p0);
 
@@ -1330,7 +1169,6 @@ partial class Module1
 	/// every use of it.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int VerQueryValueW(void* p0, char* p1, void** p2, uint* p3);
 
@@ -1338,7 +1176,6 @@ partial class Module1
 	/// Removes only an empty directory; its files and subdirectories must go first.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RemoveDirectoryW(char* p0);
 
@@ -1346,12 +1183,10 @@ partial class Module1
 	/// May return null when no handle is attached, or INVALID_HANDLE_VALUE on failure.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* GetStdHandle(uint p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int FindNextFileW(void* p0, _WIN32_FIND_DATAW* p1);
 
@@ -1360,7 +1195,6 @@ partial class Module1
 	/// GetFileVersionInfoW.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint GetFileVersionInfoSizeW(char* p0, uint* p1);
 
@@ -1368,7 +1202,6 @@ partial class Module1
 	/// p3 counts characters for the value name, while p7 counts bytes for the data.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegEnumValueW(HKEY__* p0, uint p1, char* p2, uint* p3, uint* p4, uint* p5, byte* p6, uint* p7);
 
@@ -1376,158 +1209,127 @@ partial class Module1
 	/// Mode 0 tests existence only. The result is 0 when access is allowed and -1 otherwise.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int _waccess(char* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool IsStreamGood(std.ios_base* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetStreamState(std.ios_base* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern long StreamWidth(std.ios_base* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern long StreamWidth(std.ios_base* p0, long p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyOutputStream(std.gj* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyStreamBuffer(std.gl* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyFileStream(std.gm* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* AppendChar(ATL.NativeValueHolder* p0, [MarshalAs(UnmanagedType.U2)] char p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void SetCharAt(ATL.vj* p0, int p1, [MarshalAs(UnmanagedType.U2)] char p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* GetWritableBuffer(ATL.vj* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void AppendToString(ATL.vj* p0, ATL.vj* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.gj* ConstructOutputStream(std.gj* p0, std.gl* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* GetReadBegin(std.gl* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void SetWritePointers(std.gl* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* GetReadNext(std.gl* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void SetReadPointers(std.gl* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void BumpPointer(std.gl* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* GetReadEnd(std.gl* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* GetWriteBegin(std.gl* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* GetWriteNext(std.gl* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* GetWriteEnd(std.gl* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern long PutChars(std.gl* p0, sbyte* p1, long p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int PutChar(std.gl* p0, sbyte p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.gm* ConstructFileStream(std.gm* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte GetFillChar(std.gm* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.gl* GetStreamBuffer(std.gm* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void SetStreamState(std.gm* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* ConstructString(ATL.NativeValueHolder* p0, sbyte* p1, ATL.IAtlStringMgr* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.gj* ConstructOutputStream(std.gj* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void FlushOutputStream(std.gj* p0);
 
@@ -1535,22 +1337,18 @@ partial class Module1
 	/// The two-argument form sets the write area without a separate current pointer.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void SetWritePointers(std.gl* p0, sbyte* p1, sbyte* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.gl* ConstructStreamBuffer(std.gl* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.gj* GetOutputStream(std.gm* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* GetReadPrevious(std.gl* p0);
 
@@ -1559,7 +1357,6 @@ partial class Module1
 	/// with 259 looks the same, so wait on the handle before reading the code.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetExitCodeProcess(void* p0, uint* p1);
 
@@ -1567,7 +1364,6 @@ partial class Module1
 	/// p1 is set only for a 32-bit process on 64-bit Windows. A 64-bit process reports false.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int IsWow64Process(void* p0, int* p1);
 
@@ -1576,12 +1372,10 @@ partial class Module1
 	/// literal. Both handles returned in p9 must be closed by the caller.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CreateProcessW(char* p0, char* p1, _SECURITY_ATTRIBUTES* p2, _SECURITY_ATTRIBUTES* p3, int p4, uint p5, void* p6, char* p7, _STARTUPINFOW* p8, _PROCESS_INFORMATION* p9);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiSourceListGetInfoW(char* p0, char* p1, tagMSIINSTALLCONTEXT p2, uint p3, char* p4, char* p5, uint* p6);
 
@@ -1590,12 +1384,10 @@ partial class Module1
 	/// that callers must not treat as failure.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiInstallProductW(char* p0, char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CloseHandle(void* p0);
 
@@ -1650,7 +1442,6 @@ partial class Module1
 	/// An absent install state removes the product; p1 is the install level.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiConfigureProductExW(char* p0, int p1, tagINSTALLSTATE p2, char* p3);
 
@@ -1658,7 +1449,6 @@ partial class Module1
 	/// p0 is in milliseconds.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void Sleep(uint p0);
 
@@ -1666,7 +1456,6 @@ partial class Module1
 	/// Logging applies to later installs started from this process.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiEnableLogW(uint p0, char* p1, uint p2);
 
@@ -1674,7 +1463,6 @@ partial class Module1
 	/// Returns an HRESULT, not a BOOL. p4 needs MAX_PATH characters.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int SHGetFolderPathW(HWND__* p0, int p1, void* p2, uint p3, char* p4);
 
@@ -1683,7 +1471,6 @@ partial class Module1
 	/// never a BOOL.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint WaitForSingleObject(void* p0, uint p1);
 
@@ -1693,12 +1480,10 @@ partial class Module1
 	/// when the call succeeds.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* CreateMutexW(_SECURITY_ATTRIBUTES* p0, int p1, char* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool IsElevated();
@@ -1708,7 +1493,6 @@ partial class Module1
 	/// beyond the old size are zeroed.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* _recalloc(void* p0, uint p1, uint p2);
 
@@ -1716,12 +1500,10 @@ partial class Module1
 	/// A pseudo-handle for this process; it needs no close.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* GetCurrentProcess();
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint MsiSourceListClearAllW(char* p0, char* p1, uint p2);
 
@@ -1730,7 +1512,6 @@ partial class Module1
 	internal unsafe static extern int ProcessPath(ObrotroUtility.FileUtil* p0, std.StringBuilderCore* p1, int p2, int p3, int p4, int p5);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint GetWindowsDirectoryW(char* p0, uint p1);
 
@@ -1739,7 +1520,6 @@ partial class Module1
 	/// space in p3.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetDiskFreeSpaceExW(char* p0, _ULARGE_INTEGER* p1, _ULARGE_INTEGER* p2, _ULARGE_INTEGER* p3);
 
@@ -1747,12 +1527,10 @@ partial class Module1
 	/// p3 is in characters: the buffer size on input, the length copied on output.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int QueryFullProcessImageNameW(void* p0, uint p1, char* p2, uint* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint GetCurrentProcessId();
 
@@ -1761,12 +1539,10 @@ partial class Module1
 	/// call fails.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int Process32FirstW(void* p0, tagPROCESSENTRY32W* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int Process32NextW(void* p0, tagPROCESSENTRY32W* p1);
 
@@ -1774,17 +1550,14 @@ partial class Module1
 	/// Failure returns INVALID_HANDLE_VALUE. The snapshot is closed with CloseHandle.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* CreateToolhelp32Snapshot(uint p0, uint p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* OpenProcess(uint p0, int p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ATL.NativeValueHolder* ConcatString(ATL.NativeValueHolder* p0, ATL.NativeValueHolder* p1, char* p2);
 
@@ -1793,12 +1566,10 @@ partial class Module1
 	/// needs it.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int LookupPrivilegeValueW(char* p0, char* p1, _LUID* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint NetApiBufferFree(void* p0);
 
@@ -1808,7 +1579,6 @@ partial class Module1
 	/// ERROR_NOT_ALL_ASSIGNED.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int AdjustTokenPrivileges(void* p0, int p1, _TOKEN_PRIVILEGES* p2, uint p3, _TOKEN_PRIVILEGES* p4, uint* p5);
 
@@ -1817,12 +1587,10 @@ partial class Module1
 	/// FreeSid.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int AllocateAndInitializeSid(_SID_IDENTIFIER_AUTHORITY* p0, byte p1, uint p2, uint p3, uint p4, uint p5, uint p6, uint p7, uint p8, uint p9, void** p10);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint GetUserDefaultLCID();
 
@@ -1834,17 +1602,14 @@ partial class Module1
 	/// Returns the character count including the terminator, or 0 on failure.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetLocaleInfoW(uint p0, uint p1, char* p2, int p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int OpenProcessToken(void* p0, uint p1, void** p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* FreeSid(void* p0);
 
@@ -1853,7 +1618,6 @@ partial class Module1
 	/// value only signals whether the check ran.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CheckTokenMembership(void* p0, void* p1, int* p2);
 
@@ -1861,7 +1625,6 @@ partial class Module1
 	/// The shutdown privilege must be enabled in the token first. p2 is a timeout in seconds.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int InitiateSystemShutdownExW(char* p0, char* p1, uint p2, int p3, int p4, uint p5);
 
@@ -1869,7 +1632,6 @@ partial class Module1
 	/// The name written to p1 is allocated by the call and must be freed with NetApiBufferFree.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint NetGetJoinInformation(char* p0, char** p1, _NETSETUP_JOIN_STATUS* p2);
 
@@ -1878,12 +1640,10 @@ partial class Module1
 	/// subtraction: 0x100 minus 0xFFFFFF00 still gives 0x200, which is 512 ms.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint GetTickCount();
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int ControlService(SC_HANDLE__* p0, uint p1, _SERVICE_STATUS* p2);
 
@@ -1891,7 +1651,6 @@ partial class Module1
 	/// Returns 0 for strings equal apart from case.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int _wcsicmp(char* p0, char* p1);
 
@@ -1900,7 +1659,6 @@ partial class Module1
 	/// size in p4.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetTokenInformation(void* p0, _TOKEN_INFORMATION_CLASS p1, void* p2, uint p3, uint* p4);
 
@@ -1916,12 +1674,10 @@ partial class Module1
 	/// Adding quotes lengthens the path by two characters, so the buffer needs that room.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int PathQuoteSpacesW(char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern tagINSTALLSTATE MsiGetComponentPathW(char* p0, char* p1, char* p2, uint* p3);
 
@@ -1929,7 +1685,6 @@ partial class Module1
 	/// A result larger than p0 is the size needed.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint GetDllDirectoryW(uint p0, char* p1);
 
@@ -1938,12 +1693,10 @@ partial class Module1
 	/// search order.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int SetDllDirectoryW(char* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* FindLastChar(char* p0, [MarshalAs(UnmanagedType.U2)] char p1);
 
@@ -1956,7 +1709,6 @@ partial class Module1
 	internal unsafe static extern int WaitForProcessExit(ObrotroUtility.ProcessExecution* p0, std.ProcessList* p1, ProcessManager.WorkspaceProcessExitOptions* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int lstrlenW(char* p0);
 
@@ -1964,7 +1716,6 @@ partial class Module1
 	/// A null p2 deletes the key, and a null p1 deletes the whole section.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int WritePrivateProfileStringW(char* p0, char* p1, char* p2, char* p3);
 
@@ -1972,12 +1723,10 @@ partial class Module1
 	/// COM must be initialized on this thread first.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CoCreateInstance(_GUID* p0, IUnknown* p1, uint p2, _GUID* p3, void** p4);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void CoUninitialize();
 
@@ -1986,7 +1735,6 @@ partial class Module1
 	/// the same thread.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CoInitialize(void* p0);
 
@@ -2026,7 +1774,6 @@ partial class Module1
 	/// p2 picks the registry view. The key must have no subkeys.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegDeleteKeyExW(HKEY__* p0, char* p1, uint p2, uint p3);
 
@@ -2038,12 +1785,10 @@ partial class Module1
 	/// p1 is in milliseconds. The call fails when the pipe does not exist at all.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int WaitNamedPipeW(char* p0, uint p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern lconv* localeconv();
 
@@ -2055,7 +1800,6 @@ partial class Module1
 	/// Failure returns INVALID_HANDLE_VALUE, not null.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* CreateFileW(char* p0, uint p1, uint p2, _SECURITY_ATTRIBUTES* p3, uint p4, uint p5, void* p6);
 
@@ -2063,17 +1807,14 @@ partial class Module1
 	/// Nonzero when the sign bit of p0 is set, which includes negative zero.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int _dsign(double p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int WriteFile(void* p0, void* p1, uint p2, uint* p3, _OVERLAPPED* p4);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern short _dtest(double* p0);
 
@@ -2081,123 +1822,99 @@ partial class Module1
 	/// A nonzero result with zero bytes read means end of file.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int ReadFile(void* p0, void* p1, uint p2, uint* p3, _OVERLAPPED* p4);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool IsStreamFailed(std.ios_base* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyWideOutputStream(std.gf* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyWideStreamBuffer(std.gg* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void DestroyWideFileStream(std.gh* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.gf* ConstructWideOutputStream(std.gf* p0, std.gg* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* GetWideReadBegin(std.gg* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void SetWideWritePointers(std.gg* p0, char* p1, char* p2, char* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* GetWideReadNext(std.gg* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void SetWideReadPointers(std.gg* p0, char* p1, char* p2, char* p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void BumpWidePointer(std.gg* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* GetWideReadEnd(std.gg* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* GetWideWriteBegin(std.gg* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* GetWideWriteNext(std.gg* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* GetWideWriteEnd(std.gg* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.gh* ConstructWideFileStream(std.gh* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void SetWideWritePointers(std.gg* p0, char* p1, char* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ushort PeekWideChar(std.gg* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ushort NextWideChar(std.gg* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ushort BumpWideChar(std.gg* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.gg* ConstructWideStreamBuffer(std.gg* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.gg* GetWideStreamBuffer(std.gh* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void SetWideStreamState(std.gh* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool PrepareWideOutput(std.gf* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
@@ -2206,12 +1923,10 @@ partial class Module1
 	/// The ACL given in p2 is referenced, not copied, so it must outlive the descriptor.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int SetSecurityDescriptorDacl(void* p0, int p1, _ACL* p2, int p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int SetFileSecurityW(char* p0, uint p1, void* p2);
 
@@ -2219,7 +1934,6 @@ partial class Module1
 	/// Frees only buffers returned by WTS functions.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void WTSFreeMemory(void* p0);
 
@@ -2228,7 +1942,6 @@ partial class Module1
 	/// is an error code, with zero for success.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint SetEntriesInAclW(uint p0, _EXPLICIT_ACCESS_W* p1, _ACL* p2, _ACL** p3);
 
@@ -2269,7 +1982,6 @@ partial class Module1
 	/// itself.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int RegDeleteTreeW(HKEY__* p0, char* p1);
 
@@ -2277,7 +1989,6 @@ partial class Module1
 	/// Memory from here must be released with LocalFree.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* LocalAlloc(uint p0, uint p1);
 
@@ -2285,7 +1996,6 @@ partial class Module1
 	/// p0 needs at least the minimum descriptor size, and p1 is the revision constant.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int InitializeSecurityDescriptor(void* p0, uint p1);
 
@@ -2294,27 +2004,22 @@ partial class Module1
 	/// process has gone.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int TerminateProcess(void* p0, uint p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int WTSQuerySessionInformationW(void* p0, uint p1, _WTS_INFO_CLASS p2, char** p3, uint* p4);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void** __current_exception_context();
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void** __current_exception();
 
@@ -2323,12 +2028,10 @@ partial class Module1
 	internal unsafe static extern void* _getFiberPtrId();
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _cexit();
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void abort();
 
