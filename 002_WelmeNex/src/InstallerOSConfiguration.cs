@@ -16,4 +16,12 @@ class InstallerOSConfiguration
     {
     }
 
+    /// <summary>
+    /// Restarts the computer at once.
+    /// </summary>
+    public static void RestartComputer()
+    {
+        InstallerProcessOperations.RunAndWait("shutdown.exe", "/r /t 0");
+    }
+
 }

@@ -31,6 +31,23 @@ namespace WelmeNex
         }  
 
         /// <summary>
+        /// Describes a component with the fields the installer reads.
+        /// </summary>
+        public ComponentWrapper(string id, string name, Type type, string packagePath, string exePath,
+            string transformPath, string logFilePath, bool selected, bool ignoreInstallResult) : this()
+        {
+            m_ID = id;
+            m_Name = name;
+            m_Type = type;
+            m_PackagePath = packagePath;
+            m_ExePath = exePath;
+            m_TransformPath = transformPath;
+            m_LogFilePath = logFilePath;
+            m_Selected = selected;
+            m_bIgnoreInstallResult = ignoreInstallResult;
+        }
+
+        /// <summary>
         /// DebugInstallResult is the only field this class can set. Every other field is read-only
         /// here.
         /// </summary>
