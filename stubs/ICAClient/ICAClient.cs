@@ -69,7 +69,6 @@ namespace ICAClientStandIn
 
         class ConnectionPoint : IConnectionPoint
         {
-            const int CONNECT_E_NOCONNECTION = unchecked((int)0x80040200);
             readonly IConnectionPointContainer container;
             readonly Dictionary<int, object> sinks = new Dictionary<int, object>();
             int lastCookie;

@@ -1,23 +1,15 @@
 // Stand-in for msclr::interop::marshal_context, Microsoft's C++/CLI marshalling helper, which the
-// installer data wrappers create and dispose. It owns the native memory made for its conversions and
-// frees it when disposed.
+// installer data wrappers create and dispose. The real one frees on Dispose the native memory its
+// conversions made; the wrappers call no conversion, so this one allocates nothing and has nothing
+// to free.
 using System;
-using System.Collections.Generic;
-using System.Runtime.InteropServices;
 
 namespace msclr.interop
 {
 	public sealed class marshal_context : IDisposable
 	{
-		private readonly List<IntPtr> allocations = new List<IntPtr>();
-
 		public void Dispose()
 		{
-			foreach (IntPtr allocation in allocations)
-			{
-				Marshal.FreeHGlobal(allocation);
-			}
-			allocations.Clear();
 		}
 	}
 }
