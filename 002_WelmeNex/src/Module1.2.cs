@@ -161,8 +161,11 @@ internal partial class Module1
                 }
                 else
                 {
-                    // On failure the block is released and the cache stays empty, so the next call
-                    // with a valid config tries again.
+                    // On failure the copied strings are freed, the instance is destroyed and its
+                    // block released, and the cache stays empty, so the next call with a valid
+                    // config tries again.
+                    Module1.freeConfig(instance);
+                    DestroyContextAnalytics(instance);
                     delete((void*)instance, 112u);
                 }
             }

@@ -288,7 +288,7 @@ internal partial class Module1
 
     internal static unsafe int AddIntChecked(int* ptResult, int tLeft, int tRight)
     {
-        if (int.MaxValue - tLeft < tRight)
+        if (tRight > 0 ? int.MaxValue - tRight < tLeft : int.MinValue - tRight > tLeft)
         {
             return -2147024362;
         }

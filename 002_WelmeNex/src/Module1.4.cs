@@ -97,7 +97,7 @@ internal partial class Module1
     /// mask.
     /// </summary>
     internal static unsafe uint BucketIndex(std.rx* self, std.ev* _Keyval) { uint _HashVal = HashString(_Keyval); return (uint)(*(int*)((nint)self + 24)) & _HashVal; }
-    internal static unsafe std.np* GetBegin(std.rx* self, std.np* _Iterator) { *(int*)((nint)_Iterator + 0) = *(int*)((nint)self + 4); return _Iterator; }
+    internal static unsafe std.np* GetBegin(std.rx* self, std.np* _Iterator) { *(int*)((nint)_Iterator + 0) = *(int*)(*(int*)((nint)self + 4)); return _Iterator; }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool KeyEquals(std.yq* self, std.ev* _Left, std.ev* _Right) { return StringEquals(_Left, _Right); }
     /// <summary>
@@ -318,24 +318,24 @@ internal partial class Module1
     }
     internal static unsafe void ReleaseComponentPointer(GalretiaHLib.agk* self) { uint _Ptr = (uint)(*(int*)((nint)self + 0)); if (_Ptr != 0u) { kfc(_Ptr); *(int*)((nint)self + 0) = 0; } }
     /// <summary>
-    /// The old reference is released before the new one is taken, so self never counts toward two
-    /// data blocks.
+    /// The new reference is taken before the old one is released, so assigning a holder to itself
+    /// keeps its data.
     /// </summary>
     internal static unsafe GalretiaHLib.agk* AssignComponentPointer(GalretiaHLib.agk* self, GalretiaHLib.agk* autoPointer)
     {
+        int _Ptr = *(int*)((nint)autoPointer + 0);
+        if (_Ptr != 0)
+        {
+            GalretiaHLib.agk.CData* data = (GalretiaHLib.agk.CData*)_Ptr;
+            *(int*)((nint)data + 8) = *(int*)((nint)data + 8) + 1;
+        }
         uint pOld = (uint)(*(int*)((nint)self + 0));
         if (pOld != 0u)
         {
             kfc(pOld);
             *(int*)((nint)self + 0) = 0;
         }
-        int _Ptr = *(int*)((nint)autoPointer + 0);
         *(int*)((nint)self + 0) = _Ptr;
-        if (_Ptr != 0)
-        {
-            GalretiaHLib.agk.CData* data = (GalretiaHLib.agk.CData*)_Ptr;
-            *(int*)((nint)data + 8) = *(int*)((nint)data + 8) + 1;
-        }
         return self;
     }
     internal static unsafe char* ForwardChars(char* _Ptr) { return _Ptr; }
