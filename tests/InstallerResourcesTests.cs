@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -14,6 +15,21 @@ public class InstallerResourcesTests
     {
         Assert.Equal(InstallerResources.Resources.Welcome_Dialog_Heading, Resources.Resources.Welcome_Dialog_Heading);
         Assert.NotEqual(InstallerResources.Resources.Welcome_Dialog_Heading_CEB, Resources.Resources.Welcome_Dialog_Heading);
+    }
+
+    [Fact]
+    public void CultureSetOnResourcesReachesInheritedTexts()
+    {
+        var german = new CultureInfo("de-DE");
+        Resources.Resources.Culture = german;
+        try
+        {
+            Assert.Same(german, InstallerResources.Resources.Culture);
+        }
+        finally
+        {
+            Resources.Resources.Culture = null;
+        }
     }
 
     [Fact]

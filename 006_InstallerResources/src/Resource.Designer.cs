@@ -991,6 +991,7 @@ namespace Resources
             set
             {
                 resourceCulture = value;
+                InstallerResources.Resources.Culture = value;
             }
         }
 
