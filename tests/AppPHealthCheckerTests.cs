@@ -75,6 +75,9 @@ public class AppPHealthCheckerTests
         var standalone = DriversWithLog("     sto: ctxapdriver.sys copy failed\n     sto: other.sys ok\n");
         Assert.Equal(ResultCode.Fail, standalone.Code);
         Assert.Contains("Driver: ctxapdriver, Log Entry: sto: ctxapdriver.sys copy failed", standalone.Message);
+        var openAtEnd = DriversWithLog(">>>  [Device Install - USB]\n     dvi: {Build Driver List} ctxapinject\n     ndv: Install failed, error 0x5\n");
+        Assert.Equal(ResultCode.Fail, openAtEnd.Code);
+        Assert.Contains("Driver: ctxapinject, Log Entry: ndv: Install failed, error 0x5", openAtEnd.Message);
     }
 
     [Fact]

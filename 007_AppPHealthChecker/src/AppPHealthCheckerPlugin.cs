@@ -277,7 +277,9 @@ namespace AppPHealthChecker
                 using (var reader = new StreamReader(logFilePath, System.Text.Encoding.UTF8, true))
                 {
                     string? line;
-                    while ((line = reader.ReadLine()) != null)
+                    // At end of file a section that is still open ends as if at a --- line, so
+                    // its lines are scanned too.
+                    while ((line = reader.ReadLine() ?? (currentlyLoggingSection ? "---" : null)) != null)
                     {
                         line = line.Trim();
 
@@ -297,8 +299,7 @@ namespace AppPHealthChecker
                             currentSectionLines.Add(line);
 
                             // A section ends at a line containing ---, or at a new bracketed
-                            // header that names none of the drivers. A section that is still open
-                            // at end of file is never scanned.
+                            // header that names none of the drivers.
                             if (line.Contains("---") || (
                                 line.StartsWith("[", StringComparison.Ordinal) &&
                                 !driversToCheck.Any(driverName => line.ToLowerInvariant().Contains(driverName.ToLowerInvariant()))
