@@ -329,8 +329,9 @@ public class HelperFunctions
             do
             {
                 // Each pass writes whatever the read returned; on broken pipe the read returns 0
-                // bytes, the empty write succeeds and the loop ends. Any other read error stops
-                // the copy.
+                // bytes, the empty write succeeds and the loop ends. A read of 0 bytes without an
+                // error (end of a redirected file) ends it too. Any other read error stops the
+                // copy.
                 bytesRead = 0;
                 bytesWritten = 0;
                 if (!ReadFile(hPipe, buf, nBufferLength, &bytesRead, 0))
@@ -340,7 +341,7 @@ public class HelperFunctions
                         break;
                 }
             } while (WriteFile(hFile, buf, bytesRead, &bytesWritten, 0) &&
-                    (dwLastError != 0x6d)); // do until end of pipe (No more data)
+                    (dwLastError != 0x6d) && bytesRead != 0); // do until end of pipe (No more data)
         }
 
         // Close the file
@@ -376,9 +377,10 @@ public class HelperFunctions
             UseShellExecute = true
         };
         // After the launched process exits, waits 15 s, then also waits on the first running
-        // process named XPSViewer if there is one.
+        // process named XPSViewer if there is one. No process is started when a running viewer
+        // takes the file.
         Process xpsProcess = Process.Start(startInfo);
-        xpsProcess.WaitForExit();
+        xpsProcess?.WaitForExit();
         
         // check and wait for XPSViewer process to end
         Thread.Sleep(15000);
