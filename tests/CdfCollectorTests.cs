@@ -30,7 +30,9 @@ public class CdfCollectorTests
     {
         string dir = Run.TempFolder();
         File.WriteAllText(Path.Combine(dir, "providers.ctl"), Providers);
-        Assert.Equal(0, CdfCollector(dir, "/start /session s1 /ctl providers.ctl /output out/s1.etl", out string output));
+        Assert.Equal(255, CdfCollector(dir, "/start /session s1 /ctl providers.ctl /output out/s1.etl /level high", out string output));
+        Assert.Contains("Invalid parameters", output);
+        Assert.Equal(0, CdfCollector(dir, "/start /session s1 /ctl providers.ctl /output out/s1.etl", out output));
         string collector = Collector(dir, "autosession_s1");
         Assert.Contains(@"autosession\s1", collector);
         Assert.Contains("out/s1.etl", collector);
@@ -74,7 +76,7 @@ public class CdfCollectorTests
     public void OtherInputShowsHelp()
     {
         string dir = Run.TempFolder();
-        Assert.Equal(0, CdfCollector(dir, "/?", out string output));
+        Assert.Equal(255, CdfCollector(dir, "/?", out string output));
         Assert.Contains("Usage:", output);
         Directory.Delete(dir, true);
     }

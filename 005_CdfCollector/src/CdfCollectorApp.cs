@@ -148,14 +148,14 @@ namespace CdfCollector
                 string ctlFilePath = cmdDictionary.GetValue("ctl");
                 if (String.IsNullOrEmpty(ctlFilePath))
                     ctlFilePath = GetTraceProvidersFilePath();
-                // Omitted level and size default to 16 and 1000 MB; a non-numeric value throws
-                // FormatException and ends the process.
-                short logLevel = Convert.ToInt16(cmdDictionary.GetValue("level") ?? "16"); ;
-                int maxSize = Convert.ToInt32(cmdDictionary.GetValue("size") ?? "1000");
+                // Omitted level and size default to 16 and 1000 MB; a value that is not a number
+                // makes the parameters invalid.
+                bool numbersValid = short.TryParse(cmdDictionary.GetValue("level") ?? "16", out short logLevel);
+                numbersValid &= int.TryParse(cmdDictionary.GetValue("size") ?? "1000", out int maxSize);
 
                 // Output is null when the default log folder can't be created, and ctl is empty
                 // when the client install isn't found.
-                if ((!String.IsNullOrEmpty(traceSessionName)) && (!String.IsNullOrEmpty(outputFilePath)) && (!String.IsNullOrEmpty(ctlFilePath)))
+                if (numbersValid && (!String.IsNullOrEmpty(traceSessionName)) && (!String.IsNullOrEmpty(outputFilePath)) && (!String.IsNullOrEmpty(ctlFilePath)))
                 {
                     CdfTracer cdfTrace = new CdfTracer(outputFilePath, traceSessionName, ctlFilePath, logLevel, maxSize);
                     bool result = cdfTrace.Start();
@@ -171,8 +171,7 @@ namespace CdfCollector
             else
             {
                 DisplayHelp();
-                // Overwritten with 0 by the assignment below, so showing help exits with 0.
-                Environment.ExitCode = -1;
+                exitCode = -1;
             }
             Environment.ExitCode = exitCode;
         }

@@ -78,6 +78,7 @@ namespace CdfCollector
                             runningTraces.Add(saTraceSession, Environment.ExpandEnvironmentVariables(traceFileName));
                         }
                     }
+                    regKeyTraceByName.Close();
                 }
             }
             else
@@ -99,6 +100,7 @@ namespace CdfCollector
                             runningTraces.Add(traceSessionName, Environment.ExpandEnvironmentVariables(traceFileName));
                         }
                     }
+                    regKeyTraceByName.Close();
                 }
             }
             return runningTraces;
@@ -352,6 +354,7 @@ namespace CdfCollector
             if (!String.IsNullOrEmpty(outputMessage))
             {
                 Utility.TraceError(MethodInfo.GetCurrentMethod().Name, "Logman Create autosession job failed, Error: " + outputMessage);
+                File.Delete(moduleDefFile);
                 return false;
             }
             // On Vista and later, also create and start the session right away
@@ -366,11 +369,13 @@ namespace CdfCollector
                 if (!String.IsNullOrEmpty(outputMessage))
                 {
                     Utility.TraceError(MethodInfo.GetCurrentMethod().Name, "Logman Create job failed, Error: " + outputMessage);
+                    File.Delete(moduleDefFile);
                     return false;
                 }
             }
             
-            // Reached only on success; the early returns leave the temporary provider file behind.
+            // Logman has read the temporary provider file, which is deleted here and on logman's
+            // errors.
             File.Delete(moduleDefFile);
             return true;
         }
