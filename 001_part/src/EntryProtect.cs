@@ -803,14 +803,16 @@ public static class EntryProtect
     {
         try
         {
-            ServiceController service = new ServiceController(serviceName);
-            // The constructor never returns null, so this branch never runs; an unknown service
-            // surfaces instead as an exception when Status is read.
-            if (service == null)
-                return false;
-            // Only the Running state counts; a service that is starting, stopping or paused keeps
-            // the client from being loaded.
-            return service.Status == ServiceControllerStatus.Running;
+            using (ServiceController service = new ServiceController(serviceName))
+            {
+                // The constructor never returns null, so this branch never runs; an unknown service
+                // surfaces instead as an exception when Status is read.
+                if (service == null)
+                    return false;
+                // Only the Running state counts; a service that is starting, stopping or paused keeps
+                // the client from being loaded.
+                return service.Status == ServiceControllerStatus.Running;
+            }
         }
         catch (Exception)
         {
