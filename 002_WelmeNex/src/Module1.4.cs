@@ -329,12 +329,7 @@ internal partial class Module1
             GalretiaHLib.agk.CData* data = (GalretiaHLib.agk.CData*)_Ptr;
             *(int*)((nint)data + 8) = *(int*)((nint)data + 8) + 1;
         }
-        uint pOld = (uint)(*(int*)((nint)self + 0));
-        if (pOld != 0u)
-        {
-            kfc(pOld);
-            *(int*)((nint)self + 0) = 0;
-        }
+        ReleaseComponentPointer(self);
         *(int*)((nint)self + 0) = _Ptr;
         return self;
     }

@@ -300,6 +300,8 @@ namespace CdfCollector
 
                 //Everything looks good.
                 retVal = Start(this.TraceSessionName, modFilePath);
+                // Logman has read the temporary provider file, or failed to.
+                File.Delete(modFilePath);
                 if (retVal)
                 {
                     Utility.TraceLine(MethodInfo.GetCurrentMethod().Name, "CDF trace collection started");
@@ -354,7 +356,6 @@ namespace CdfCollector
             if (!String.IsNullOrEmpty(outputMessage))
             {
                 Utility.TraceError(MethodInfo.GetCurrentMethod().Name, "Logman Create autosession job failed, Error: " + outputMessage);
-                File.Delete(moduleDefFile);
                 return false;
             }
             // On Vista and later, also create and start the session right away
@@ -369,14 +370,10 @@ namespace CdfCollector
                 if (!String.IsNullOrEmpty(outputMessage))
                 {
                     Utility.TraceError(MethodInfo.GetCurrentMethod().Name, "Logman Create job failed, Error: " + outputMessage);
-                    File.Delete(moduleDefFile);
                     return false;
                 }
             }
             
-            // Logman has read the temporary provider file, which is deleted here and on logman's
-            // errors.
-            File.Delete(moduleDefFile);
             return true;
         }
 
