@@ -5,7 +5,7 @@ using Xunit;
 
 public class CdfCollectorTests
 {
-    static readonly string Exe = Path.Combine(Run.Root, "005_CdfCollector/bin/Debug/net48/CdfCollector.exe");
+    static readonly string Exe = Path.Combine(Run.Root, "CdfCollector/bin/Debug/net48/CdfCollector.exe");
     const string Providers = "{5A7A7F38-0F2C-4C41-9B6B-4E4D3F8C9A11} Core Module\n{6B8B8049-1A3D-4D52-8C7C-5F5E4A9DAB22} Network\n";
 
     // Runs CdfCollector as its users do, with logman's stand-in and a registry of its own.

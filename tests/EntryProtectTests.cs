@@ -49,7 +49,7 @@ public class EntryProtectTests
     public void ClientLoadsFromInstallFolderOnlyWhileServiceRuns()
     {
         string dir = Run.TempFolder();
-        string exe = Path.Combine(Run.Root, "001_part/example/bin/Debug/net48/EntryProtectExample.exe");
+        string exe = Path.Combine(Run.Root, "EntryProtect/example/bin/Debug/net48/EntryProtectExample.exe");
         var environment = new Dictionary<string, string> { ["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry") };
         string key = Path.Combine(dir, "registry/LocalMachine/software/wow6432node/obrotro/install/ica client");
         Directory.CreateDirectory(key);

@@ -1,5 +1,5 @@
 // Functions of Microsoft's C runtime, C++ library and Windows that Module1 (decompiled native glue of
-// 002_WelmeNex) calls and that nothing in the assembly defines, declared in the form Module1 uses.
+// WelmeNex) calls and that nothing in the assembly defines, declared in the form Module1 uses.
 using System.Runtime.CompilerServices;
 using System.Security;
 

@@ -1,5 +1,5 @@
 // Declarations of the native C++ types of Microsoft's C++ libraries (STL, ATL, msclr), of the json
-// library and of Windows' structures that Module1 (decompiled native glue of 002_WelmeNex) names. As
+// library and of Windows' structures that Module1 (decompiled native glue of WelmeNex) names. As
 // the decompiler declares a native type: an empty value type, or an enum where values are used.
 using System.Runtime.CompilerServices;
 
