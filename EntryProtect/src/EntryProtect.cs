@@ -130,9 +130,9 @@ public static class EntryProtect
             {
                 throw new Win32Exception();
             }
-            EPShowScrambler epShowScrambershowScrambler = (EPShowScrambler)Marshal.GetDelegateForFunctionPointer(procedure, 
+            EPShowScrambler epShowScrambler = (EPShowScrambler)Marshal.GetDelegateForFunctionPointer(procedure, 
                 typeof(EPShowScrambler));
-            if (!epShowScrambershowScrambler(value))
+            if (!epShowScrambler(value))
             {
                 if (Marshal.GetLastWin32Error() == ERROR_ACCESS_DENIED)
                 {
@@ -162,9 +162,9 @@ public static class EntryProtect
         {
             throw new Win32Exception();
         }
-        EPDisableScreenshots epDisableScreenshotsandsnapshots = (EPDisableScreenshots)Marshal.GetDelegateForFunctionPointer(procedure, 
+        EPDisableScreenshots epDisableScreenshots = (EPDisableScreenshots)Marshal.GetDelegateForFunctionPointer(procedure, 
             typeof(EPDisableScreenshots));
-        if (!epDisableScreenshotsandsnapshots(disableScreenshots, disableSnapshots))
+        if (!epDisableScreenshots(disableScreenshots, disableSnapshots))
         {
             if (Marshal.GetLastWin32Error() == ERROR_ACCESS_DENIED)
             {
@@ -750,10 +750,8 @@ public static class EntryProtect
         {
             throw new Win32Exception();
         }
-        EPIsApiKeySet epSetProperty = (EPIsApiKeySet)Marshal.GetDelegateForFunctionPointer(procedure, typeof(EPIsApiKeySet));
-        bool result;
-        result = epSetProperty();
-        return result;
+        EPIsApiKeySet epIsApiKeySet = (EPIsApiKeySet)Marshal.GetDelegateForFunctionPointer(procedure, typeof(EPIsApiKeySet));
+        return epIsApiKeySet();
     }
 
     private const int KEY_QUERY_VALUE = 0x0001;
