@@ -41,7 +41,7 @@ namespace xpsprinthelper
             }
             // Saved so the value can be put back once processing ends, whether or not a file was
             // handled.
-            string sHomeDrive = (string)Environment.GetEnvironmentVariable("HOMEDRIVE");
+            string sHomeDrive = Environment.GetEnvironmentVariable("HOMEDRIVE");
             Environment.SetEnvironmentVariable("HOMEDRIVE", null); // prevent process from expanding UNC paths in document
             if (args.Length >= 1)
             {
@@ -57,15 +57,15 @@ namespace xpsprinthelper
                             // but the cleanup below still deletes the file.
                             if (xpsDocument.FixedDocumentSequenceReader.PrintTicket != null)
                             {
-                                ObrotroXpsPrintTicket citrixprintticket =
+                                ObrotroXpsPrintTicket printTicket =
                                     new ObrotroXpsPrintTicket(xpsDocument.FixedDocumentSequenceReader.PrintTicket.GetXmlStream(), printhelper.DebgFlags);
                                 // Releases the package file before the same path is handed to the
                                 // viewer or print writer; the using block then disposes an already
                                 // closed document.
                                 xpsDocument.Close();
-                                if (citrixprintticket.PrintPreview == true)
+                                if (printTicket.PrintPreview == true)
                                 {   // Preview Document
-                                    if (printhelper.DebgFlags > (uint)2)
+                                    if (printhelper.DebgFlags > 2)
                                     {
                                         Trace.Write("Preview Flag is Set");
                                     }
@@ -90,7 +90,7 @@ namespace xpsprinthelper
                                     // deleted only after that preview returns.
                                     if (blPrintSuccess == false)
                                     {   // if print fails then now preview 
-                                        if (printhelper.DebgFlags > (uint)2)
+                                        if (printhelper.DebgFlags > 2)
                                         {
                                             Trace.Write("An Error Occured while printing - Previewing File", sTemp);
                                         }
@@ -101,13 +101,13 @@ namespace xpsprinthelper
                         }
 
                         // cleanup
-                        if ((System.IO.File.Exists(sTemp) == true) && (printhelper.DebgFlags <= (uint)3))        // check file exists
+                        if ((System.IO.File.Exists(sTemp) == true) && (printhelper.DebgFlags <= 3))        // check file exists
                         {   // have previewed or printed it now remove it
                             // Only reached with debug flags of 3 or less; at 4 and above the
                             // temporary file is left on disk.
                             Thread.Sleep(1000);         // - delay before doing deletion
                             FileHelper.SafeDelete(sTemp, printhelper.DebgFlags);
-                            if (printhelper.DebgFlags >= (uint)1)
+                            if (printhelper.DebgFlags >= 1)
                             {
                                 Trace.Write("Deleted File", sTemp);
                             }
@@ -116,7 +116,7 @@ namespace xpsprinthelper
                     }
                     catch (Exception e)
                     {
-                        if (printhelper.DebgFlags > (uint)2)
+                        if (printhelper.DebgFlags > 2)
                         {
                             Trace.Write(e.Message, "Main Exception");
                             System.Windows.Forms.MessageBox.Show(e.Message, sTemp);
@@ -165,7 +165,7 @@ class ObrotroXpsPrintTicket
     /// </summary>
     public ObrotroXpsPrintTicket(Stream printTicketDocument, uint dbgflg)
     {
-        if (dbgflg > (uint)2)
+        if (dbgflg > 2)
         {
             Trace.WriteLine("Print ticket Document Enter");
         }
@@ -180,27 +180,27 @@ class ObrotroXpsPrintTicket
         // With no resolver, no external DTDs or entities are fetched while loading.
         doc.XmlResolver = null;
         doc.Load(printTicketDocument);
-        if (dbgflg >= (uint)4)
+        if (dbgflg >= 4)
         {
             // At debug level 4 or above the ticket is written to the current working directory,
             // replacing any earlier copy.
             doc.Save("PrintTicket.XML");
         }
 
-        XmlNode xmlRoot;
-        System.Collections.IEnumerator xmlEnumerator = (System.Collections.IEnumerator)doc.DocumentElement.GetEnumerator();
+        XmlNode childNode;
+        System.Collections.IEnumerator xmlEnumerator = doc.DocumentElement.GetEnumerator();
         while (xmlEnumerator.MoveNext())
         {
-            xmlRoot = (XmlNode)xmlEnumerator.Current;
+            childNode = (XmlNode)xmlEnumerator.Current;
             // Ordinal match on the literal prefix "ctx"; a ticket that binds the same namespace to
             // another prefix is not detected.
-            int num = xmlRoot.OuterXml.IndexOf(this.ptPreview, 0, StringComparison.Ordinal);
-            if (-1 != num)
+            int previewIndex = childNode.OuterXml.IndexOf(this.ptPreview, 0, StringComparison.Ordinal);
+            if (-1 != previewIndex)
             {
-                int num2 = xmlRoot.OuterXml.IndexOf(this.ptYes, num + this.ptPreview.Length, StringComparison.Ordinal);
-                if (-1 != num2)
+                int yesIndex = childNode.OuterXml.IndexOf(this.ptYes, previewIndex + this.ptPreview.Length, StringComparison.Ordinal);
+                if (-1 != yesIndex)
                 {
-                    if (dbgflg > (uint)2)
+                    if (dbgflg > 2)
                     {
                         Trace.Write("Preview Flag is set");
                     }
@@ -209,7 +209,7 @@ class ObrotroXpsPrintTicket
                 }
             }
         }
-        if (dbgflg > (uint)2)
+        if (dbgflg > 2)
         {
             Trace.WriteLine("Print ticket Document Leave");
         }
@@ -364,7 +364,7 @@ public class HelperFunctions
     /// </summary>
     public bool PreviewDocument(string DocName)
     {
-        if (DebgFlags > (uint)2)
+        if (DebgFlags > 2)
         {
             Trace.WriteLine("Helper Preview Document Enter");
         }
@@ -392,7 +392,7 @@ public class HelperFunctions
                 xpsViewer[0].WaitForExit();
             }
 
-            if (DebgFlags > (uint)2)
+            if (DebgFlags > 2)
             {
                 Trace.WriteLine("Helper::Preview Document Leave");
             }
@@ -542,7 +542,7 @@ public class HelperFunctions
                 {
                     blFoundPrinter = true;
                     _pq = pq;
-                    if (DebgFlags > (uint)2)
+                    if (DebgFlags > 2)
                         Trace.Write(_pq.Name, "Helper::PrintDocument found printer");
                     break;
                 }//if
@@ -589,14 +589,14 @@ public class HelperFunctions
             }
             catch (System.Printing.PrintSystemException e)
             {   
-                if (DebgFlags > (uint)1)
+                if (DebgFlags > 1)
                     Trace.Write(e.Message, "Helper::PrintDocument Print Q exception");
             }
         }//if
 
         if (blFoundPrinter == false)
         {
-            if (DebgFlags > (uint)2)
+            if (DebgFlags > 2)
                 Trace.Write(PrinterName, "Helper::PrintDocument printer NOT found ");
             System.Windows.Forms.MessageBox.Show("Helper::PrintDocument - printer NOT found - Previewing Document " , PrinterName);
 
@@ -611,7 +611,7 @@ public class HelperFunctions
         string sTemp;
         bool blFoundPrinter = false;
 
-        if (DebgFlags > (uint)2)
+        if (DebgFlags > 2)
         {
             Trace.Write("Helper::PrintDocument Enter");
         }
@@ -659,7 +659,7 @@ public class HelperFunctions
                 Trace.Write(e.Message, "TitleBar");
             }
         }
-        if (DebgFlags > (uint)2)
+        if (DebgFlags > 2)
         {
             Trace.Write("Helper::PrintDocument Leave");
         }
