@@ -12,7 +12,7 @@ namespace CdfCollector
         const string defaultSession = "Obrotro-Receiver-Log";
         const string obrotroBaseFolderName = "Obrotro";
         const string LogsFolderName = "Logs";
-        const string outputCTLFileName = "RcvrLogs.etl";
+        const string outputTraceFileName = "RcvrLogs.etl";
         const string ClientInstallPath = @"Software\Obrotro\Install\ICA Client";
         const string InstallFolderKey = "InstallFolder";
         const string ReceiverFolderName = "Receiver";
@@ -195,7 +195,7 @@ namespace CdfCollector
                     Directory.CreateDirectory(folderPath);
                 }
 
-                string filePath = Path.Combine(folderPath, outputCTLFileName);
+                string filePath = Path.Combine(folderPath, outputTraceFileName);
                 return filePath;
             }
             catch (Exception)

@@ -203,7 +203,7 @@ namespace CdfCollector
             {
                 int comparison = string.Compare(jobNameFileNamePair.Key, jobName, StringComparison.OrdinalIgnoreCase);
                 int autoComparison = string.Compare(jobNameFileNamePair.Key, autoJobName, StringComparison.OrdinalIgnoreCase);
-                jobExists = (comparison == 0) || (autoComparison == 0) ? true : false;
+                jobExists = (comparison == 0) || (autoComparison == 0);
                 if (jobExists)
                 {
                     traceFileName = jobNameFileNamePair.Value;
@@ -286,9 +286,8 @@ namespace CdfCollector
                     Utility.TraceError(MethodInfo.GetCurrentMethod().Name, "Can not find Trace Providers file {0}", this.CtlFilePath);
                     return false;
                 }
-                Dictionary<string, Guid> guidCtlMap = new Dictionary<string, Guid>();
                 // Returns an empty map when the file is gone, which the count check then rejects.
-                guidCtlMap = ReadCtxCtlFile();
+                Dictionary<string, Guid> guidCtlMap = ReadCtxCtlFile();
                 if (guidCtlMap.Count == 0)
                 {
                     Utility.TraceError(MethodInfo.GetCurrentMethod().Name, "Number of Trace Provider module detected in CTL file is 0");
