@@ -76,12 +76,11 @@ namespace AppPHealthChecker
         }
 
         /// <summary>
-        /// All three suites are built in a single TestSuitesList call, so the name
-        /// installationStatus holds every suite, not only the first.
+        /// All three suites are built in a single TestSuitesList call.
         /// </summary>
         static List<AppPHealthCheckerTestSuite> ListTestSuites()
         {
-            List<AppPHealthCheckerTestSuite> installationStatus = TestSuitesList(
+            return TestSuitesList(
                 new AppPHealthCheckerTestSuite(
                     "Installation_Status",
                     new AppPHealthCheckerTestCase(
@@ -125,12 +124,6 @@ namespace AppPHealthChecker
                         CheckUpperFilterDriver,
                         TimeSpan.FromMilliseconds(100)))
             );
-
-            // Copies into a new list so the returned list is separate from the one built above.
-            List<AppPHealthCheckerTestSuite> result = new();
-            result.AddRange(installationStatus);
-
-            return result;
         }
 
         /// <summary>
@@ -283,11 +276,11 @@ namespace AppPHealthChecker
                     {
                         line = line.Trim();
 
-                        bool isAppPrelatedLine = driversToCheck.Any(driverName => line.ToLowerInvariant().Contains(driverName.ToLowerInvariant()));
+                        bool isAppPRelatedLine = driversToCheck.Any(driverName => line.ToLowerInvariant().Contains(driverName.ToLowerInvariant()));
 
                         // A dvi: line that names a driver opens a section, and the lines after it
                         // are buffered until the section ends.
-                        if (isAppPrelatedLine && line.ToLowerInvariant().Contains("dvi:"))
+                        if (isAppPRelatedLine && line.ToLowerInvariant().Contains("dvi:"))
                         {
                             currentlyLoggingSection = true;
                             currentSectionLines.Add(line);
@@ -325,7 +318,7 @@ namespace AppPHealthChecker
                                 currentSectionLines.Clear();
                             }
                         }
-                        else if (isAppPrelatedLine && Regex.IsMatch(line.ToLowerInvariant(), @"(error|fail(ed)?|cmerr|spapi_error)"))
+                        else if (isAppPRelatedLine && Regex.IsMatch(line.ToLowerInvariant(), @"(error|fail(ed)?|cmerr|spapi_error)"))
                         {
                             var errorEntry = new Dictionary<string, string>
                             {
