@@ -20,7 +20,7 @@ namespace WelmeNex
         {
             context = new marshal_context();
             this.commandLineParams = commandLineParams;
-            this.configrationSettings = configSettings;
+            this.configurationSettings = configSettings;
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace WelmeNex
             context = new marshal_context();
             componentList = new List<ComponentWrapper>();
             commandLineParams = new CommandLineParamsWrapper();
-            configrationSettings =  new ConfigurationSettingsWrapper();
+            configurationSettings =  new ConfigurationSettingsWrapper();
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace WelmeNex
         public CommandLineParamsWrapper GetCommandLineParams(){return commandLineParams;}
         public void SetComponentList(List<ComponentWrapper> list) { componentList = list;}
         public void SetCommandLineParams(CommandLineParamsWrapper cmdLineParams){commandLineParams = cmdLineParams;}
-        public void SetConfigurationSettings(ConfigurationSettingsWrapper configSettings){configrationSettings = configSettings;}
+        public void SetConfigurationSettings(ConfigurationSettingsWrapper configSettings){configurationSettings = configSettings;}
 
         public void Dispose()
         {
@@ -65,6 +65,6 @@ namespace WelmeNex
         private List<ComponentWrapper> componentList;
         private marshal_context context;
         private CommandLineParamsWrapper commandLineParams;
-        private ConfigurationSettingsWrapper configrationSettings;
+        private ConfigurationSettingsWrapper configurationSettings;
     }
 }
