@@ -48,7 +48,7 @@ namespace WFICALib
 		/// </summary>
 		private void Init()
 		{
-			IConnectionPoint m_ConnectionPoint;
+			IConnectionPoint connectionPoint;
 			// The bytes form the interface ID of the keyboard event interface. The same ID must be
 			// passed to FindConnectionPoint or the wrong source, or none, is found.
 			Guid riid = new Guid(new byte[]
@@ -72,8 +72,8 @@ namespace WFICALib
 			});
 			// Through this interop signature, a failing HRESULT surfaces as an exception, so Init
 			// never leaves a null connection point behind silently.
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out m_ConnectionPoint);
-			this.m_ConnectionPoint = (IConnectionPoint)m_ConnectionPoint;
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
+			this.m_ConnectionPoint = connectionPoint;
 			this.m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -84,24 +84,23 @@ namespace WFICALib
 		/// </summary>
 		public void add_OnKeyUp(_IKeyboardEvents_OnKeyUpEventHandler handler)
 		{
-			object obj = this;
 			// Adds and removes share the lock on this, so the connection point, the helper list
 			// and the lazy Init are never changed by two threads at once.
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
-				_IKeyboardEvents_SinkHelper _IKeyboardEvents_SinkHelper = new _IKeyboardEvents_SinkHelper();
-				int m_dwCookie;
+				_IKeyboardEvents_SinkHelper helper = new _IKeyboardEvents_SinkHelper();
+				int cookie;
 				// Advise comes before the helper is stored. If it throws, nothing is added to the
 				// list, so no entry exists without a cookie.
-				this.m_ConnectionPoint.Advise(_IKeyboardEvents_SinkHelper, out m_dwCookie);
+				this.m_ConnectionPoint.Advise(helper, out cookie);
 				// The cookie is kept so the remove path can hand it back to Unadvise.
-				_IKeyboardEvents_SinkHelper.m_dwCookie = m_dwCookie;
-				_IKeyboardEvents_SinkHelper.m_OnKeyUpDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IKeyboardEvents_SinkHelper);
+				helper.m_dwCookie = cookie;
+				helper.m_OnKeyUpDelegate = handler;
+				this.m_aEventSinkHelpers.Add(helper);
 			}
 		}
 
@@ -112,8 +111,7 @@ namespace WFICALib
 		/// </summary>
 		public void remove_OnKeyUp(_IKeyboardEvents_OnKeyUpEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				// The list is null before the first add and after the last remove, so removing
 				// then does nothing.
@@ -122,19 +120,19 @@ namespace WFICALib
 					// count is read before RemoveAt and is not updated. That is sound only because
 					// the loop breaks right after removing.
 					int count = this.m_aEventSinkHelpers.Count;
-					int num = 0;
-					while (num < count)
+					int index = 0;
+					while (index < count)
 					{
-						_IKeyboardEvents_SinkHelper _IKeyboardEvents_SinkHelper = (_IKeyboardEvents_SinkHelper)this.m_aEventSinkHelpers[num];
+						_IKeyboardEvents_SinkHelper helper = (_IKeyboardEvents_SinkHelper)this.m_aEventSinkHelpers[index];
 						// The list holds helpers for both key events. Each helper has only one
 						// delegate set, so the null test skips helpers that belong to the other
 						// event.
-						if (_IKeyboardEvents_SinkHelper.m_OnKeyUpDelegate != null && _IKeyboardEvents_SinkHelper.m_OnKeyUpDelegate.Equals(handler))
+						if (helper.m_OnKeyUpDelegate != null && helper.m_OnKeyUpDelegate.Equals(handler))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(num);
+							this.m_aEventSinkHelpers.RemoveAt(index);
 							// The cookie from Advise ends this one registration; the other helpers
 							// stay advised.
-							this.m_ConnectionPoint.Unadvise(_IKeyboardEvents_SinkHelper.m_dwCookie);
+							this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 							// count was taken before the removal, so count <= 1 means the list is
 							// now empty. The connection point is released and both fields are
 							// nulled, so the next add runs Init again.
@@ -146,7 +144,7 @@ namespace WFICALib
 							}
 							break;
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -154,19 +152,18 @@ namespace WFICALib
 
 		public void add_OnKeyDown(_IKeyboardEvents_OnKeyDownEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
-				_IKeyboardEvents_SinkHelper _IKeyboardEvents_SinkHelper = new _IKeyboardEvents_SinkHelper();
-				int m_dwCookie;
-				this.m_ConnectionPoint.Advise(_IKeyboardEvents_SinkHelper, out m_dwCookie);
-				_IKeyboardEvents_SinkHelper.m_dwCookie = m_dwCookie;
-				_IKeyboardEvents_SinkHelper.m_OnKeyDownDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IKeyboardEvents_SinkHelper);
+				_IKeyboardEvents_SinkHelper helper = new _IKeyboardEvents_SinkHelper();
+				int cookie;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
+				helper.m_OnKeyDownDelegate = handler;
+				this.m_aEventSinkHelpers.Add(helper);
 			}
 		}
 
@@ -175,20 +172,19 @@ namespace WFICALib
 		/// </summary>
 		public void remove_OnKeyDown(_IKeyboardEvents_OnKeyDownEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					int num = 0;
-					while (num < count)
+					int index = 0;
+					while (index < count)
 					{
-						_IKeyboardEvents_SinkHelper _IKeyboardEvents_SinkHelper = (_IKeyboardEvents_SinkHelper)this.m_aEventSinkHelpers[num];
-						if (_IKeyboardEvents_SinkHelper.m_OnKeyDownDelegate != null && _IKeyboardEvents_SinkHelper.m_OnKeyDownDelegate.Equals(handler))
+						_IKeyboardEvents_SinkHelper helper = (_IKeyboardEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+						if (helper.m_OnKeyDownDelegate != null && helper.m_OnKeyDownDelegate.Equals(handler))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(num);
-							this.m_ConnectionPoint.Unadvise(_IKeyboardEvents_SinkHelper.m_dwCookie);
+							this.m_aEventSinkHelpers.RemoveAt(index);
+							this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -197,7 +193,7 @@ namespace WFICALib
 							}
 							break;
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -338,7 +334,7 @@ namespace WFICALib
 		/// </summary>
 		private void Init()
 		{
-			IConnectionPoint m_ConnectionPoint;
+			IConnectionPoint connectionPoint;
 			// The interface ID of the window event interface; it must match the source's outgoing
 			// interface.
 			Guid riid = new Guid(new byte[]
@@ -360,8 +356,8 @@ namespace WFICALib
 				65,
 				133
 			});
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out m_ConnectionPoint);
-			this.m_ConnectionPoint = (IConnectionPoint)m_ConnectionPoint;
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
+			this.m_ConnectionPoint = connectionPoint;
 			this.m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -372,19 +368,18 @@ namespace WFICALib
 		/// </summary>
 		public void add_OnMove(_IWindowEvents_OnMoveEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
-				_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = new _IWindowEvents_SinkHelper();
-				int m_dwCookie;
-				this.m_ConnectionPoint.Advise(_IWindowEvents_SinkHelper, out m_dwCookie);
-				_IWindowEvents_SinkHelper.m_dwCookie = m_dwCookie;
-				_IWindowEvents_SinkHelper.m_OnMoveDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IWindowEvents_SinkHelper);
+				_IWindowEvents_SinkHelper helper = new _IWindowEvents_SinkHelper();
+				int cookie;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
+				helper.m_OnMoveDelegate = handler;
+				this.m_aEventSinkHelpers.Add(helper);
 			}
 		}
 
@@ -395,24 +390,23 @@ namespace WFICALib
 		/// </summary>
 		public void remove_OnMove(_IWindowEvents_OnMoveEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
 					// Read before RemoveAt; valid only because the loop breaks right after a
 					// removal.
 					int count = this.m_aEventSinkHelpers.Count;
-					int num = 0;
-					while (num < count)
+					int index = 0;
+					while (index < count)
 					{
-						_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[num];
+						_IWindowEvents_SinkHelper helper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[index];
 						// Helpers for the other nine window events sit in the same list with this
 						// delegate null, so they never match here.
-						if (_IWindowEvents_SinkHelper.m_OnMoveDelegate != null && _IWindowEvents_SinkHelper.m_OnMoveDelegate.Equals(handler))
+						if (helper.m_OnMoveDelegate != null && helper.m_OnMoveDelegate.Equals(handler))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(num);
-							this.m_ConnectionPoint.Unadvise(_IWindowEvents_SinkHelper.m_dwCookie);
+							this.m_aEventSinkHelpers.RemoveAt(index);
+							this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 							// count <= 1 means the helper just removed was the last one of any
 							// window event, not just OnMove.
 							if (count <= 1)
@@ -423,7 +417,7 @@ namespace WFICALib
 							}
 							break;
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -431,38 +425,36 @@ namespace WFICALib
 
 		public void add_OnSize(_IWindowEvents_OnSizeEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
-				_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = new _IWindowEvents_SinkHelper();
-				int m_dwCookie;
-				this.m_ConnectionPoint.Advise(_IWindowEvents_SinkHelper, out m_dwCookie);
-				_IWindowEvents_SinkHelper.m_dwCookie = m_dwCookie;
-				_IWindowEvents_SinkHelper.m_OnSizeDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IWindowEvents_SinkHelper);
+				_IWindowEvents_SinkHelper helper = new _IWindowEvents_SinkHelper();
+				int cookie;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
+				helper.m_OnSizeDelegate = handler;
+				this.m_aEventSinkHelpers.Add(helper);
 			}
 		}
 
 		public void remove_OnSize(_IWindowEvents_OnSizeEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					int num = 0;
-					while (num < count)
+					int index = 0;
+					while (index < count)
 					{
-						_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[num];
-						if (_IWindowEvents_SinkHelper.m_OnSizeDelegate != null && _IWindowEvents_SinkHelper.m_OnSizeDelegate.Equals(handler))
+						_IWindowEvents_SinkHelper helper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+						if (helper.m_OnSizeDelegate != null && helper.m_OnSizeDelegate.Equals(handler))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(num);
-							this.m_ConnectionPoint.Unadvise(_IWindowEvents_SinkHelper.m_dwCookie);
+							this.m_aEventSinkHelpers.RemoveAt(index);
+							this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -471,7 +463,7 @@ namespace WFICALib
 							}
 							break;
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -479,38 +471,36 @@ namespace WFICALib
 
 		public void add_OnActivate(_IWindowEvents_OnActivateEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
-				_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = new _IWindowEvents_SinkHelper();
-				int m_dwCookie;
-				this.m_ConnectionPoint.Advise(_IWindowEvents_SinkHelper, out m_dwCookie);
-				_IWindowEvents_SinkHelper.m_dwCookie = m_dwCookie;
-				_IWindowEvents_SinkHelper.m_OnActivateDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IWindowEvents_SinkHelper);
+				_IWindowEvents_SinkHelper helper = new _IWindowEvents_SinkHelper();
+				int cookie;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
+				helper.m_OnActivateDelegate = handler;
+				this.m_aEventSinkHelpers.Add(helper);
 			}
 		}
 
 		public void remove_OnActivate(_IWindowEvents_OnActivateEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					int num = 0;
-					while (num < count)
+					int index = 0;
+					while (index < count)
 					{
-						_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[num];
-						if (_IWindowEvents_SinkHelper.m_OnActivateDelegate != null && _IWindowEvents_SinkHelper.m_OnActivateDelegate.Equals(handler))
+						_IWindowEvents_SinkHelper helper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+						if (helper.m_OnActivateDelegate != null && helper.m_OnActivateDelegate.Equals(handler))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(num);
-							this.m_ConnectionPoint.Unadvise(_IWindowEvents_SinkHelper.m_dwCookie);
+							this.m_aEventSinkHelpers.RemoveAt(index);
+							this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -519,7 +509,7 @@ namespace WFICALib
 							}
 							break;
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -527,38 +517,36 @@ namespace WFICALib
 
 		public void add_OnDeactivate(_IWindowEvents_OnDeactivateEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
-				_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = new _IWindowEvents_SinkHelper();
-				int m_dwCookie;
-				this.m_ConnectionPoint.Advise(_IWindowEvents_SinkHelper, out m_dwCookie);
-				_IWindowEvents_SinkHelper.m_dwCookie = m_dwCookie;
-				_IWindowEvents_SinkHelper.m_OnDeactivateDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IWindowEvents_SinkHelper);
+				_IWindowEvents_SinkHelper helper = new _IWindowEvents_SinkHelper();
+				int cookie;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
+				helper.m_OnDeactivateDelegate = handler;
+				this.m_aEventSinkHelpers.Add(helper);
 			}
 		}
 
 		public void remove_OnDeactivate(_IWindowEvents_OnDeactivateEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					int num = 0;
-					while (num < count)
+					int index = 0;
+					while (index < count)
 					{
-						_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[num];
-						if (_IWindowEvents_SinkHelper.m_OnDeactivateDelegate != null && _IWindowEvents_SinkHelper.m_OnDeactivateDelegate.Equals(handler))
+						_IWindowEvents_SinkHelper helper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+						if (helper.m_OnDeactivateDelegate != null && helper.m_OnDeactivateDelegate.Equals(handler))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(num);
-							this.m_ConnectionPoint.Unadvise(_IWindowEvents_SinkHelper.m_dwCookie);
+							this.m_aEventSinkHelpers.RemoveAt(index);
+							this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -567,7 +555,7 @@ namespace WFICALib
 							}
 							break;
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -575,38 +563,36 @@ namespace WFICALib
 
 		public void add_OnMinimize(_IWindowEvents_OnMinimizeEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
-				_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = new _IWindowEvents_SinkHelper();
-				int m_dwCookie;
-				this.m_ConnectionPoint.Advise(_IWindowEvents_SinkHelper, out m_dwCookie);
-				_IWindowEvents_SinkHelper.m_dwCookie = m_dwCookie;
-				_IWindowEvents_SinkHelper.m_OnMinimizeDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IWindowEvents_SinkHelper);
+				_IWindowEvents_SinkHelper helper = new _IWindowEvents_SinkHelper();
+				int cookie;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
+				helper.m_OnMinimizeDelegate = handler;
+				this.m_aEventSinkHelpers.Add(helper);
 			}
 		}
 
 		public void remove_OnMinimize(_IWindowEvents_OnMinimizeEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					int num = 0;
-					while (num < count)
+					int index = 0;
+					while (index < count)
 					{
-						_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[num];
-						if (_IWindowEvents_SinkHelper.m_OnMinimizeDelegate != null && _IWindowEvents_SinkHelper.m_OnMinimizeDelegate.Equals(handler))
+						_IWindowEvents_SinkHelper helper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+						if (helper.m_OnMinimizeDelegate != null && helper.m_OnMinimizeDelegate.Equals(handler))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(num);
-							this.m_ConnectionPoint.Unadvise(_IWindowEvents_SinkHelper.m_dwCookie);
+							this.m_aEventSinkHelpers.RemoveAt(index);
+							this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -615,7 +601,7 @@ namespace WFICALib
 							}
 							break;
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -623,38 +609,36 @@ namespace WFICALib
 
 		public void add_OnCaptionChange(_IWindowEvents_OnCaptionChangeEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
-				_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = new _IWindowEvents_SinkHelper();
-				int m_dwCookie;
-				this.m_ConnectionPoint.Advise(_IWindowEvents_SinkHelper, out m_dwCookie);
-				_IWindowEvents_SinkHelper.m_dwCookie = m_dwCookie;
-				_IWindowEvents_SinkHelper.m_OnCaptionChangeDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IWindowEvents_SinkHelper);
+				_IWindowEvents_SinkHelper helper = new _IWindowEvents_SinkHelper();
+				int cookie;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
+				helper.m_OnCaptionChangeDelegate = handler;
+				this.m_aEventSinkHelpers.Add(helper);
 			}
 		}
 
 		public void remove_OnCaptionChange(_IWindowEvents_OnCaptionChangeEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					int num = 0;
-					while (num < count)
+					int index = 0;
+					while (index < count)
 					{
-						_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[num];
-						if (_IWindowEvents_SinkHelper.m_OnCaptionChangeDelegate != null && _IWindowEvents_SinkHelper.m_OnCaptionChangeDelegate.Equals(handler))
+						_IWindowEvents_SinkHelper helper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+						if (helper.m_OnCaptionChangeDelegate != null && helper.m_OnCaptionChangeDelegate.Equals(handler))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(num);
-							this.m_ConnectionPoint.Unadvise(_IWindowEvents_SinkHelper.m_dwCookie);
+							this.m_aEventSinkHelpers.RemoveAt(index);
+							this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -663,7 +647,7 @@ namespace WFICALib
 							}
 							break;
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -671,38 +655,36 @@ namespace WFICALib
 
 		public void add_OnStyleChange(_IWindowEvents_OnStyleChangeEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
-				_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = new _IWindowEvents_SinkHelper();
-				int m_dwCookie;
-				this.m_ConnectionPoint.Advise(_IWindowEvents_SinkHelper, out m_dwCookie);
-				_IWindowEvents_SinkHelper.m_dwCookie = m_dwCookie;
-				_IWindowEvents_SinkHelper.m_OnStyleChangeDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IWindowEvents_SinkHelper);
+				_IWindowEvents_SinkHelper helper = new _IWindowEvents_SinkHelper();
+				int cookie;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
+				helper.m_OnStyleChangeDelegate = handler;
+				this.m_aEventSinkHelpers.Add(helper);
 			}
 		}
 
 		public void remove_OnStyleChange(_IWindowEvents_OnStyleChangeEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					int num = 0;
-					while (num < count)
+					int index = 0;
+					while (index < count)
 					{
-						_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[num];
-						if (_IWindowEvents_SinkHelper.m_OnStyleChangeDelegate != null && _IWindowEvents_SinkHelper.m_OnStyleChangeDelegate.Equals(handler))
+						_IWindowEvents_SinkHelper helper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+						if (helper.m_OnStyleChangeDelegate != null && helper.m_OnStyleChangeDelegate.Equals(handler))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(num);
-							this.m_ConnectionPoint.Unadvise(_IWindowEvents_SinkHelper.m_dwCookie);
+							this.m_aEventSinkHelpers.RemoveAt(index);
+							this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -711,7 +693,7 @@ namespace WFICALib
 							}
 							break;
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -719,38 +701,36 @@ namespace WFICALib
 
 		public void add_OnSmallIconChange(_IWindowEvents_OnSmallIconChangeEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
-				_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = new _IWindowEvents_SinkHelper();
-				int m_dwCookie;
-				this.m_ConnectionPoint.Advise(_IWindowEvents_SinkHelper, out m_dwCookie);
-				_IWindowEvents_SinkHelper.m_dwCookie = m_dwCookie;
-				_IWindowEvents_SinkHelper.m_OnSmallIconChangeDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IWindowEvents_SinkHelper);
+				_IWindowEvents_SinkHelper helper = new _IWindowEvents_SinkHelper();
+				int cookie;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
+				helper.m_OnSmallIconChangeDelegate = handler;
+				this.m_aEventSinkHelpers.Add(helper);
 			}
 		}
 
 		public void remove_OnSmallIconChange(_IWindowEvents_OnSmallIconChangeEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					int num = 0;
-					while (num < count)
+					int index = 0;
+					while (index < count)
 					{
-						_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[num];
-						if (_IWindowEvents_SinkHelper.m_OnSmallIconChangeDelegate != null && _IWindowEvents_SinkHelper.m_OnSmallIconChangeDelegate.Equals(handler))
+						_IWindowEvents_SinkHelper helper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+						if (helper.m_OnSmallIconChangeDelegate != null && helper.m_OnSmallIconChangeDelegate.Equals(handler))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(num);
-							this.m_ConnectionPoint.Unadvise(_IWindowEvents_SinkHelper.m_dwCookie);
+							this.m_aEventSinkHelpers.RemoveAt(index);
+							this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -759,7 +739,7 @@ namespace WFICALib
 							}
 							break;
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -767,38 +747,36 @@ namespace WFICALib
 
 		public void add_OnLargeIconChange(_IWindowEvents_OnLargeIconChangeEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
-				_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = new _IWindowEvents_SinkHelper();
-				int m_dwCookie;
-				this.m_ConnectionPoint.Advise(_IWindowEvents_SinkHelper, out m_dwCookie);
-				_IWindowEvents_SinkHelper.m_dwCookie = m_dwCookie;
-				_IWindowEvents_SinkHelper.m_OnLargeIconChangeDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IWindowEvents_SinkHelper);
+				_IWindowEvents_SinkHelper helper = new _IWindowEvents_SinkHelper();
+				int cookie;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
+				helper.m_OnLargeIconChangeDelegate = handler;
+				this.m_aEventSinkHelpers.Add(helper);
 			}
 		}
 
 		public void remove_OnLargeIconChange(_IWindowEvents_OnLargeIconChangeEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					int num = 0;
-					while (num < count)
+					int index = 0;
+					while (index < count)
 					{
-						_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[num];
-						if (_IWindowEvents_SinkHelper.m_OnLargeIconChangeDelegate != null && _IWindowEvents_SinkHelper.m_OnLargeIconChangeDelegate.Equals(handler))
+						_IWindowEvents_SinkHelper helper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+						if (helper.m_OnLargeIconChangeDelegate != null && helper.m_OnLargeIconChangeDelegate.Equals(handler))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(num);
-							this.m_ConnectionPoint.Unadvise(_IWindowEvents_SinkHelper.m_dwCookie);
+							this.m_aEventSinkHelpers.RemoveAt(index);
+							this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -807,7 +785,7 @@ namespace WFICALib
 							}
 							break;
 						}
-						num++;
+						index++;
 					}
 				}
 			}
@@ -815,38 +793,36 @@ namespace WFICALib
 
 		public void add_OnDestroy(_IWindowEvents_OnDestroyEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
-				_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = new _IWindowEvents_SinkHelper();
-				int m_dwCookie;
-				this.m_ConnectionPoint.Advise(_IWindowEvents_SinkHelper, out m_dwCookie);
-				_IWindowEvents_SinkHelper.m_dwCookie = m_dwCookie;
-				_IWindowEvents_SinkHelper.m_OnDestroyDelegate = handler;
-				this.m_aEventSinkHelpers.Add(_IWindowEvents_SinkHelper);
+				_IWindowEvents_SinkHelper helper = new _IWindowEvents_SinkHelper();
+				int cookie;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
+				helper.m_OnDestroyDelegate = handler;
+				this.m_aEventSinkHelpers.Add(helper);
 			}
 		}
 
 		public void remove_OnDestroy(_IWindowEvents_OnDestroyEventHandler handler)
 		{
-			object obj = this;
-			lock (obj)
+			lock (this)
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
 					int count = this.m_aEventSinkHelpers.Count;
-					int num = 0;
-					while (num < count)
+					int index = 0;
+					while (index < count)
 					{
-						_IWindowEvents_SinkHelper _IWindowEvents_SinkHelper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[num];
-						if (_IWindowEvents_SinkHelper.m_OnDestroyDelegate != null && _IWindowEvents_SinkHelper.m_OnDestroyDelegate.Equals(handler))
+						_IWindowEvents_SinkHelper helper = (_IWindowEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+						if (helper.m_OnDestroyDelegate != null && helper.m_OnDestroyDelegate.Equals(handler))
 						{
-							this.m_aEventSinkHelpers.RemoveAt(num);
-							this.m_ConnectionPoint.Unadvise(_IWindowEvents_SinkHelper.m_dwCookie);
+							this.m_aEventSinkHelpers.RemoveAt(index);
+							this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
 							if (count <= 1)
 							{
 								Marshal.ReleaseComObject(this.m_ConnectionPoint);
@@ -855,7 +831,7 @@ namespace WFICALib
 							}
 							break;
 						}
-						num++;
+						index++;
 					}
 				}
 			}
