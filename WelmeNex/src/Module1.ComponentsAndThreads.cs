@@ -5,100 +5,100 @@ internal partial class Module1
 	/// 32-bit layout; 164 holds the selection flag, 168 the install result, 172 the debug install
 	/// result, 176 the skip flag, 180 the ignore-result byte and 184 the type.
 	/// </summary>
-	internal static unsafe ATL.ml* kuk(CComponent* c)
+	internal static unsafe ATL.ml* GetComponentString88(CComponent* c)
 	{
 		return (ATL.ml*)((nint)c + 88);
 	}
 
-	internal static unsafe ATL.ml* kul(CComponent* c)
+	internal static unsafe ATL.ml* GetComponentString92(CComponent* c)
 	{
 		return (ATL.ml*)((nint)c + 92);
 	}
 
-	internal static unsafe ATL.ml* kum(CComponent* c)
+	internal static unsafe ATL.ml* GetComponentString96(CComponent* c)
 	{
 		return (ATL.ml*)((nint)c + 96);
 	}
 
-	internal static unsafe int kun(CComponent* c)
+	internal static unsafe int IsComponentVersion100Unset(CComponent* c)
 	{
 		// Returns 1 when kpr yields zero for the version at offset 100, for example when no
 		// version has been recorded there.
 		return (kpr((GalretiaHLib.CVersion*)((nint)c + 100)) == 0) ? 1 : 0;
 	}
 
-	internal static unsafe int kuo(CComponent* c)
+	internal static unsafe int IsComponentVersion100AtLeast20(CComponent* c)
 	{
 		// Returns 1 when the version at offset 100 is equal to or newer than the one at offset 20,
-		// and 0 only when kpt reports it as strictly older.
-		return (kpt((GalretiaHLib.CVersion*)((nint)c + 100), (GalretiaHLib.CVersion*)((nint)c + 20)) < 0) ? 0 : 1;
+		// and 0 only when CompareVersion reports it as strictly older.
+		return (CompareVersion((GalretiaHLib.CVersion*)((nint)c + 100), (GalretiaHLib.CVersion*)((nint)c + 20)) < 0) ? 0 : 1;
 	}
 
-	internal static unsafe GalretiaHLib.CVersion* kup(CComponent* c)
+	internal static unsafe GalretiaHLib.CVersion* GetComponentVersion100(CComponent* c)
 	{
 		return (GalretiaHLib.CVersion*)((nint)c + 100);
 	}
 
-	internal static unsafe GalretiaHLib.CVersion* kuq(CComponent* c)
+	internal static unsafe GalretiaHLib.CVersion* GetComponentVersion140(CComponent* c)
 	{
 		return (GalretiaHLib.CVersion*)((nint)c + 140);
 	}
 
-	internal static unsafe GalretiaHLib.CVersion* kur(CComponent* c)
+	internal static unsafe GalretiaHLib.CVersion* GetComponentVersion120(CComponent* c)
 	{
 		return (GalretiaHLib.CVersion*)((nint)c + 120);
 	}
 
-	internal static unsafe int kus(CComponent* c)
+	internal static unsafe int GetComponentSelected(CComponent* c)
 	{
 		return *(int*)((nint)c + 164);
 	}
 
-	internal static unsafe uint kut(CComponent* c)
+	internal static unsafe uint GetComponentInstallResult(CComponent* c)
 	{
 		return *(uint*)((nint)c + 168);
 	}
 
 	/// <summary>
-	/// The result is stored as a signed int, so values above int.MaxValue read back through kut
-	/// unchanged only because kut reinterprets the same bits as uint.
+	/// The result is stored as a signed int, so values above int.MaxValue read back through GetComponentInstallResult
+	/// unchanged only because GetComponentInstallResult reinterprets the same bits as uint.
 	/// </summary>
-	internal static unsafe void kuu(CComponent* c, uint installResult)
+	internal static unsafe void SetComponentInstallResult(CComponent* c, uint installResult)
 	{
 		*(int*)((nint)c + 168) = (int)installResult;
 	}
 
-	internal static unsafe uint kuv(CComponent* c)
+	internal static unsafe uint GetComponentDebugInstallResult(CComponent* c)
 	{
 		return *(uint*)((nint)c + 172);
 	}
 
-	internal static unsafe void kuw(CComponent* c, int selected)
+	internal static unsafe void SetComponentSelected(CComponent* c, int selected)
 	{
 		*(int*)((nint)c + 164) = selected;
 	}
 
-	internal static unsafe void kux(CComponent* c, uint debugInstallResult)
+	internal static unsafe void SetComponentDebugInstallResult(CComponent* c, uint debugInstallResult)
 	{
 		*(int*)((nint)c + 172) = (int)debugInstallResult;
 	}
 
-	internal static unsafe void kuz(CComponent* c, CComponent.Type type)
+	internal static unsafe void SetComponentType(CComponent* c, CComponent.Type type)
 	{
 		*(int*)((nint)c + 184) = (int)type;
 	}
 
-	internal static unsafe void kvl(CComponent* c, int value)
+	internal static unsafe void SetComponentValue72(CComponent* c, int value)
 	{
 		*(int*)((nint)c + 72) = value;
 	}
 
-	internal static unsafe void kvm(CComponent* c, int value)
+	internal static unsafe void SetComponentValue68(CComponent* c, int value)
 	{
 		*(int*)((nint)c + 68) = value;
 	}
 
-	internal static unsafe int kvw(CComponent* c)
+	internal static unsafe int IsComponentInstallSucceeded(CComponent* c)
 	{
 		// A component flagged as install-skipped never counts as succeeded, whatever result code
 		// is stored.
@@ -116,59 +116,59 @@ internal partial class Module1
 		return 1;
 	}
 
-	internal static unsafe int kvx(CComponent* c)
+	internal static unsafe int IsComponentRebootRequired(CComponent* c)
 	{
 		// Reports only the reboot-required outcome; callers can use it to ask for a restart even
-		// though kvw already treats it as success.
+		// though IsComponentInstallSucceeded already treats it as success.
 		return (*(int*)((nint)c + 168) == 3010) ? 1 : 0;
 	}
 
-	internal static unsafe int kvy(CComponent* c)
+	internal static unsafe int IsComponentInstallSkipped(CComponent* c)
 	{
 		return *(int*)((nint)c + 176);
 	}
 
-	internal static unsafe void kvz(CComponent* c, int installSkipped)
+	internal static unsafe void SetComponentInstallSkipped(CComponent* c, int installSkipped)
 	{
 		*(int*)((nint)c + 176) = installSkipped;
 	}
 
-	internal static unsafe CComponent.Type kwa(CComponent* c)
+	internal static unsafe CComponent.Type GetComponentType(CComponent* c)
 	{
 		return (CComponent.Type)(*(int*)((nint)c + 184));
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool kwb(CComponent* c)
+	internal static unsafe bool IsComponentIgnoreInstallResult(CComponent* c)
 	{
 		// Reads a single byte; any nonzero value counts as true, matching the one-byte bool that
-		// kwc writes.
+		// SetComponentIgnoreInstallResult writes.
 		return *(byte*)((nint)c + 180) != 0;
 	}
 
-	internal static unsafe void kwc(CComponent* c, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool ignoreInstallResult)
+	internal static unsafe void SetComponentIgnoreInstallResult(CComponent* c, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool ignoreInstallResult)
 	{
 		*(bool*)((nint)c + 180) = ignoreInstallResult;
 	}
 
-	internal static unsafe std.thread* kwo(std.thread* c, a.aln* function, CComponent** component, char** first, char** second, char** third, int* value)
+	internal static unsafe std.thread* ConstructThread(std.thread* c, a.aln* function, CComponent** component, char** first, char** second, char** third, int* value)
 	{
 		kxf(c, function, component, first, second, third, value);
 		return c;
 	}
 
-	internal static unsafe GalretiaHLib.agk* ken(GalretiaHLib.agk* c, int nullValue)
+	internal static unsafe GalretiaHLib.agk* ConstructNullItem(GalretiaHLib.agk* c, int nullValue)
 	{
 		*(int*)c = 0;
 		return c;
 	}
 
-	internal static unsafe void kwr(std.th* c)
+	internal static unsafe void DestroyVector(std.th* c)
 	{
 		kxm(c);
 	}
 
-	internal static unsafe std.th* kws(std.th* c)
+	internal static unsafe std.th* ConstructEmptyVector(std.th* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -176,12 +176,12 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe void kwt(std.ti* c)
+	internal static unsafe void DestroyVector(std.ti* c)
 	{
 		kxn(c);
 	}
 
-	internal static unsafe std.ti* kwu(std.ti* c)
+	internal static unsafe std.ti* ConstructEmptyVector(std.ti* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -190,12 +190,12 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool kwv(GalretiaHLib.tk* c, int nullValue)
+	internal static unsafe bool IsNullHandle(GalretiaHLib.tk* c, int nullValue)
 	{
 		return (sbyte)((*(int*)c == 0) ? 1 : 0) != 0;
 	}
 
-	internal static unsafe void kwx(GalretiaHLib.tk* c)
+	internal static unsafe void CloseHandleHolder(GalretiaHLib.tk* c)
 	{
 		// Closes a handle only when one is held and then zeroes it, so calling this twice releases
 		// the handle once.
@@ -207,13 +207,13 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe GalretiaHLib.tk* jok(GalretiaHLib.tk* c, int nullValue)
+	internal static unsafe GalretiaHLib.tk* ConstructNullHandle(GalretiaHLib.tk* c, int nullValue)
 	{
 		*(int*)c = 0;
 		return c;
 	}
 
-	internal static unsafe void kwy(GalretiaHLib.tl* c)
+	internal static unsafe void CloseHandleHolder(GalretiaHLib.tl* c)
 	{
 		uint handle = *(uint*)c;
 		if (handle != 0)
@@ -223,7 +223,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void kwz(GalretiaHLib.tn* c)
+	internal static unsafe void CloseHandleHolder(GalretiaHLib.tn* c)
 	{
 		uint handle = *(uint*)c;
 		if (handle != 0)
@@ -234,37 +234,37 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool keo(ATL.ml* str1, char* psz2)
+	internal static unsafe bool CStringEquals(ATL.ml* str1, char* psz2)
 	{
-		return (sbyte)((sgx(str1, psz2) == 0) ? 1 : 0) != 0;
+		return (sbyte)((Compare(str1, psz2) == 0) ? 1 : 0) != 0;
 	}
 
-	internal static unsafe char** kxa(char** arg)
-	{
-		return arg;
-	}
-
-	internal static unsafe int* kxb(int* arg)
+	internal static unsafe char** Forward(char** arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe a.aln* kxc(a.aln* arg)
+	internal static unsafe int* Forward(int* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe CComponent** kxd(CComponent** arg)
+	internal static unsafe a.aln* Forward(a.aln* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe int* kxe(int* arg)
+	internal static unsafe CComponent** Forward(CComponent** arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe std.wb* kxg(std.wb* c, std._Zero_then_variadic_args_t tag)
+	internal static unsafe int* Move(int* arg)
+	{
+		return arg;
+	}
+
+	internal static unsafe std.wb* ConstructEmptyVector(std.wb* c, std._Zero_then_variadic_args_t tag)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -272,7 +272,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.wc* kxh(std.wc* c, std._Zero_then_variadic_args_t tag)
+	internal static unsafe std.wc* ConstructEmptyVector(std.wc* c, std._Zero_then_variadic_args_t tag)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -284,7 +284,7 @@ internal partial class Module1
 	/// Moves ownership: the source pointer is cleared before the destination takes it, so only one
 	/// owner ever deletes the 24-byte block.
 	/// </summary>
-	internal static unsafe std.alo* kxs(std.alo* c, std.alo* _Right)
+	internal static unsafe std.alo* ConstructUniquePointer(std.alo* c, std.alo* _Right)
 	{
 		std.alp* ptr = (std.alp*)(nint)(*(int*)_Right);
 		*(int*)_Right = 0;
@@ -292,7 +292,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe void kxu(GalretiaHLib.tl* _First, GalretiaHLib.tl* _Last, std.xb* _Al)
+	internal static unsafe void DestroyRange(GalretiaHLib.tl* _First, GalretiaHLib.tl* _Last, std.xb* _Al)
 	{
 		// Releases each 4-byte handle slot in [_First, _Last); an empty range does nothing and
 		// null slots are skipped.
@@ -312,7 +312,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void kxv(GalretiaHLib.tn* _First, GalretiaHLib.tn* _Last, std.xc* _Al)
+	internal static unsafe void DestroyRange(GalretiaHLib.tn* _First, GalretiaHLib.tn* _Last, std.xc* _Al)
 	{
 		if ((nint)_First != (nint)_Last)
 		{
@@ -331,22 +331,22 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Hands the owned pointer to the caller and leaves this holder empty, so kxy will not delete
+	/// Hands the owned pointer to the caller and leaves this holder empty, so DestroyUniquePointer will not delete
 	/// it afterwards.
 	/// </summary>
-	internal static unsafe std.alp* kxw(std.alo* c)
+	internal static unsafe std.alp* ReleaseUniquePointer(std.alo* c)
 	{
 		int ptr = *(int*)c;
 		*(int*)c = 0;
 		return (std.alp*)(nint)ptr;
 	}
 
-	internal static unsafe std.alp* kxx(std.alo* c)
+	internal static unsafe std.alp* GetUniquePointer(std.alo* c)
 	{
 		return (std.alp*)(nint)(*(int*)c);
 	}
 
-	internal static unsafe void kxy(std.alo* c)
+	internal static unsafe void DestroyUniquePointer(std.alo* c)
 	{
 		// Frees the 24-byte block only when a pointer is held; an empty holder is a no-op.
 		uint ptr = *(uint*)c;
@@ -356,12 +356,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe GalretiaInstallHelpers.CPackage* kxz(GalretiaHLib.tk.CData* c)
+	internal static unsafe GalretiaInstallHelpers.CPackage* GetPackage(GalretiaHLib.tk.CData* c)
 	{
 		return (GalretiaInstallHelpers.CPackage*)(nint)(*(int*)((nint)c + 4));
 	}
 
-	internal static unsafe std.xl* kya(std.xl* c)
+	internal static unsafe std.xl* ConstructEmptyVector(std.xl* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -369,7 +369,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.xm* kyb(std.xm* c)
+	internal static unsafe std.xm* ConstructEmptyVector(std.xm* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -377,44 +377,44 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.xb* kyc(std.th* c)
+	internal static unsafe std.xb* GetVectorAllocator(std.th* c)
 	{
 		return (std.xb*)c;
 	}
 
-	internal static unsafe std.xb* kye(std.xb* c)
+	internal static unsafe std.xb* Forward(std.xb* c)
 	{
 		return c;
 	}
 
-	internal static unsafe std.xc* kyf(std.ti* c)
+	internal static unsafe std.xc* GetVectorAllocator(std.ti* c)
 	{
 		return (std.xc*)c;
 	}
 
-	internal static unsafe std.xc* kyh(std.xc* c)
+	internal static unsafe std.xc* Forward(std.xc* c)
 	{
 		return c;
 	}
 
-	internal static unsafe std.alp* kyi(std.alp* c, a.aln* function, CComponent** component, char** first, char** second, char** third, int* value)
+	internal static unsafe std.alp* ConstructThreadTuple(std.alp* c, a.aln* function, CComponent** component, char** first, char** second, char** third, int* value)
 	{
 		kzh(c, default(std._Exact_args_t), function, component, first, second, third, value);
 		return c;
 	}
 
-	internal static unsafe std.alo* kxs(std.alo* c, std.alp* _Ptr)
+	internal static unsafe std.alo* ConstructUniquePointer(std.alo* c, std.alp* _Ptr)
 	{
 		*(int*)c = (int)_Ptr;
 		return c;
 	}
 
-	internal static unsafe std.alq* kyj(std.alq* arg)
+	internal static unsafe std.alq* Forward(std.alq* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe std.alr* kyk(std.alr* c, std._One_then_variadic_args_t tag, std.alq* deleter, std.alp** ptr)
+	internal static unsafe std.alr* ConstructUniquePointerPair(std.alr* c, std._One_then_variadic_args_t tag, std.alq* deleter, std.alp** ptr)
 	{
 		*(int*)c = *(int*)ptr;
 		return c;
@@ -424,57 +424,57 @@ internal partial class Module1
 	/// The 24-byte tuple stores its elements in reverse: the int at 0, then the third, second and
 	/// first strings at 4, 8 and 12, the component at 16 and the function at 20.
 	/// </summary>
-	internal static unsafe a.aln* kyl(std.alp* _Tuple)
+	internal static unsafe a.aln* GetTupleFunction(std.alp* _Tuple)
 	{
 		return (a.aln*)((nint)_Tuple + 20);
 	}
 
-	internal static unsafe a.aln* kym(a.aln* arg)
+	internal static unsafe a.aln* Move(a.aln* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe CComponent** kyn(std.alp* _Tuple)
+	internal static unsafe CComponent** GetTupleComponent(std.alp* _Tuple)
 	{
 		return (CComponent**)((nint)_Tuple + 16);
 	}
 
-	internal static unsafe CComponent** kyo(CComponent** arg)
+	internal static unsafe CComponent** Move(CComponent** arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe char** kyp(std.alp* _Tuple)
+	internal static unsafe char** GetTupleFirst(std.alp* _Tuple)
 	{
 		return (char**)((nint)_Tuple + 12);
 	}
 
-	internal static unsafe char** kyq(char** arg)
+	internal static unsafe char** Move(char** arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe char** kyr(std.alp* _Tuple)
+	internal static unsafe char** GetTupleSecond(std.alp* _Tuple)
 	{
 		return (char**)((nint)_Tuple + 8);
 	}
 
-	internal static unsafe char** kys(std.alp* _Tuple)
+	internal static unsafe char** GetTupleThird(std.alp* _Tuple)
 	{
 		return (char**)((nint)_Tuple + 4);
 	}
 
-	internal static unsafe int* kyt(std.alp* _Tuple)
+	internal static unsafe int* GetTupleValue(std.alp* _Tuple)
 	{
 		return (int*)_Tuple;
 	}
 
-	internal static unsafe GalretiaHLib.tl* kyv(GalretiaHLib.tl* _Ptr)
+	internal static unsafe GalretiaHLib.tl* Forward(GalretiaHLib.tl* _Ptr)
 	{
 		return _Ptr;
 	}
 
-	internal static unsafe void kyw(std.xb* allocator, GalretiaHLib.tl* _Ptr)
+	internal static unsafe void DestroyElement(std.xb* allocator, GalretiaHLib.tl* _Ptr)
 	{
 		uint handle = *(uint*)_Ptr;
 		if (handle != 0)
@@ -484,12 +484,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe GalretiaHLib.tn* kyx(GalretiaHLib.tn* _Ptr)
+	internal static unsafe GalretiaHLib.tn* Forward(GalretiaHLib.tn* _Ptr)
 	{
 		return _Ptr;
 	}
 
-	internal static unsafe void kyy(std.xc* allocator, GalretiaHLib.tn* _Ptr)
+	internal static unsafe void DestroyElement(std.xc* allocator, GalretiaHLib.tn* _Ptr)
 	{
 		uint handle = *(uint*)_Ptr;
 		if (handle != 0)
@@ -499,34 +499,34 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.alp* kyz(std.alp** _Val, void** _New_val)
+	internal static unsafe std.alp* ExchangeTuplePointer(std.alp** _Val, void** _New_val)
 	{
 		int oldValue = *(int*)_Val;
 		*(int*)_Val = *(int*)_New_val;
 		return (std.alp*)(nint)oldValue;
 	}
 
-	internal static unsafe std.alq* kza(std.alr* c)
+	internal static unsafe std.alq* GetDeleter(std.alr* c)
 	{
 		return (std.alq*)c;
 	}
 
-	internal static unsafe std.alq* kzb(std.alo* c)
+	internal static unsafe std.alq* GetDeleter(std.alo* c)
 	{
 		return (std.alq*)c;
 	}
 
-	internal static unsafe void kzc(std.alq* c, std.alp* _Ptr)
+	internal static unsafe void DeleteTuple(std.alq* c, std.alp* _Ptr)
 	{
 		delete((void*)_Ptr, 24u);
 	}
 
-	internal static unsafe std.xb* kzd(std.wb* c)
+	internal static unsafe std.xb* GetVectorAllocator(std.wb* c)
 	{
 		return (std.xb*)c;
 	}
 
-	internal static unsafe std.xc* kze(std.wc* c)
+	internal static unsafe std.xc* GetVectorAllocator(std.wc* c)
 	{
 		return (std.xc*)c;
 	}
@@ -535,7 +535,7 @@ internal partial class Module1
 	/// Destructor helper: the handle is released first, and the slot itself is freed only when bit
 	/// 0 of flags is set, so in-place destruction keeps the storage.
 	/// </summary>
-	internal static unsafe void* kzf(GalretiaHLib.tl* c, uint flags)
+	internal static unsafe void* DestroyHandleHolder(GalretiaHLib.tl* c, uint flags)
 	{
 		uint handle = *(uint*)c;
 		if (handle != 0)
@@ -550,7 +550,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe void* kzg(GalretiaHLib.tn* c, uint flags)
+	internal static unsafe void* DestroyHandleHolder(GalretiaHLib.tn* c, uint flags)
 	{
 		uint handle = *(uint*)c;
 		if (handle != 0)
@@ -565,40 +565,40 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.alr* kzi(std.alr* c, std._Zero_then_variadic_args_t tag, std.alp** ptr)
+	internal static unsafe std.alr* ConstructUniquePointerPair(std.alr* c, std._Zero_then_variadic_args_t tag, std.alp** ptr)
 	{
 		*(int*)c = *(int*)ptr;
 		return c;
 	}
 
-	internal static unsafe std.alp** kzj(std.alp** arg)
+	internal static unsafe std.alp** Forward(std.alp** arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe std.als* kzk(std.als* c, std._Exact_args_t tag, CComponent** component, char** first, char** second, char** third, int* value)
+	internal static unsafe std.als* ConstructTuple(std.als* c, std._Exact_args_t tag, CComponent** component, char** first, char** second, char** third, int* value)
 	{
-		// kzp fills offsets 0 to 8, so the first string and the component are written after it at
+		// ConstructTuple fills offsets 0 to 8, so the first string and the component are written after it at
 		// 12 and 16 to complete the reversed layout.
-		kzp((std.alw*)c, default(std._Exact_args_t), second, third, value);
+		ConstructTuple((std.alw*)c, default(std._Exact_args_t), second, third, value);
 		*(int*)((nint)c + 12) = *(int*)first;
 		*(int*)((nint)c + 16) = *(int*)component;
 		return c;
 	}
 
-	internal static unsafe std.alp** kzm(std.alp** arg)
+	internal static unsafe std.alp** Move(std.alp** arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe std.alu* kzn(std.alu* c, std._Exact_args_t tag, char** first, char** second, char** third, int* value)
+	internal static unsafe std.alu* ConstructTuple(std.alu* c, std._Exact_args_t tag, char** first, char** second, char** third, int* value)
 	{
-		kzp((std.alw*)c, default(std._Exact_args_t), second, third, value);
+		ConstructTuple((std.alw*)c, default(std._Exact_args_t), second, third, value);
 		*(int*)((nint)c + 12) = *(int*)first;
 		return c;
 	}
 
-	internal static unsafe std.alv* kzo(std.alv* c, CComponent** arg)
+	internal static unsafe std.alv* ConstructTupleValue(std.alv* c, CComponent** arg)
 	{
 		*(int*)c = *(int*)arg;
 		return c;
@@ -608,7 +608,7 @@ internal partial class Module1
 	/// Writes value, second and first in that order at 0, 4 and 8, which places the later arguments
 	/// at the lower offsets.
 	/// </summary>
-	internal static unsafe std.alw* kzp(std.alw* c, std._Exact_args_t tag, char** first, char** second, int* value)
+	internal static unsafe std.alw* ConstructTuple(std.alw* c, std._Exact_args_t tag, char** first, char** second, int* value)
 	{
 		*(int*)c = *value;
 		*(int*)((nint)c + 4) = *(int*)second;
@@ -616,31 +616,31 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.alx* kzq(std.alx* c, char** arg)
+	internal static unsafe std.alx* ConstructTupleValue(std.alx* c, char** arg)
 	{
 		*(int*)c = *(int*)arg;
 		return c;
 	}
 
-	internal static unsafe std.aly* kzr(std.aly* c, std._Exact_args_t tag, char** first, int* value)
+	internal static unsafe std.aly* ConstructTuple(std.aly* c, std._Exact_args_t tag, char** first, int* value)
 	{
 		*(int*)c = *value;
 		*(int*)((nint)c + 4) = *(int*)first;
 		return c;
 	}
 
-	internal static unsafe std.alz* kzs(std.alz* c, std._Exact_args_t tag, int* value)
+	internal static unsafe std.alz* ConstructTuple(std.alz* c, std._Exact_args_t tag, int* value)
 	{
 		*(int*)c = *value;
 		return c;
 	}
 
-	internal static unsafe std.ey* kzt(std.ey* c, std._Exact_args_t tag)
+	internal static unsafe std.ey* ConstructTuple(std.ey* c, std._Exact_args_t tag)
 	{
 		return c;
 	}
 
-	internal static unsafe std.ama* kzu(std.ama* c, int* arg)
+	internal static unsafe std.ama* ConstructTupleValue(std.ama* c, int* arg)
 	{
 		*(int*)c = *arg;
 		return c;
@@ -655,27 +655,27 @@ internal partial class Module1
 	{
 	}
 
-	internal static unsafe void lbf()
+	internal static unsafe void RegisterStaticCleanup12()
 	{
 		_atexit_m((delegate*<void>)(&lbg));
 	}
 
-	internal static unsafe void lbh()
+	internal static unsafe void UninitializeTypeInfo5()
 	{
 		jix();
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool lbk(GalretiaHLib.CCompareHelpers.CStringLessNoCase* comparer, ATL.ml* string1, ATL.ml* string2)
+	internal static unsafe bool StringLessNoCase(GalretiaHLib.CCompareHelpers.CStringLessNoCase* comparer, ATL.ml* string1, ATL.ml* string2)
 	{
-		// Orders strings by shq, returning true only when the first sorts strictly before the
+		// Orders strings by CompareNoCase, returning true only when the first sorts strictly before the
 		// second.
-		return (sbyte)((shq(string1, sgr((ATL.vj*)string2)) < 0) ? 1 : 0) != 0;
+		return (sbyte)((CompareNoCase(string1, GetString((ATL.vj*)string2)) < 0) ? 1 : 0) != 0;
 	}
 
-	internal static unsafe void ldk(AppDataProtectionHelper* c)
+	internal static unsafe void DestroyAppDataProtectionHelper(AppDataProtectionHelper* c)
 	{
-		sgv((ObrotroUtility.RegUtil*)((nint)c + 4));
+		DestroyRegUtil((ObrotroUtility.RegUtil*)((nint)c + 4));
 	}
 
 	internal static unsafe void ldr(std.anw* c)
@@ -688,7 +688,7 @@ internal partial class Module1
 		lfj((std.aoh*)c);
 	}
 
-	internal static unsafe std.anw* ldw(CComponentManager* c)
+	internal static unsafe std.anw* GetComponentMap(CComponentManager* c)
 	{
 		return (std.anw*)((nint)c + 8);
 	}
@@ -699,13 +699,13 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Copies the leading int first and then the registry helper at offset 4 through sgu.
+	/// Copies the leading int first and then the registry helper at offset 4 through ConstructRegUtil.
 	/// </summary>
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe AppDataProtectionHelper* jmw(AppDataProtectionHelper* c, AppDataProtectionHelper* other)
+	internal static unsafe AppDataProtectionHelper* CopyAppDataProtectionHelper(AppDataProtectionHelper* c, AppDataProtectionHelper* other)
 	{
 		*(int*)c = *(int*)other;
-		sgu((ObrotroUtility.RegUtil*)((nint)c + 4), (ObrotroUtility.RegUtil*)((nint)other + 4));
+		ConstructRegUtil((ObrotroUtility.RegUtil*)((nint)c + 4), (ObrotroUtility.RegUtil*)((nint)other + 4));
 		return c;
 	}
 
@@ -719,24 +719,24 @@ internal partial class Module1
 		return 1;
 	}
 
-	internal static unsafe void leo(CComponentManager* c, int bIsRTMEPachaged)
+	internal static unsafe void SetRTMEPackaged(CComponentManager* c, int bIsRTMEPachaged)
 	{
 		*(int*)((nint)c + 4) = bIsRTMEPachaged;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool lew(std.aoe* _Left, std.aof* _Right)
+	internal static unsafe bool IteratorsNotEqual(std.aoe* _Left, std.aof* _Right)
 	{
 		return (sbyte)((*(int*)_Left == *(int*)_Right) ? 0 : 1) != 0;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool lfb(std.aol* _Left, std.aol* _Right)
+	internal static unsafe bool IteratorsNotEqual(std.aol* _Left, std.aol* _Right)
 	{
 		return (sbyte)((*(int*)_Left == *(int*)_Right) ? 0 : 1) != 0;
 	}
 
-	internal static unsafe GalretiaHLib.agk* lfd(std.aol* c)
+	internal static unsafe GalretiaHLib.agk* DereferenceIterator(std.aol* c)
 	{
 		return (GalretiaHLib.agk*)(nint)(*(int*)c);
 	}
@@ -747,17 +747,17 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool lff(std.aom* _Left, std.aom* _Right)
+	internal static unsafe bool IteratorsEqual(std.aom* _Left, std.aom* _Right)
 	{
 		return (sbyte)((*(int*)_Left == *(int*)_Right) ? 1 : 0) != 0;
 	}
 
-	internal static unsafe std.aob* lfg(std.aom* c)
+	internal static unsafe std.aob* GetNodeValue(std.aom* c)
 	{
 		return (std.aob*)(nint)(*(int*)c + 16);
 	}
 
-	internal static unsafe std.aon* lfh(std.aoh* c, std.aon* retref, ATL.ml* _Keyval)
+	internal static unsafe std.aon* FindKey(std.aoh* c, std.aon* retref, ATL.ml* _Keyval)
 	{
 		*(int*)retref = (int)lhk(c, _Keyval);
 		return retref;
@@ -774,35 +774,35 @@ internal partial class Module1
 		lhl((std.aot*)c, (std.apb*)c);
 	}
 
-	internal static unsafe std.anz* lfm(std.anm* c)
+	internal static unsafe std.anz* GetNodeValue(std.anm* c)
 	{
 		return (std.anz*)(nint)(*(int*)c + 16);
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool lfn(std.aoo* _Left, std.aoo* _Right)
+	internal static unsafe bool IteratorsNotEqual(std.aoo* _Left, std.aoo* _Right)
 	{
 		return (sbyte)((*(int*)_Left == *(int*)_Right) ? 0 : 1) != 0;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool lfo(std.aoo* _Left, std.aoo* _Right)
+	internal static unsafe bool IteratorsEqual(std.aoo* _Left, std.aoo* _Right)
 	{
 		return (sbyte)((*(int*)_Left == *(int*)_Right) ? 1 : 0) != 0;
 	}
 
-	internal static unsafe std.anz* lfq(std.aoo* c)
+	internal static unsafe std.anz* GetNodeValue(std.aoo* c)
 	{
 		return (std.anz*)(nint)(*(int*)c + 16);
 	}
 
-	internal static unsafe std.anm* lfr(std.aoc* c, std.anm* retref, ATL.ml* _Keyval)
+	internal static unsafe std.anm* FindKey(std.aoc* c, std.anm* retref, ATL.ml* _Keyval)
 	{
 		*(int*)retref = (int)lhm(c, _Keyval);
 		return retref;
 	}
 
-	internal static unsafe void lfs(std.aoc* c)
+	internal static unsafe void ClearTree(std.aoc* c)
 	{
 		// Clears the tree: every node is freed, then the sentinel head links back to itself and
 		// the size at offset 4 is reset to 0.
@@ -811,7 +811,7 @@ internal partial class Module1
 		// A nonzero byte at offset 13 marks the sentinel, which ends the walk.
 		while (*(sbyte*)((nint)node + 13) == 0)
 		{
-			lhn((std.aor*)c, (std.apc*)c, (std.aoq*)(nint)(*(int*)((nint)node + 8)));
+			EraseSubtree((std.aor*)c, (std.apc*)c, (std.aoq*)(nint)(*(int*)((nint)node + 8)));
 			std.aoq* erased = node;
 			node = (std.aoq*)(nint)(*(int*)node);
 			lkf((std.apc*)c, erased);
@@ -822,7 +822,7 @@ internal partial class Module1
 		*(int*)((nint)c + 4) = 0;
 	}
 
-	internal static unsafe uint lft(std.aoc* c)
+	internal static unsafe uint GetTreeSize(std.aoc* c)
 	{
 		return *(uint*)((nint)c + 4);
 	}
@@ -844,7 +844,7 @@ internal partial class Module1
 		lho((std.aor*)c, (std.apc*)c);
 	}
 
-	internal static unsafe std.any* lfz(std.any* c)
+	internal static unsafe std.any* ConstructContainer(std.any* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -852,7 +852,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.aoa* lga(std.aoa* c)
+	internal static unsafe std.aoa* ConstructContainer(std.aoa* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -860,7 +860,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe void lgc(GalretiaHLib.aog* c)
+	internal static unsafe void ReleasePointer(GalretiaHLib.aog* c)
 	{
 		uint data = *(uint*)c;
 		if (data != 0)
@@ -871,7 +871,7 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe WelmeNex.InstallerInitilizationData lge(sz* c)
+	internal static unsafe WelmeNex.InstallerInitilizationData GetInstallerData(sz* c)
 	{
 		// The int is a GCHandle stored as a pointer-sized value; the handle must still be
 		// allocated when read, or the cast back and Target are not valid.
@@ -881,14 +881,14 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe WelmeNex.DataContextWrapper lgf(sy* c)
+	internal static unsafe WelmeNex.DataContextWrapper GetDataContext(sy* c)
 	{
 		System.IntPtr intPtr = new System.IntPtr(*(int*)c);
 		System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)intPtr;
 		return (WelmeNex.DataContextWrapper)handle.Target;
 	}
 
-	internal static unsafe std.anw* lgg(std.anw* c)
+	internal static unsafe std.anw* ConstructContainer(std.anw* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -896,31 +896,31 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.aol* lgh(std.nj* c, std.aol* retref)
+	internal static unsafe std.aol* GetVectorEnd(std.nj* c, std.aol* retref)
 	{
 		*(int*)retref = *(int*)((nint)c + 4);
 		return retref;
 	}
 
-	internal static unsafe std.aop* lgh(std.nj* c, std.aop* retref)
+	internal static unsafe std.aop* GetVectorEnd(std.nj* c, std.aop* retref)
 	{
 		*(int*)retref = *(int*)((nint)c + 4);
 		return retref;
 	}
 
-	internal static unsafe std.aol* lgi(std.nj* c, std.aol* retref)
+	internal static unsafe std.aol* GetVectorBegin(std.nj* c, std.aol* retref)
 	{
 		*(int*)retref = *(int*)c;
 		return retref;
 	}
 
-	internal static unsafe std.aop* lgi(std.nj* c, std.aop* retref)
+	internal static unsafe std.aop* GetVectorBegin(std.nj* c, std.aop* retref)
 	{
 		*(int*)retref = *(int*)c;
 		return retref;
 	}
 
-	internal static unsafe void lgj(std.nj* c)
+	internal static unsafe void ClearItemVector(std.nj* c)
 	{
 		// Releases every non-null element and then sets the end pointer back to the start;
 		// capacity is kept, so the vector can be refilled without reallocating.
@@ -943,17 +943,17 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void lgl(std.nj* c, GalretiaHLib.agk* _Val)
+	internal static unsafe void PushBack(std.nj* c, GalretiaHLib.agk* _Val)
 	{
-		lht(c, _Val);
+		EmplaceBack(c, _Val);
 	}
 
-	internal static unsafe void lgm(std.nj* c)
+	internal static unsafe void DestroyVector(std.nj* c)
 	{
 		liw(c);
 	}
 
-	internal static unsafe std.nj* lgn(std.nj* c)
+	internal static unsafe std.nj* ConstructEmptyVector(std.nj* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -961,7 +961,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe void lgp(GalretiaHLib.anx* c)
+	internal static unsafe void ReleasePointer(GalretiaHLib.anx* c)
 	{
 		uint data = *(uint*)c;
 		if (data != 0)
@@ -972,7 +972,7 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe GalretiaHLib.anx* lgq(GalretiaHLib.anx* c, GalretiaHLib.anx* autoPointer)
+	internal static unsafe GalretiaHLib.anx* ConstructSharedPointer(GalretiaHLib.anx* c, GalretiaHLib.anx* autoPointer)
 	{
 		// Copies the shared pointer and bumps the reference count at offset 8 of its data; a null
 		// source copies as null with no count change.
@@ -986,113 +986,113 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe GalretiaHLib.anx* lgq(GalretiaHLib.anx* c, int nullValue)
+	internal static unsafe GalretiaHLib.anx* ConstructSharedPointer(GalretiaHLib.anx* c, int nullValue)
 	{
 		*(int*)c = 0;
 		return c;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool lgr(ATL.ml* str1, char* psz2)
+	internal static unsafe bool CStringNotEquals(ATL.ml* str1, char* psz2)
 	{
-		// Returns true when sgx reports the strings as different; keo is the equality form of the
+		// Returns true when Compare reports the strings as different; CStringEquals is the equality form of the
 		// same comparison.
-		int result = ((sgx(str1, psz2) == 0) ? 0 : 1);
+		int result = ((Compare(str1, psz2) == 0) ? 0 : 1);
 		return (sbyte)result != 0;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool lgr(ATL.ml* str1, ATL.ml* str2)
+	internal static unsafe bool CStringNotEquals(ATL.ml* str1, ATL.ml* str2)
 	{
-		int result = ((sgx(str1, sgr((ATL.vj*)str2)) == 0) ? 0 : 1);
+		int result = ((Compare(str1, GetString((ATL.vj*)str2)) == 0) ? 0 : 1);
 		return (sbyte)result != 0;
 	}
 
-	internal static unsafe std.anm* lgs(std.anm* c, std.aoq* node, std.aor* container)
+	internal static unsafe std.anm* ConstructIterator(std.anm* c, std.aoq* node, std.aor* container)
 	{
 		*(int*)c = (int)node;
 		return c;
 	}
 
-	internal static unsafe std.aon* lgt(std.aon* c, std.aos* node, std.aot* container)
+	internal static unsafe std.aon* ConstructIterator(std.aon* c, std.aos* node, std.aot* container)
 	{
 		*(int*)c = (int)node;
 		return c;
 	}
 
-	internal static unsafe std.aou* lgu(std.aou* c, std.aov* node, std.aow* container)
+	internal static unsafe std.aou* ConstructIterator(std.aou* c, std.aov* node, std.aow* container)
 	{
 		*(int*)c = (int)node;
 		return c;
 	}
 
-	internal static unsafe std.aoo* lgv(std.aoo* c, std.aoq* node, std.aor* container)
+	internal static unsafe std.aoo* ConstructIterator(std.aoo* c, std.aoq* node, std.aor* container)
 	{
 		*(int*)c = (int)node;
 		return c;
 	}
 
-	internal static unsafe std.aop* lgw(std.aop* c, GalretiaHLib.agk* item, std._Container_base0* container)
+	internal static unsafe std.aop* ConstructIterator(std.aop* c, GalretiaHLib.agk* item, std._Container_base0* container)
 	{
 		*(int*)c = (int)item;
 		return c;
 	}
 
-	internal static unsafe std.aom* lgx(std.aom* c, std.aos* node, std.aot* container)
+	internal static unsafe std.aom* ConstructIterator(std.aom* c, std.aos* node, std.aot* container)
 	{
 		*(int*)c = (int)node;
 		return c;
 	}
 
-	internal static unsafe ATL.ml* lgy(ATL.ml* arg)
+	internal static unsafe ATL.ml* Forward(ATL.ml* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe GalretiaHLib.agk* lgz(GalretiaHLib.agk* arg)
+	internal static unsafe GalretiaHLib.agk* Forward(GalretiaHLib.agk* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe std.anz* lha(std.anz* arg)
+	internal static unsafe std.anz* Forward(std.anz* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe GalretiaHLib.aog* lhd(GalretiaHLib.aog* arg)
+	internal static unsafe GalretiaHLib.aog* Forward(GalretiaHLib.aog* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe std.aob* lhe(std.aob* arg)
+	internal static unsafe std.aob* Forward(std.aob* arg)
 	{
 		return arg;
 	}
 
-	internal static unsafe void lhn(std.aor* c, std.apc* _Al, std.aoq* _Rootnode)
+	internal static unsafe void EraseSubtree(std.aor* c, std.apc* _Al, std.aoq* _Rootnode)
 	{
 		// Frees the right subtree recursively and walks left iteratively, so recursion depth
 		// follows only the right spines.
 		while (*(sbyte*)((nint)_Rootnode + 13) == 0)
 		{
-			lhn(c, _Al, (std.aoq*)(nint)(*(int*)((nint)_Rootnode + 8)));
+			EraseSubtree(c, _Al, (std.aoq*)(nint)(*(int*)((nint)_Rootnode + 8)));
 			std.aoq* next = (std.aoq*)(nint)(*(int*)_Rootnode);
 			lkf(_Al, _Rootnode);
 			_Rootnode = next;
 		}
 	}
 
-	internal static unsafe std.apd* lhp(std.apd* _Val)
+	internal static unsafe std.apd* Forward(std.apd* _Val)
 	{
 		return _Val;
 	}
 
-	internal static unsafe std.apd* lhq(std.apd* _Val)
+	internal static unsafe std.apd* Move(std.apd* _Val)
 	{
 		return _Val;
 	}
 
-	internal static unsafe void lhr(GalretiaHLib.agk* _First, GalretiaHLib.agk* _Last, std.ape* _Al)
+	internal static unsafe void DestroyRange(GalretiaHLib.agk* _First, GalretiaHLib.agk* _Last, std.ape* _Al)
 	{
 		if ((nint)_First != (nint)_Last)
 		{
@@ -1110,7 +1110,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe GalretiaHLib.agk* lht(std.nj* c, GalretiaHLib.agk* _Insert_this)
+	internal static unsafe GalretiaHLib.agk* EmplaceBack(std.nj* c, GalretiaHLib.agk* _Insert_this)
 	{
 		// Appends in place while the end pointer differs from the capacity pointer at offset 8;
 		// when they are equal lko reallocates before inserting.
@@ -1122,7 +1122,7 @@ internal partial class Module1
 		return lko(c, result, _Insert_this);
 	}
 
-	internal static unsafe std.apf* lhu(std.apf* c, std._Zero_then_variadic_args_t tag)
+	internal static unsafe std.apf* ConstructEmptyVector(std.apf* c, std._Zero_then_variadic_args_t tag)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -1131,24 +1131,24 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool lhv(std.aol* _Left, std.aol* _Right)
+	internal static unsafe bool IteratorsEqual(std.aol* _Left, std.aol* _Right)
 	{
 		return (sbyte)((*(int*)_Left == *(int*)_Right) ? 1 : 0) != 0;
 	}
 
-	internal static unsafe std.aol* lfc(std.aol* c)
+	internal static unsafe std.aol* IncrementIterator(std.aol* c)
 	{
 		*(int*)c += 4;
 		return c;
 	}
 
-	internal static unsafe std.aol* lhw(std.aol* c, GalretiaHLib.agk* _Parg, std._Container_base0* _Pvector)
+	internal static unsafe std.aol* ConstructIterator(std.aol* c, GalretiaHLib.agk* _Parg, std._Container_base0* _Pvector)
 	{
 		*(int*)c = (int)_Parg;
 		return c;
 	}
 
-	internal static unsafe std.apg* lhx(std.apg* c, std.aov* _Pnode, std.aow* _Plist)
+	internal static unsafe std.apg* ConstructIterator(std.apg* c, std.aov* _Pnode, std.aow* _Plist)
 	{
 		*(int*)c = (int)_Pnode;
 		return c;
@@ -1164,7 +1164,7 @@ internal partial class Module1
 		return (std.apa*)c;
 	}
 
-	internal static unsafe std.aoj* lia(std.aoj* c, GalretiaHLib.CCompareHelpers.CStringLessNoCase* _Parg)
+	internal static unsafe std.aoj* ConstructContainer(std.aoj* c, GalretiaHLib.CCompareHelpers.CStringLessNoCase* _Parg)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -1177,7 +1177,7 @@ internal partial class Module1
 		return (std.anw*)(nint)(*(int*)((nint)c + 4));
 	}
 
-	internal static unsafe std.aph* lig(std.aph* c, std.aos* _Pnode, std.aot* _Plist)
+	internal static unsafe std.aph* ConstructIterator(std.aph* c, std.aos* _Pnode, std.aot* _Plist)
 	{
 		*(int*)c = (int)_Pnode;
 		return c;
@@ -1193,7 +1193,7 @@ internal partial class Module1
 		return (std.apb*)c;
 	}
 
-	internal static unsafe std.aoh* lij(std.aoh* c, GalretiaHLib.CCompareHelpers.CStringLessNoCase* _Parg)
+	internal static unsafe std.aoh* ConstructContainer(std.aoh* c, GalretiaHLib.CCompareHelpers.CStringLessNoCase* _Parg)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -1211,7 +1211,7 @@ internal partial class Module1
 		return (std.anm*)c;
 	}
 
-	internal static unsafe std.api* lin(std.api* c, std.aoq* _Pnode, std.aor* _Plist)
+	internal static unsafe std.api* ConstructIterator(std.api* c, std.aoq* _Pnode, std.aor* _Plist)
 	{
 		*(int*)c = (int)_Pnode;
 		return c;

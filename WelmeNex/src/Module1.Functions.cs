@@ -135,10 +135,6 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void izh();
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void jbz(std.RecordElement* p0, uint p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -271,7 +267,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void kka();
+	internal unsafe static extern void ThrowOutOfRange();
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -287,11 +283,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int kpt(CtxHLib.CVersion* p0, CtxHLib.CVersion* p1);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int kpt(GalretiaHLib.CVersion* p0, GalretiaHLib.CVersion* p1);
+	internal unsafe static extern int CompareVersion(CtxHLib.CVersion* p0, CtxHLib.CVersion* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -537,55 +529,43 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void sgn(ATL.ml* p0);
+	internal unsafe static extern void DestroyCString(ATL.ml* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void sgo(ATL.ml* p0);
+	internal unsafe static extern void ConstructCString(ATL.ml* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void sgo(ATL.NativeValueHolder* p0);
+	internal unsafe static extern void ConstructCString(ATL.NativeValueHolder* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void sgo(ATL.ml* p0, char* p1);
+	internal unsafe static extern void ConstructCString(ATL.ml* p0, char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern char* sgr(ATL.vj* p0);
+	internal unsafe static extern char* GetString(ATL.vj* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void sgu(ObrotroUtility.RegUtil* p0);
+	internal unsafe static extern int Compare(ATL.ml* p0, char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void sgu(ObrotroUtility.RegUtil* p0, ObrotroUtility.RegUtil* p1);
+	internal unsafe static extern int GetLength(ATL.vj* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void sgv(ObrotroUtility.RegUtil* p0);
+	internal unsafe static extern void ReleaseBuffer(ATL.vj* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int sgx(ATL.ml* p0, char* p1);
+	internal unsafe static extern char* GetBuffer(ATL.vj* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int shh(ATL.vj* p0);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void shi(ATL.vj* p0, int p1);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern char* shj(ATL.vj* p0, int p1);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int shq(ATL.ml* p0, char* p1);
+	internal unsafe static extern int CompareNoCase(ATL.ml* p0, char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]

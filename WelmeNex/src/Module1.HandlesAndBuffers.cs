@@ -37,7 +37,7 @@ internal partial class Module1
 
     internal static unsafe CArchive* AssignArchive(CArchive* c, CArchive* arSrc)
     {
-        sgo((ATL.NativeValueHolder*)((byte*)c + 20));
+        ConstructCString((ATL.NativeValueHolder*)((byte*)c + 20));
         return c;
     }
 

@@ -539,7 +539,7 @@ partial class Module1
     }
 
     /// <summary>
-    /// A zero count returns null without allocating. Counts above 1073741823 go to izh because the
+    /// A zero count returns null without allocating. Counts above 1073741823 go to ThrowBadArrayNewLength because the
     /// shift would overflow: 1073741824 &lt;&lt; 2 wraps to 0.
     /// </summary>
     internal static unsafe uint* AllocateUints(uint _Count)
@@ -550,7 +550,7 @@ partial class Module1
         }
         if (_Count > 1073741823u)
         {
-            izh();
+            ThrowBadArrayNewLength();
         }
         return (uint*)@new(_Count << 2);
     }
@@ -1166,14 +1166,14 @@ partial class Module1
     }
 
     /// <summary>
-    /// Each element takes 32 bytes, so counts above 134217727 are sent to izh before the multiply.
+    /// Each element takes 32 bytes, so counts above 134217727 are sent to ThrowBadArrayNewLength before the multiply.
     /// Multiplying 134217728 by 32 gives 2^32, which wraps to 0 in a 32-bit uint.
     /// </summary>
     internal static unsafe cku* AllocateValues(ckw* _Al, uint _Count)
     {
         if (_Count > 134217727u)
         {
-            izh();
+            ThrowBadArrayNewLength();
         }
         uint size = _Count * 32u;
         void* result;

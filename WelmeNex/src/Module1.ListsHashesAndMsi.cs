@@ -17,14 +17,14 @@ internal partial class Module1
     /// Each list node takes 56 bytes. The limit keeps the byte count inside 32 bits: 76695844 * 56
     /// = 4294967264, which is at most 4294967295.
     /// </summary>
-    internal static uint GetNodeBytes(uint _Count) { if (_Count > 76695844u) { izh(); } return _Count * 56u; }
+    internal static uint GetNodeBytes(uint _Count) { if (_Count > 76695844u) { ThrowBadArrayNewLength(); } return _Count * 56u; }
     internal static unsafe std.xr* ForwardNodeAllocator(std.xr* _Val) { return _Val; }
     internal static unsafe void ConstructNodePointer(std.wy** _Obj, std.wy** _Source) { *(int*)_Obj = *(int*)_Source; }
     /// <summary>
     /// Two bytes per wide char. The limit keeps the result inside 32 bits: 2147483647 &lt;&lt; 1 =
     /// 4294967294.
     /// </summary>
-    internal static uint GetWideCharBytes(uint _Count) { if (_Count > 2147483647u) { izh(); } return _Count << 1; }
+    internal static uint GetWideCharBytes(uint _Count) { if (_Count > 2147483647u) { ThrowBadArrayNewLength(); } return _Count << 1; }
     /// <summary>
     /// Frees the 56-byte node only while the guard still owns it. A zero pointer at offset 4 means
     /// ownership has passed on.
@@ -277,7 +277,7 @@ internal partial class Module1
         return self;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CStringEquals(ATL.ml* str1, ATL.ml* str2) { return sgx(str1, sgr((ATL.vj*)str2)) == 0; }
+    internal static unsafe bool CStringEquals(ATL.ml* str1, ATL.ml* str2) { return Compare(str1, GetString((ATL.vj*)str2)) == 0; }
     internal static unsafe std.agw* ConstructIterator(std.agw* self, char* _Ptr, std._Container_base0* _Owner) { *(int*)((nint)self + 0) = (int)_Ptr; return self; }
     internal static unsafe void VerifyRange(std.agw* _First, std.agw* _Last) { }
     internal static unsafe void SeekIterator(std.agw* _It, char** _UIt) { *(int*)((nint)_It + 0) = (*(int*)((nint)_UIt + 0)); }
@@ -429,7 +429,7 @@ internal partial class Module1
     /// <summary>
     /// An offset equal to the size is accepted; only a larger one fails.
     /// </summary>
-    internal static unsafe void CheckOffset(std.gt* self, uint _Off) { if ((uint)(*(int*)((nint)self + 16)) < _Off) { kka(); } }
+    internal static unsafe void CheckOffset(std.gt* self, uint _Off) { if ((uint)(*(int*)((nint)self + 16)) < _Off) { ThrowOutOfRange(); } }
     internal static unsafe char* CopyChars(char* _First1, char* _First2, uint _Count)
     {
         // memmove, so overlapping source and destination are allowed. _Count is in chars, and << 1

@@ -22,11 +22,11 @@ internal partial class Module1 {
 
     /// <summary>
     /// Nodes are 24 bytes. 178956970 is the largest count whose byte size fits in 32 bits:
-    /// 178956970 * 24 = 4294967280. Counts above that go to izh before the multiply can wrap.
+    /// 178956970 * 24 = 4294967280. Counts above that go to ThrowBadArrayNewLength before the multiply can wrap.
     /// </summary>
     internal static unsafe std.aoq* AllocateNodes(std.apc* self, uint _Count) {
         if (_Count > 178956970u) {
-            izh();
+            ThrowBadArrayNewLength();
         }
         uint byteCount = _Count * 24u;
         void* memory;
@@ -92,21 +92,21 @@ internal partial class Module1 {
 
     /// <summary>
     /// 214748364 * 20 = 4294967280, the largest product that still fits in 32 bits; larger counts
-    /// go to izh.
+    /// go to ThrowBadArrayNewLength.
     /// </summary>
     internal static uint GetByteSize20(uint _Count) {
         if (_Count > 214748364u) {
-            izh();
+            ThrowBadArrayNewLength();
         }
         return _Count * 20u;
     }
 
     /// <summary>
-    /// 178956970 * 24 = 4294967280; larger counts go to izh.
+    /// 178956970 * 24 = 4294967280; larger counts go to ThrowBadArrayNewLength.
     /// </summary>
     internal static uint GetByteSize24(uint _Count) {
         if (_Count > 178956970u) {
-            izh();
+            ThrowBadArrayNewLength();
         }
         return _Count * 24u;
     }
@@ -453,7 +453,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe std.ev* AllocateElements(std.awg* self, uint _Count) {
         if (_Count > 178956970u) {
-            izh();
+            ThrowBadArrayNewLength();
         }
         uint byteCount = _Count * 24u;
         void* memory;
@@ -722,7 +722,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void DestroyPath(ATL.ro* self) {
-        sgn((ATL.ml*)self);
+        DestroyCString((ATL.ml*)self);
     }
 
     internal unsafe static int GetModuleFileName(ATL.ml* moduleFileName)
@@ -793,61 +793,61 @@ internal partial class Module1 {
         // The in-place edit works on the buffer taken at its current length; passing -1 afterwards
         // makes the path re-measure its length from the terminator, since the Shell call may have
         // shortened it.
-        int result = PathStripToRootW(shj((ATL.vj*)self, shh((ATL.vj*)self)));
-        shi((ATL.vj*)self, -1);
+        int result = PathStripToRootW(GetBuffer((ATL.vj*)self, GetLength((ATL.vj*)self)));
+        ReleaseBuffer((ATL.vj*)self, -1);
         return result;
     }
 
     internal static unsafe void CPathStripPath(ATL.ro* self) {
-        PathStripPathW(shj((ATL.vj*)self, shh((ATL.vj*)self)));
-        shi((ATL.vj*)self, -1);
+        PathStripPathW(GetBuffer((ATL.vj*)self, GetLength((ATL.vj*)self)));
+        ReleaseBuffer((ATL.vj*)self, -1);
     }
 
     internal static unsafe int CPathSkipRoot(ATL.ro* self) {
-        char* text = sgr((ATL.vj*)self);
+        char* text = GetString((ATL.vj*)self);
         // Returns the root length in chars: the byte distance to the text after the root, halved.
         return (int)((nint)PathSkipRootW(text) - (nint)text >> 1);
     }
 
     internal static unsafe void CPathRemoveExtension(ATL.ro* self) {
-        PathRemoveExtensionW(shj((ATL.vj*)self, shh((ATL.vj*)self)));
-        shi((ATL.vj*)self, -1);
+        PathRemoveExtensionW(GetBuffer((ATL.vj*)self, GetLength((ATL.vj*)self)));
+        ReleaseBuffer((ATL.vj*)self, -1);
     }
 
     internal static unsafe int CPathIsDirectory(ATL.ro* self) {
-        return PathIsDirectoryW(sgr((ATL.vj*)self));
+        return PathIsDirectoryW(GetString((ATL.vj*)self));
     }
 
     internal static unsafe int CPathFileExists(ATL.ro* self) {
-        return PathFileExistsW(sgr((ATL.vj*)self));
+        return PathFileExistsW(GetString((ATL.vj*)self));
     }
 
     internal static unsafe void CPathCombine(ATL.ro* self, char* pszDir, char* pszFile) {
         // The buffer is taken with room for 260 (MAX_PATH) chars, the size PathCombineW may write,
         // and the length is re-measured afterwards.
-        PathCombineW(shj((ATL.vj*)self, 260), pszDir, pszFile);
-        shi((ATL.vj*)self, -1);
+        PathCombineW(GetBuffer((ATL.vj*)self, 260), pszDir, pszFile);
+        ReleaseBuffer((ATL.vj*)self, -1);
     }
 
     internal static unsafe int CPathAppend(ATL.ro* self, char* pszMore) {
         // Same 260-char buffer and re-measure as CPathCombine.
-        int result = PathAppendW(shj((ATL.vj*)self, 260), pszMore);
-        shi((ATL.vj*)self, -1);
+        int result = PathAppendW(GetBuffer((ATL.vj*)self, 260), pszMore);
+        ReleaseBuffer((ATL.vj*)self, -1);
         return result;
     }
 
     internal static unsafe char* CPathGetString(ATL.ro* self) {
-        return sgr((ATL.vj*)self);
+        return GetString((ATL.vj*)self);
     }
 
     internal unsafe static ATL.ro* ConstructPath(ATL.ro* self, char* pszPath) {
-        sgo((ATL.ml*)self, pszPath);
+        ConstructCString((ATL.ml*)self, pszPath);
         return self;
     }
 
     internal unsafe static ATL.ro* ConstructPath(ATL.ro* self)
     {
-        sgo((ATL.ml*)self);
+        ConstructCString((ATL.ml*)self);
         return self;
     }
 
@@ -953,7 +953,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe DTInstallHelper* ConstructInstallHelper(DTInstallHelper* self) {
-        sgu((ObrotroUtility.RegUtil*)self);
+        ConstructRegUtil((ObrotroUtility.RegUtil*)self);
         return self;
     }
 
@@ -1001,12 +1001,12 @@ internal partial class Module1 {
 
     internal unsafe static int VersionEquals(CtxHLib.CVersion* self, CtxHLib.CVersion* version)
     {
-        return ((kpt(self, version) == 0) ? 1 : 0) != 0 ? 1 : 0;
+        return ((CompareVersion(self, version) == 0) ? 1 : 0) != 0 ? 1 : 0;
     }
 
     internal unsafe static int VersionGreater(CtxHLib.CVersion* self, CtxHLib.CVersion* version)
     {
-        return ((kpt(self, version) > 0) ? 1 : 0) != 0 ? 1 : 0;
+        return ((CompareVersion(self, version) > 0) ? 1 : 0) != 0 ? 1 : 0;
     }
 
     internal unsafe static int GetModuleRootPath(ATL.ml* moduleRootPath)
@@ -1053,7 +1053,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void DestroyInstallHelper(DTInstallHelper* self) {
-        sgv((ObrotroUtility.RegUtil*)self);
+        DestroyRegUtil((ObrotroUtility.RegUtil*)self);
     }
 
     /// <summary>
@@ -1091,8 +1091,8 @@ internal partial class Module1 {
     }
 
     internal static unsafe int CPathRemoveFileSpec(ATL.ro* self) {
-        int result = PathRemoveFileSpecW(shj((ATL.vj*)self, shh((ATL.vj*)self)));
-        shi((ATL.vj*)self, -1);
+        int result = PathRemoveFileSpecW(GetBuffer((ATL.vj*)self, GetLength((ATL.vj*)self)));
+        ReleaseBuffer((ATL.vj*)self, -1);
         return result;
     }
 
