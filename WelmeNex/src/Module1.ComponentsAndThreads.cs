@@ -935,7 +935,7 @@ internal partial class Module1
 				uint item = *(uint*)current;
 				if (item != 0)
 				{
-					kfc(item);
+					ReleaseComponent(item);
 					*(int*)current = 0;
 				}
 			}
@@ -1101,7 +1101,7 @@ internal partial class Module1
 				uint item = *(uint*)_First;
 				if (item != 0)
 				{
-					kfc(item);
+					ReleaseComponent(item);
 					*(int*)_First = 0;
 				}
 				_First = (GalretiaHLib.agk*)((nint)_First + 4);

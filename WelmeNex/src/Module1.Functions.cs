@@ -135,23 +135,23 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void jbz(std.RecordElement* p0, uint p1, uint p2);
+	internal unsafe static extern void Append(std.RecordElement* p0, uint p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void jbz(std.RecordElement* p0, uint p1, sbyte p2);
+	internal unsafe static extern void Append(std.RecordElement* p0, uint p1, sbyte p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void jbz(std.RecordElement* p0, sbyte* p1, uint p2);
+	internal unsafe static extern void Append(std.RecordElement* p0, sbyte* p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void jcd(std.RecordElement* p0, sbyte* p1);
+	internal unsafe static extern void Append(std.RecordElement* p0, sbyte* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern nint jcs(std.gu* p0);
+	internal unsafe static extern nint GetNarrowStringData(std.gu* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -160,10 +160,6 @@ partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void jcz(std.eu* p0, nint p1, uint p2);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void* jep(uint p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -199,11 +195,11 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern char* jqi(std.StringCore* p0);
+	internal unsafe static extern char* GetWideStringData(std.StringCore* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern char* jqi(std.gt* p0);
+	internal unsafe static extern char* GetWideStringData(std.gt* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -247,7 +243,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void kfc(uint p0);
+	internal unsafe static extern void ReleaseComponent(uint p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -451,7 +447,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void qxo(cjx.json_value* p0, nlohmann.json_abi_v3_11_3.detail.value_t p1);
+	internal unsafe static extern void ConstructJsonValue(cjx.json_value* p0, nlohmann.json_abi_v3_11_3.detail.value_t p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -459,15 +455,15 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void qym(std.RecordElement* p0, sbyte p1);
+	internal unsafe static extern void PushBackChar(std.RecordElement* p0, sbyte p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void rat(cjx.json_value* p0, nlohmann.json_abi_v3_11_3.detail.value_t p1);
+	internal unsafe static extern void DestroyJsonValue(cjx.json_value* p0, nlohmann.json_abi_v3_11_3.detail.value_t p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern cjx* rct(ckk* p0, uint p1, cjx* p2);
+	internal unsafe static extern cjx* EmplaceReallocate(ckk* p0, uint p1, cjx* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -479,7 +475,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void rho(int p0, cjx* p1);
+	internal unsafe static extern void ConstructJsonElementAt(int p0, cjx* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -577,7 +573,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void jbz(std.RecordElement* p0, nint p1, uint p2);
+	internal unsafe static extern void Append(std.RecordElement* p0, nint p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]

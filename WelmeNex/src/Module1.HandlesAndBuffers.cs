@@ -434,7 +434,7 @@ internal partial class Module1
 
     internal static unsafe char* GetBeginPointer(std.StringBuilderCore* c)
     {
-        return jqi((std.StringCore*)c);
+        return GetWideStringData((std.StringCore*)c);
     }
 
     internal static unsafe char* GetElementAt(std.StringVector* c, uint _Pos)

@@ -13,17 +13,17 @@ partial class Module1
     /// </summary>
     internal static unsafe void DestroyValue(cjx* self)
     {
-        rat((cjx.json_value*)((byte*)self + 8), (detail.value_t)(*(byte*)self));
+        DestroyJsonValue((cjx.json_value*)((byte*)self + 8), (detail.value_t)(*(byte*)self));
     }
 
     /// <summary>
-    /// The tag is set to 0 before qxo builds the null payload, which keeps the tag and the payload
+    /// The tag is set to 0 before ConstructJsonValue builds the null payload, which keeps the tag and the payload
     /// in agreement.
     /// </summary>
     internal static unsafe cjx* ResetToNull(cjx* self, void* nullValue)
     {
         *(sbyte*)self = (sbyte)0;
-        qxo((cjx.json_value*)((byte*)self + 8), detail.value_t.@null);
+        ConstructJsonValue((cjx.json_value*)((byte*)self + 8), detail.value_t.@null);
         return self;
     }
 
@@ -61,7 +61,7 @@ partial class Module1
 
     /// <summary>
     /// The size lives at offset 16. Shrinking stores the new size and writes a terminator at that
-    /// offset. Growing hands the missing count and fill character to jbz; for example, size 4 and
+    /// offset. Growing hands the missing count and fill character to Append; for example, size 4 and
     /// new size 7 append 3 characters.
     /// </summary>
     internal static unsafe void ResizeFill(RecordElement* self, uint _New_size, sbyte _Ch)
@@ -74,7 +74,7 @@ partial class Module1
         }
         else
         {
-            jbz(self, _New_size - size, _Ch);
+            Append(self, _New_size - size, _Ch);
         }
     }
 
@@ -147,9 +147,9 @@ partial class Module1
             while (*(sbyte*)end != 0);
         }
         int argLength = (int)((byte*)end - (byte*)arg);
-        jbz(@out, (sbyte*)arg, (uint)argLength);
+        Append(@out, (sbyte*)arg, (uint)argLength);
         uint firstLength = (uint)(*(int*)((byte*)first + 16));
-        jbz(@out, jcs((gu*)first), firstLength);
+        Append(@out, GetNarrowStringData((gu*)first), firstLength);
         AppendCharAndTail(@out, separator, second, tail);
     }
 
@@ -211,7 +211,7 @@ partial class Module1
 
     internal static unsafe void DestroyData(cjx.data* self)
     {
-        rat((cjx.json_value*)((byte*)self + 8), (detail.value_t)(*(byte*)self));
+        DestroyJsonValue((cjx.json_value*)((byte*)self + 8), (detail.value_t)(*(byte*)self));
     }
 
     /// <summary>
@@ -272,12 +272,12 @@ partial class Module1
     }
 
     /// <summary>
-    /// The tag is written first, and then qxo builds the payload at offset 8 for that same tag.
+    /// The tag is written first, and then ConstructJsonValue builds the payload at offset 8 for that same tag.
     /// </summary>
     internal unsafe static cjx* SetValueType(cjx* self, detail.value_t v)
     {
         *(detail.value_t*)self = v;
-        qxo((cjx.json_value*)((byte*)self + 8), v);
+        ConstructJsonValue((cjx.json_value*)((byte*)self + 8), v);
         return self;
     }
 
@@ -331,7 +331,7 @@ partial class Module1
 
     internal unsafe static sbyte* GetCharPointer(RecordElement* self, uint _Off)
     {
-        return (sbyte*)(jcs((gu*)self) + (nint)(int)_Off);
+        return (sbyte*)(GetNarrowStringData((gu*)self) + (nint)(int)_Off);
     }
 
     [SpecialName]
@@ -372,7 +372,7 @@ partial class Module1
     internal unsafe static void AppendBuffer(RecordElement* @out, RecordElement* arg, sbyte* separator, RecordElement* second, cr* tail)
     {
         uint argLength = (uint)(*(int*)((byte*)arg + 16));
-        jbz(@out, jcs((gu*)arg), argLength);
+        Append(@out, GetNarrowStringData((gu*)arg), argLength);
         AppendCharAndTail(@out, separator, second, tail);
     }
 
@@ -427,7 +427,7 @@ partial class Module1
             while (*(sbyte*)end != 0);
         }
         int argLength = (int)((byte*)end - (byte*)arg);
-        jbz(@out, (sbyte*)arg, (uint)argLength);
+        Append(@out, (sbyte*)arg, (uint)argLength);
         AppendCharPtr(@out, tail);
     }
 
@@ -487,8 +487,8 @@ partial class Module1
 
     /// <summary>
     /// Elements are 16 bytes apart, and word +4 is the end while word +8 is the capacity end. While
-    /// they differ, rho builds the element in place and the end moves up by 16. When they are
-    /// equal, rct is given the current end instead.
+    /// they differ, ConstructJsonElementAt builds the element in place and the end moves up by 16. When they are
+    /// equal, EmplaceReallocate is given the current end instead.
     /// </summary>
     internal unsafe static cjx* EmplaceBack(ckk* self, cjx* value)
     {
@@ -496,12 +496,12 @@ partial class Module1
         uint lastAddress = (uint)(*last);
         if ((int)lastAddress != *(int*)((byte*)self + 8))
         {
-            rho(*last, value);
+            ConstructJsonElementAt(*last, value);
             int result = *last;
             *last = result + 16;
             return (cjx*)result;
         }
-        return rct(self, lastAddress, value);
+        return EmplaceReallocate(self, lastAddress, value);
     }
 
     internal unsafe static detail.ckx* GetFirstNode(cke* self)
@@ -574,12 +574,12 @@ partial class Module1
     /// </summary>
     internal static unsafe void WriteChars(detail.clb* self, sbyte* s, uint length)
     {
-        jbz((RecordElement*)(*(int*)((byte*)self + 4)), s, length);
+        Append((RecordElement*)(*(int*)((byte*)self + 4)), s, length);
     }
 
     internal static unsafe void WriteChar(detail.clb* self, sbyte ch)
     {
-        qym((RecordElement*)(*(int*)((byte*)self + 4)), ch);
+        PushBackChar((RecordElement*)(*(int*)((byte*)self + 4)), ch);
     }
 
     internal static unsafe void SetHeadLink(PendingCollectionBase* self, cle* _Ptr)
@@ -610,7 +610,7 @@ partial class Module1
     internal unsafe static cjx.data* SetDataValue(cjx.data* self, detail.value_t v)
     {
         *(detail.value_t*)self = v;
-        qxo((cjx.json_value*)((byte*)self + 8), v);
+        ConstructJsonValue((cjx.json_value*)((byte*)self + 8), v);
         return self;
     }
 
@@ -800,7 +800,7 @@ partial class Module1
 
     internal unsafe static RecordElement* AppendChar(RecordElement* self, sbyte _Ch)
     {
-        qym(self, _Ch);
+        PushBackChar(self, _Ch);
         return self;
     }
 
@@ -857,9 +857,9 @@ partial class Module1
 
     internal unsafe static void AppendCharAndTail(RecordElement* @out, sbyte* arg, RecordElement* middle, cr* tail)
     {
-        qym(@out, *arg);
+        PushBackChar(@out, *arg);
         uint middleLength = (uint)(*(int*)((byte*)middle + 16));
-        jbz(@out, jcs((gu*)middle), middleLength);
+        Append(@out, GetNarrowStringData((gu*)middle), middleLength);
         rkw(@out, tail);
     }
 
@@ -909,7 +909,7 @@ partial class Module1
             while (*end != 0);
         }
         int length = (int)(end - text);
-        jbz(@out, text, (uint)length);
+        Append(@out, text, (uint)length);
     }
 
     internal unsafe static uint ComputeTotalLength(RecordElement* str, RecordElement* second, RecordElement* third)
@@ -920,7 +920,7 @@ partial class Module1
     internal unsafe static void AppendStringPair(RecordElement* @out, RecordElement* arg, RecordElement* second, RecordElement* third)
     {
         uint argLength = (uint)(*(int*)((byte*)arg + 16));
-        jbz(@out, jcs((gu*)arg), argLength);
+        Append(@out, GetNarrowStringData((gu*)arg), argLength);
         rhj(@out, second, third);
     }
 
@@ -931,7 +931,7 @@ partial class Module1
 
     /// <summary>
     /// Zeroes begin, end and capacity, so IsBeginEqualEnd is true and the count is 0 until the
-    /// first EmplaceBack, which takes the rct path.
+    /// first EmplaceBack, which takes the EmplaceReallocate path.
     /// </summary>
     internal unsafe static void InitEmptyVector(cks* allocator, ckk* _Ptr)
     {
@@ -947,7 +947,7 @@ partial class Module1
 
     internal unsafe static void ConstructString(RecordAllocator* allocator, RecordElement* _Ptr, dg* text)
     {
-        jcd(_Ptr, (sbyte*)text);
+        Append(_Ptr, (sbyte*)text);
     }
 
     internal unsafe static void DestroyValueStorage(ckw* allocator, cku* _Ptr)
@@ -966,7 +966,7 @@ partial class Module1
     /// </summary>
     internal unsafe static cjx* PushBackNode(ckk* self, cjx* value)
     {
-        rho(*(int*)((byte*)self + 4), value);
+        ConstructJsonElementAt(*(int*)((byte*)self + 4), value);
         int last = *(int*)((byte*)self + 4);
         int result = last;
         *(int*)((byte*)self + 4) = last + 16;
@@ -1040,7 +1040,7 @@ partial class Module1
             while (*(sbyte*)end != 0);
         }
         int argLength = (int)((byte*)end - (byte*)arg);
-        jbz(@out, (sbyte*)arg, (uint)argLength);
+        Append(@out, (sbyte*)arg, (uint)argLength);
         AppendCharPtr(@out, tail);
     }
 
@@ -1177,7 +1177,7 @@ partial class Module1
         }
         uint size = _Count * 32u;
         void* result;
-        // A zero count yields null with no allocation. Sizes of 4096 bytes or more go through jep
+        // A zero count yields null with no allocation. Sizes of 4096 bytes or more go through AllocateBigBlock
         // and smaller ones through new, so a block must be released through the matching path.
         if (size == 0)
         {
@@ -1185,7 +1185,7 @@ partial class Module1
         }
         else if (size >= 4096u)
         {
-            result = jep(size);
+            result = AllocateBigBlock(size);
         }
         else
         {

@@ -111,7 +111,7 @@ internal partial class Module1
         int _Mysize = *(int*)((nint)_Keyval + 16);
         uint index;
         uint _Result;
-        _First = jqi((std.gt*)_Keyval);
+        _First = GetWideStringData((std.gt*)_Keyval);
         _Val = 2166136261u;
         // Bytes, not chars, are hashed. A 3-char string feeds 6 bytes into the hash.
         _Result = (uint)(_Mysize * 2);
@@ -154,9 +154,9 @@ internal partial class Module1
         uint _Mysize;
         char* _Mypair;
         uint _Rightsize = (uint)(*(int*)((nint)_Right + 16));
-        char* _Rightptr = jqi((std.gt*)_Right);
+        char* _Rightptr = GetWideStringData((std.gt*)_Right);
         _Mysize = (uint)(*(int*)((nint)self + 16));
-        _Mypair = jqi((std.gt*)self);
+        _Mypair = GetWideStringData((std.gt*)self);
         if (_Mysize != _Rightsize)
         {
             _Result = (byte)0;
@@ -257,7 +257,7 @@ internal partial class Module1
         uint _Ptr = (uint)(*(int*)((nint)self + 0));
         if (_Ptr != 0u)
         {
-            kfc(_Ptr);
+            ReleaseComponent(_Ptr);
             *(int*)((nint)self + 0) = 0;
         }
     }
@@ -300,7 +300,7 @@ internal partial class Module1
         {
         }
         _Mysize = (uint)(*(int*)((nint)self + 16));
-        _Mypair = jqi((std.gt*)self);
+        _Mypair = GetWideStringData((std.gt*)self);
         // The scanned byte span is shifted right once so that it counts chars, matching _Mysize.
         if ((nint)(int)_Mysize != (((nint)pc1 - (nint)_Ptr) >> 1))
         {
@@ -316,7 +316,7 @@ internal partial class Module1
         }
         return _Result != 0;
     }
-    internal static unsafe void ReleaseComponentPointer(GalretiaHLib.agk* self) { uint _Ptr = (uint)(*(int*)((nint)self + 0)); if (_Ptr != 0u) { kfc(_Ptr); *(int*)((nint)self + 0) = 0; } }
+    internal static unsafe void ReleaseComponentPointer(GalretiaHLib.agk* self) { uint _Ptr = (uint)(*(int*)((nint)self + 0)); if (_Ptr != 0u) { ReleaseComponent(_Ptr); *(int*)((nint)self + 0) = 0; } }
     /// <summary>
     /// The new reference is taken before the old one is released, so assigning a holder to itself
     /// keeps its data.
@@ -381,13 +381,13 @@ internal partial class Module1
         for (pc2 = _Ptr;
              *(ushort*)pc2 != 0; pc2 = (char*)((nint)pc2 + 2)) { }
         uint _Mysize = (uint)(*(int*)((nint)self + 16));
-        return kjc((jqi((std.gt*)self)), _Mysize, _Off, _Ptr, (uint)(int)(((nint)pc2 - (nint)_Ptr) >> 1));
+        return kjc((GetWideStringData((std.gt*)self)), _Mysize, _Off, _Ptr, (uint)(int)(((nint)pc2 - (nint)_Ptr) >> 1));
     }
     /// <summary>
     /// Self-assignment returns at once, so the source buffer is never overwritten while it is being
     /// read.
     /// </summary>
-    internal static unsafe std.ev* CopyAssignString(std.ev* self, std.ev* _Right) { if ((nint)self == (nint)_Right) { return self; } uint _Newsize = (uint)(*(int*)((nint)_Right + 16)); kjj(self, (jqi((std.gt*)_Right)), _Newsize); return self; }
+    internal static unsafe std.ev* CopyAssignString(std.ev* self, std.ev* _Right) { if ((nint)self == (nint)_Right) { return self; } uint _Newsize = (uint)(*(int*)((nint)_Right + 16)); kjj(self, (GetWideStringData((std.gt*)_Right)), _Newsize); return self; }
     /// <summary>
     /// The self check matters here: the target is cleared before the move, which would otherwise
     /// destroy the source too.
@@ -401,7 +401,7 @@ internal partial class Module1
     internal static unsafe std.ev* AppendString(std.ev* self, std.ev* _Right)
     {
         uint _Right_size = (uint)(*(int*)((nint)_Right + 16));
-        return kjl(self, (jqi((std.gt*)_Right)), _Right_size);
+        return kjl(self, (GetWideStringData((std.gt*)_Right)), _Right_size);
     }
     /// <summary>
     /// Gives an empty string in place: size 0, capacity field 7, and a zero first char as

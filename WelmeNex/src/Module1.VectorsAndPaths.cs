@@ -36,11 +36,11 @@ internal partial class Module1 {
         }
         else
         {
-            // Requests of 4096 bytes or more go through jep and smaller ones through operator new.
+            // Requests of 4096 bytes or more go through AllocateBigBlock and smaller ones through operator new.
             // A count of zero gives null without allocating.
             if (byteCount >= 4096u)
             {
-                memory = jep(byteCount);
+                memory = AllocateBigBlock(byteCount);
             }
             else
             {
@@ -448,7 +448,7 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// Same size limit and the same split between jep and operator new as AllocateNodes, for
+    /// Same size limit and the same split between AllocateBigBlock and operator new as AllocateNodes, for
     /// 24-byte elements.
     /// </summary>
     internal static unsafe std.ev* AllocateElements(std.awg* self, uint _Count) {
@@ -465,7 +465,7 @@ internal partial class Module1 {
         {
             if (byteCount >= 4096u)
             {
-                memory = jep(byteCount);
+                memory = AllocateBigBlock(byteCount);
             }
             else
             {
@@ -888,7 +888,7 @@ internal partial class Module1 {
             } while (*(short*)end != 0);
         }
         uint size = (uint)(*(int*)((nint)self + 16));
-        return TraitsFind(jqi((std.gt*)self), size, _Off, _Ptr, (uint)(((int)((nint)end - (nint)_Ptr) >> 1)));
+        return TraitsFind(GetWideStringData((std.gt*)self), size, _Off, _Ptr, (uint)(((int)((nint)end - (nint)_Ptr) >> 1)));
     }
 
     internal static unsafe uint TraitsFind(char* _Haystack, uint _Hay_size, uint _Start_at, char* _Needle, uint _Needle_size) {
@@ -1076,7 +1076,7 @@ internal partial class Module1 {
             return self;
         }
         uint size = (uint)(*(int*)((nint)_Right + 16));
-        jcz(self, jcs((std.gu*)_Right), size);
+        jcz(self, GetNarrowStringData((std.gu*)_Right), size);
         return self;
     }
 
@@ -1159,6 +1159,6 @@ internal partial class Module1 {
         uint size;
         int length = (int)((nint)end - (nint)_Ptr);
         size = (uint)(*(int*)((nint)self + 16));
-        return nlp(jcs((std.gu*)self), size, _Ptr, (uint)length);
+        return nlp(GetNarrowStringData((std.gu*)self), size, _Ptr, (uint)length);
     }
 }
