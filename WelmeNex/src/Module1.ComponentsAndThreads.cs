@@ -5,19 +5,19 @@ internal partial class Module1
 	/// 32-bit layout; 164 holds the selection flag, 168 the install result, 172 the debug install
 	/// result, 176 the skip flag, 180 the ignore-result byte and 184 the type.
 	/// </summary>
-	internal static unsafe ATL.ml* GetComponentString88(CComponent* c)
+	internal static unsafe ATL.CStringW* GetComponentString88(CComponent* c)
 	{
-		return (ATL.ml*)((nint)c + 88);
+		return (ATL.CStringW*)((nint)c + 88);
 	}
 
-	internal static unsafe ATL.ml* GetComponentString92(CComponent* c)
+	internal static unsafe ATL.CStringW* GetComponentString92(CComponent* c)
 	{
-		return (ATL.ml*)((nint)c + 92);
+		return (ATL.CStringW*)((nint)c + 92);
 	}
 
-	internal static unsafe ATL.ml* GetComponentString96(CComponent* c)
+	internal static unsafe ATL.CStringW* GetComponentString96(CComponent* c)
 	{
-		return (ATL.ml*)((nint)c + 96);
+		return (ATL.CStringW*)((nint)c + 96);
 	}
 
 	internal static unsafe int IsComponentVersion100Unset(CComponent* c)
@@ -234,7 +234,7 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool CStringEquals(ATL.ml* str1, char* psz2)
+	internal static unsafe bool CStringEquals(ATL.CStringW* str1, char* psz2)
 	{
 		return (sbyte)((Compare(str1, psz2) == 0) ? 1 : 0) != 0;
 	}
@@ -666,11 +666,11 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool StringLessNoCase(GalretiaHLib.CCompareHelpers.CStringLessNoCase* comparer, ATL.ml* string1, ATL.ml* string2)
+	internal static unsafe bool StringLessNoCase(GalretiaHLib.CCompareHelpers.CStringLessNoCase* comparer, ATL.CStringW* string1, ATL.CStringW* string2)
 	{
 		// Orders strings by CompareNoCase, returning true only when the first sorts strictly before the
 		// second.
-		return (sbyte)((CompareNoCase(string1, GetString((ATL.vj*)string2)) < 0) ? 1 : 0) != 0;
+		return (sbyte)((CompareNoCase(string1, GetString((ATL.CSimpleStringW*)string2)) < 0) ? 1 : 0) != 0;
 	}
 
 	internal static unsafe void DestroyAppDataProtectionHelper(AppDataProtectionHelper* c)
@@ -757,7 +757,7 @@ internal partial class Module1
 		return (std.aob*)(nint)(*(int*)c + 16);
 	}
 
-	internal static unsafe std.aon* FindKey(std.aoh* c, std.aon* retref, ATL.ml* _Keyval)
+	internal static unsafe std.aon* FindKey(std.aoh* c, std.aon* retref, ATL.CStringW* _Keyval)
 	{
 		*(int*)retref = (int)lhk(c, _Keyval);
 		return retref;
@@ -796,7 +796,7 @@ internal partial class Module1
 		return (std.anz*)(nint)(*(int*)c + 16);
 	}
 
-	internal static unsafe std.anm* FindKey(std.aoc* c, std.anm* retref, ATL.ml* _Keyval)
+	internal static unsafe std.anm* FindKey(std.aoc* c, std.anm* retref, ATL.CStringW* _Keyval)
 	{
 		*(int*)retref = (int)lhm(c, _Keyval);
 		return retref;
@@ -993,7 +993,7 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool CStringNotEquals(ATL.ml* str1, char* psz2)
+	internal static unsafe bool CStringNotEquals(ATL.CStringW* str1, char* psz2)
 	{
 		// Returns true when Compare reports the strings as different; CStringEquals is the equality form of the
 		// same comparison.
@@ -1002,9 +1002,9 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool CStringNotEquals(ATL.ml* str1, ATL.ml* str2)
+	internal static unsafe bool CStringNotEquals(ATL.CStringW* str1, ATL.CStringW* str2)
 	{
-		int result = ((Compare(str1, GetString((ATL.vj*)str2)) == 0) ? 0 : 1);
+		int result = ((Compare(str1, GetString((ATL.CSimpleStringW*)str2)) == 0) ? 0 : 1);
 		return (sbyte)result != 0;
 	}
 
@@ -1044,7 +1044,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe ATL.ml* Forward(ATL.ml* arg)
+	internal static unsafe ATL.CStringW* Forward(ATL.CStringW* arg)
 	{
 		return arg;
 	}

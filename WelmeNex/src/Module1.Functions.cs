@@ -103,7 +103,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern sbyte* GetStringPointer(std.gu* p0);
+	internal unsafe static extern sbyte* GetStringPointer(std.NarrowStringValue* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -123,11 +123,11 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void TakeContents(std.eu* p0, std.eu* p1);
+	internal unsafe static extern void TakeContents(std.NarrowString* p0, std.NarrowString* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void TidyDeallocate(std.eu* p0);
+	internal unsafe static extern void TidyDeallocate(std.NarrowString* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -151,7 +151,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern nint GetNarrowStringData(std.gu* p0);
+	internal unsafe static extern nint GetNarrowStringData(std.NarrowStringValue* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -159,7 +159,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void jcz(std.eu* p0, nint p1, uint p2);
+	internal unsafe static extern void jcz(std.NarrowString* p0, nint p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -175,7 +175,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void joc(std.ev* p0, std.ev* p1);
+	internal unsafe static extern void joc(std.WideString* p0, std.WideString* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -199,15 +199,15 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern char* GetWideStringData(std.gt* p0);
+	internal unsafe static extern char* GetWideStringData(std.WideStringValue* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void jqk(std.ev* p0);
+	internal unsafe static extern void jqk(std.WideString* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void jqm(std.ev* p0, std.ev* p1);
+	internal unsafe static extern void jqm(std.WideString* p0, std.WideString* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -255,11 +255,11 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void kjj(std.ev* p0, char* p1, uint p2);
+	internal unsafe static extern void kjj(std.WideString* p0, char* p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern std.ev* kjl(std.ev* p0, char* p1, uint p2);
+	internal unsafe static extern std.WideString* kjl(std.WideString* p0, char* p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -315,7 +315,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int lhk(std.aoh* p0, ATL.ml* p1);
+	internal unsafe static extern int lhk(std.aoh* p0, ATL.CStringW* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -323,7 +323,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int lhm(std.aoc* p0, ATL.ml* p1);
+	internal unsafe static extern int lhm(std.aoc* p0, ATL.CStringW* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -407,7 +407,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int mra(int p0, ATL.ml* p1);
+	internal unsafe static extern int mra(int p0, ATL.CStringW* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -427,7 +427,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int nhd(int p0, ATL.ml* p1);
+	internal unsafe static extern int nhd(int p0, ATL.CStringW* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -525,11 +525,11 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void DestroyCString(ATL.ml* p0);
+	internal unsafe static extern void DestroyCString(ATL.CStringW* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void ConstructCString(ATL.ml* p0);
+	internal unsafe static extern void ConstructCString(ATL.CStringW* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -537,39 +537,39 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void ConstructCString(ATL.ml* p0, char* p1);
+	internal unsafe static extern void ConstructCString(ATL.CStringW* p0, char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern char* GetString(ATL.vj* p0);
+	internal unsafe static extern char* GetString(ATL.CSimpleStringW* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int Compare(ATL.ml* p0, char* p1);
+	internal unsafe static extern int Compare(ATL.CStringW* p0, char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int GetLength(ATL.vj* p0);
+	internal unsafe static extern int GetLength(ATL.CSimpleStringW* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void ReleaseBuffer(ATL.vj* p0, int p1);
+	internal unsafe static extern void ReleaseBuffer(ATL.CSimpleStringW* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern char* GetBuffer(ATL.vj* p0, int p1);
+	internal unsafe static extern char* GetBuffer(ATL.CSimpleStringW* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int CompareNoCase(ATL.ml* p0, char* p1);
+	internal unsafe static extern int CompareNoCase(ATL.CStringW* p0, char* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern nint sob(std.gu* p0);
+	internal unsafe static extern nint sob(std.NarrowStringValue* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern char* sof(std.gt* p0);
+	internal unsafe static extern char* sof(std.WideStringValue* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]

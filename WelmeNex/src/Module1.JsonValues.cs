@@ -70,7 +70,7 @@ partial class Module1
         if (_New_size <= size)
         {
             *(int*)((byte*)self + 16) = (int)_New_size;
-            *((byte*)(sob((gu*)self) + (nint)(int)_New_size)) = (byte)0;
+            *((byte*)(sob((NarrowStringValue*)self) + (nint)(int)_New_size)) = (byte)0;
         }
         else
         {
@@ -80,7 +80,7 @@ partial class Module1
 
     internal unsafe static sbyte* CharAt(RecordElement* self, uint _Off)
     {
-        return (sbyte*)(sob((gu*)self) + (nint)(int)_Off);
+        return (sbyte*)(sob((NarrowStringValue*)self) + (nint)(int)_Off);
     }
 
     internal static unsafe void ReleaseBuffer(detail.ckd* self)
@@ -149,7 +149,7 @@ partial class Module1
         int argLength = (int)((byte*)end - (byte*)arg);
         Append(@out, (sbyte*)arg, (uint)argLength);
         uint firstLength = (uint)(*(int*)((byte*)first + 16));
-        Append(@out, GetNarrowStringData((gu*)first), firstLength);
+        Append(@out, GetNarrowStringData((NarrowStringValue*)first), firstLength);
         AppendCharAndTail(@out, separator, second, tail);
     }
 
@@ -326,12 +326,12 @@ partial class Module1
     internal unsafe static void SetSize(RecordElement* self, uint _New_size)
     {
         *(int*)((byte*)self + 16) = (int)_New_size;
-        *((byte*)(sob((gu*)self) + (nint)(int)_New_size)) = (byte)0;
+        *((byte*)(sob((NarrowStringValue*)self) + (nint)(int)_New_size)) = (byte)0;
     }
 
     internal unsafe static sbyte* GetCharPointer(RecordElement* self, uint _Off)
     {
-        return (sbyte*)(GetNarrowStringData((gu*)self) + (nint)(int)_Off);
+        return (sbyte*)(GetNarrowStringData((NarrowStringValue*)self) + (nint)(int)_Off);
     }
 
     [SpecialName]
@@ -372,7 +372,7 @@ partial class Module1
     internal unsafe static void AppendBuffer(RecordElement* @out, RecordElement* arg, sbyte* separator, RecordElement* second, cr* tail)
     {
         uint argLength = (uint)(*(int*)((byte*)arg + 16));
-        Append(@out, GetNarrowStringData((gu*)arg), argLength);
+        Append(@out, GetNarrowStringData((NarrowStringValue*)arg), argLength);
         AppendCharAndTail(@out, separator, second, tail);
     }
 
@@ -859,7 +859,7 @@ partial class Module1
     {
         PushBackChar(@out, *arg);
         uint middleLength = (uint)(*(int*)((byte*)middle + 16));
-        Append(@out, GetNarrowStringData((gu*)middle), middleLength);
+        Append(@out, GetNarrowStringData((NarrowStringValue*)middle), middleLength);
         rkw(@out, tail);
     }
 
@@ -920,7 +920,7 @@ partial class Module1
     internal unsafe static void AppendStringPair(RecordElement* @out, RecordElement* arg, RecordElement* second, RecordElement* third)
     {
         uint argLength = (uint)(*(int*)((byte*)arg + 16));
-        Append(@out, GetNarrowStringData((gu*)arg), argLength);
+        Append(@out, GetNarrowStringData((NarrowStringValue*)arg), argLength);
         rhj(@out, second, third);
     }
 

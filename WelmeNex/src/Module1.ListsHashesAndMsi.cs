@@ -41,7 +41,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint ListMaxSize(std.tg* self) { return 76695844u; }
     internal static unsafe std.yo* GetTraitsBase(std.xa* self) { return ((std.yo*)((nint)self)); }
-    internal static unsafe uint HashKey(std.ev* _Keyval) { return HashString(_Keyval); }
+    internal static unsafe uint HashKey(std.WideString* _Keyval) { return HashString(_Keyval); }
     internal static unsafe float GetMaxLoadFactor(std.rx* self) { return *(float*)((nint)self + 0); }
     internal static unsafe uint GetBucketCount(std.rx* self) { return (uint)(*(int*)((nint)self + 28)); }
     internal static unsafe std.gw* AsStringValue(std.wa* self) { return ((std.gw*)((nint)self)); }
@@ -96,22 +96,22 @@ internal partial class Module1
     /// The hash is ANDed with the mask at offset 24, so the index is always between 0 and that
     /// mask.
     /// </summary>
-    internal static unsafe uint BucketIndex(std.rx* self, std.ev* _Keyval) { uint _HashVal = HashString(_Keyval); return (uint)(*(int*)((nint)self + 24)) & _HashVal; }
+    internal static unsafe uint BucketIndex(std.rx* self, std.WideString* _Keyval) { uint _HashVal = HashString(_Keyval); return (uint)(*(int*)((nint)self + 24)) & _HashVal; }
     internal static unsafe std.np* GetBegin(std.rx* self, std.np* _Iterator) { *(int*)((nint)_Iterator + 0) = *(int*)(*(int*)((nint)self + 4)); return _Iterator; }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool KeyEquals(std.yq* self, std.ev* _Left, std.ev* _Right) { return StringEquals(_Left, _Right); }
+    internal static unsafe bool KeyEquals(std.yq* self, std.WideString* _Left, std.WideString* _Right) { return StringEquals(_Left, _Right); }
     /// <summary>
     /// This is FNV-1a, 32-bit, over the raw bytes of the UTF-16 chars, two bytes per char. An empty
     /// string hashes to the offset basis 2166136261.
     /// </summary>
-    internal static unsafe uint HashString(std.ev* _Keyval)
+    internal static unsafe uint HashString(std.WideString* _Keyval)
     {
         uint _Val;
         char* _First;
         int _Mysize = *(int*)((nint)_Keyval + 16);
         uint index;
         uint _Result;
-        _First = GetWideStringData((std.gt*)_Keyval);
+        _First = GetWideStringData((std.WideStringValue*)_Keyval);
         _Val = 2166136261u;
         // Bytes, not chars, are hashed. A 3-char string feeds 6 bytes into the hash.
         _Result = (uint)(_Mysize * 2);
@@ -122,7 +122,7 @@ internal partial class Module1
         return _Val;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StringEqualsOperator(std.ev* _Left, std.ev* _Right) { return StringEquals(_Left, _Right); }
+    internal static unsafe bool StringEqualsOperator(std.WideString* _Left, std.WideString* _Right) { return StringEquals(_Left, _Right); }
     /// <summary>
     /// This uses the same FNV-1a as HashString, so a char buffer and a string with equal contents
     /// produce equal hashes.
@@ -148,15 +148,15 @@ internal partial class Module1
     /// Two empty strings count as equal.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StringEquals(std.ev* self, std.ev* _Right)
+    internal static unsafe bool StringEquals(std.WideString* self, std.WideString* _Right)
     {
         byte _Result;
         uint _Mysize;
         char* _Mypair;
         uint _Rightsize = (uint)(*(int*)((nint)_Right + 16));
-        char* _Rightptr = GetWideStringData((std.gt*)_Right);
+        char* _Rightptr = GetWideStringData((std.WideStringValue*)_Right);
         _Mysize = (uint)(*(int*)((nint)self + 16));
-        _Mypair = GetWideStringData((std.gt*)self);
+        _Mypair = GetWideStringData((std.WideStringValue*)self);
         if (_Mysize != _Rightsize)
         {
             _Result = (byte)0;
@@ -237,18 +237,18 @@ internal partial class Module1
     internal static unsafe int IteratorDistance(char** _First, char** _Last) { return ((*(int*)((nint)_Last + 0)) - (*(int*)((nint)_First + 0))) >> 1; }
     internal static unsafe char* SeekIteratorPointer(std.agw* _It, int _Off) { return (char*)(*(int*)((nint)_It + 0)); }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StringEqualsOperator(std.ev* _Left, char* _Right) { return StringEquals(_Left, _Right); }
-    internal static unsafe std.agw* StringEnd(std.ev* self, std.agw* _Str)
+    internal static unsafe bool StringEqualsOperator(std.WideString* _Left, char* _Right) { return StringEquals(_Left, _Right); }
+    internal static unsafe std.agw* StringEnd(std.WideString* self, std.agw* _Str)
     {
-        char* _Bx = sof((std.gt*)self);
+        char* _Bx = sof((std.WideStringValue*)self);
         // The end position is size * 2 bytes past the buffer start.
         int _Off = (int)((*(int*)((nint)self + 16)) * 2);
         *(int*)((nint)_Str + 0) = (int)((_Off + (nint)(_Bx)));
         return _Str;
     }
-    internal static unsafe std.agw* StringBegin(std.ev* self, std.agw* _Str)
+    internal static unsafe std.agw* StringBegin(std.WideString* self, std.agw* _Str)
     {
-        char* _Bx = sof((std.gt*)self);
+        char* _Bx = sof((std.WideStringValue*)self);
         *(int*)((nint)_Str + 0) = (int)_Bx;
         return _Str;
     }
@@ -277,7 +277,7 @@ internal partial class Module1
         return self;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool CStringEquals(ATL.ml* str1, ATL.ml* str2) { return Compare(str1, GetString((ATL.vj*)str2)) == 0; }
+    internal static unsafe bool CStringEquals(ATL.CStringW* str1, ATL.CStringW* str2) { return Compare(str1, GetString((ATL.CSimpleStringW*)str2)) == 0; }
     internal static unsafe std.agw* ConstructIterator(std.agw* self, char* _Ptr, std._Container_base0* _Owner) { *(int*)((nint)self + 0) = (int)_Ptr; return self; }
     internal static unsafe void VerifyRange(std.agw* _First, std.agw* _Last) { }
     internal static unsafe void SeekIterator(std.agw* _It, char** _UIt) { *(int*)((nint)_It + 0) = (*(int*)((nint)_UIt + 0)); }
@@ -290,7 +290,7 @@ internal partial class Module1
     /// embedded zero char therefore never matches.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StringEquals(std.ev* self, char* _Ptr)
+    internal static unsafe bool StringEquals(std.WideString* self, char* _Ptr)
     {
         char* pc1;
         byte _Result;
@@ -300,7 +300,7 @@ internal partial class Module1
         {
         }
         _Mysize = (uint)(*(int*)((nint)self + 16));
-        _Mypair = GetWideStringData((std.gt*)self);
+        _Mypair = GetWideStringData((std.WideStringValue*)self);
         // The scanned byte span is shifted right once so that it counts chars, matching _Mysize.
         if ((nint)(int)_Mysize != (((nint)pc1 - (nint)_Ptr) >> 1))
         {
@@ -375,39 +375,39 @@ internal partial class Module1
     /// The needle length is found by scanning to its terminator, and the search itself is passed
     /// the haystack size and _Off.
     /// </summary>
-    internal static unsafe uint FindSubstring(std.ev* self, char* _Ptr, uint _Off)
+    internal static unsafe uint FindSubstring(std.WideString* self, char* _Ptr, uint _Off)
     {
         char* pc2;
         for (pc2 = _Ptr;
              *(ushort*)pc2 != 0; pc2 = (char*)((nint)pc2 + 2)) { }
         uint _Mysize = (uint)(*(int*)((nint)self + 16));
-        return kjc((GetWideStringData((std.gt*)self)), _Mysize, _Off, _Ptr, (uint)(int)(((nint)pc2 - (nint)_Ptr) >> 1));
+        return kjc((GetWideStringData((std.WideStringValue*)self)), _Mysize, _Off, _Ptr, (uint)(int)(((nint)pc2 - (nint)_Ptr) >> 1));
     }
     /// <summary>
     /// Self-assignment returns at once, so the source buffer is never overwritten while it is being
     /// read.
     /// </summary>
-    internal static unsafe std.ev* CopyAssignString(std.ev* self, std.ev* _Right) { if ((nint)self == (nint)_Right) { return self; } uint _Newsize = (uint)(*(int*)((nint)_Right + 16)); kjj(self, (GetWideStringData((std.gt*)_Right)), _Newsize); return self; }
+    internal static unsafe std.WideString* CopyAssignString(std.WideString* self, std.WideString* _Right) { if ((nint)self == (nint)_Right) { return self; } uint _Newsize = (uint)(*(int*)((nint)_Right + 16)); kjj(self, (GetWideStringData((std.WideStringValue*)_Right)), _Newsize); return self; }
     /// <summary>
     /// The self check matters here: the target is cleared before the move, which would otherwise
     /// destroy the source too.
     /// </summary>
-    internal static unsafe std.ev* MoveAssignString(std.ev* self, std.ev* _Right) { if ((nint)self == (nint)_Right) { return self; } jqk(self); jqm(self, _Right); return self; }
-    internal static unsafe std.ev* ForwardString(std.ev* _Arg) { return _Arg; }
-    internal static unsafe std.ev* MoveStringRef(std.ev* _Val) { return _Val; }
+    internal static unsafe std.WideString* MoveAssignString(std.WideString* self, std.WideString* _Right) { if ((nint)self == (nint)_Right) { return self; } jqk(self); jqm(self, _Right); return self; }
+    internal static unsafe std.WideString* ForwardString(std.WideString* _Arg) { return _Arg; }
+    internal static unsafe std.WideString* MoveStringRef(std.WideString* _Val) { return _Val; }
     internal static unsafe void SwapAllocators(std.gw* _Left, std.gw* _Right) { }
-    internal static unsafe std.ev* MoveStringValue(std.ev* _Val) { return _Val; }
+    internal static unsafe std.WideString* MoveStringValue(std.WideString* _Val) { return _Val; }
     internal static unsafe void PropagateAllocator(std.gw* _Left, std.gw* _Right) { }
-    internal static unsafe std.ev* AppendString(std.ev* self, std.ev* _Right)
+    internal static unsafe std.WideString* AppendString(std.WideString* self, std.WideString* _Right)
     {
         uint _Right_size = (uint)(*(int*)((nint)_Right + 16));
-        return kjl(self, (GetWideStringData((std.gt*)_Right)), _Right_size);
+        return kjl(self, (GetWideStringData((std.WideStringValue*)_Right)), _Right_size);
     }
     /// <summary>
     /// Gives an empty string in place: size 0, capacity field 7, and a zero first char as
     /// terminator.
     /// </summary>
-    internal static unsafe void InitEmptyString(std.ev* self) { *(int*)((nint)self + 16) = 0; *(int*)((nint)self + 20) = 7; *(short*)((nint)self + 0) = 0; }
+    internal static unsafe void InitEmptyString(std.WideString* self) { *(int*)((nint)self + 16) = 0; *(int*)((nint)self + 20) = 7; *(short*)((nint)self + 0) = 0; }
     internal static unsafe uint FindLastOf(char* _Haystack, uint _Haystack_length, char* _Needle, uint _Needle_length) { return __std_find_last_of_trivial_pos_2((void*)(_Haystack), _Haystack_length, (void*)(_Needle), _Needle_length); }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool BitmapMatches(std.ais* self, [MarshalAs(UnmanagedType.U2)] char _Ch) { return _Ch < 256u && *(byte*)((nint)_Ch + (nint)self) != 0; }
@@ -429,7 +429,7 @@ internal partial class Module1
     /// <summary>
     /// An offset equal to the size is accepted; only a larger one fails.
     /// </summary>
-    internal static unsafe void CheckOffset(std.gt* self, uint _Off) { if ((uint)(*(int*)((nint)self + 16)) < _Off) { ThrowOutOfRange(); } }
+    internal static unsafe void CheckOffset(std.WideStringValue* self, uint _Off) { if ((uint)(*(int*)((nint)self + 16)) < _Off) { ThrowOutOfRange(); } }
     internal static unsafe char* CopyChars(char* _First1, char* _First2, uint _Count)
     {
         // memmove, so overlapping source and destination are allowed. _Count is in chars, and << 1
@@ -666,12 +666,12 @@ internal partial class Module1
         }
         return _Result;
     }
-    internal static unsafe ATL.ml* GetPackageString12(GalretiaInstallHelpers.CPackage* self) { return (ATL.ml*)((nint)self + 12); }
-    internal static unsafe ATL.ml* GetPackageString16(GalretiaInstallHelpers.CPackage* self) { return (ATL.ml*)((nint)self + 16); }
+    internal static unsafe ATL.CStringW* GetPackageString12(GalretiaInstallHelpers.CPackage* self) { return (ATL.CStringW*)((nint)self + 12); }
+    internal static unsafe ATL.CStringW* GetPackageString16(GalretiaInstallHelpers.CPackage* self) { return (ATL.CStringW*)((nint)self + 16); }
     internal static unsafe GalretiaHLib.CVersion* GetPackageVersion(GalretiaInstallHelpers.CPackage* self) { return (GalretiaHLib.CVersion*)((nint)self + 20); }
-    internal static unsafe ATL.ml* GetPackageString40(GalretiaInstallHelpers.CPackage* self) { return (ATL.ml*)((nint)self + 40); }
-    internal static unsafe ATL.ml* GetPackageString44(GalretiaInstallHelpers.CPackage* self) { return (ATL.ml*)((nint)self + 44); }
-    internal static unsafe ATL.ml* GetPackageString48(GalretiaInstallHelpers.CPackage* self) { return (ATL.ml*)((nint)self + 48); }
+    internal static unsafe ATL.CStringW* GetPackageString40(GalretiaInstallHelpers.CPackage* self) { return (ATL.CStringW*)((nint)self + 40); }
+    internal static unsafe ATL.CStringW* GetPackageString44(GalretiaInstallHelpers.CPackage* self) { return (ATL.CStringW*)((nint)self + 44); }
+    internal static unsafe ATL.CStringW* GetPackageString48(GalretiaInstallHelpers.CPackage* self) { return (ATL.CStringW*)((nint)self + 48); }
     internal static unsafe GalretiaHLib.CVersion* GetInstalledPackageVersion16(GalretiaInstallHelpers.CInstalledClientPkg* self) { return (GalretiaHLib.CVersion*)((nint)self + 16); }
     internal static unsafe GalretiaHLib.CVersion* GetInstalledPackageVersion36(GalretiaInstallHelpers.CInstalledClientPkg* self) { return (GalretiaHLib.CVersion*)((nint)self + 36); }
     internal static unsafe GalretiaHLib.CVersion* GetInstalledPackageVersion56(GalretiaInstallHelpers.CInstalledClientPkg* self) { return (GalretiaHLib.CVersion*)((nint)self + 56); }
@@ -683,21 +683,21 @@ internal partial class Module1
     internal static unsafe void DestroyThread(std.thread* self) { int _Result; if (*(int*)((nint)self + 4) == 0) { _Result = 0; } else { _Result = 1; } if (_Result != 0) { terminate(); } }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsThreadJoinable(std.thread* self) { int _Result; if (*(int*)((nint)self + 4) == 0) { _Result = 0; } else { _Result = 1; } return _Result != 0; }
-    internal static unsafe ATL.ml* GetComponentString4(CComponent* self) { return (ATL.ml*)((nint)self + 4); }
-    internal static unsafe ATL.ml* GetComponentString8(CComponent* self) { return (ATL.ml*)((nint)self + 8); }
-    internal static unsafe ATL.ml* GetComponentString12(CComponent* self) { return (ATL.ml*)((nint)self + 12); }
-    internal static unsafe ATL.ml* GetComponentString16(CComponent* self) { return (ATL.ml*)((nint)self + 16); }
+    internal static unsafe ATL.CStringW* GetComponentString4(CComponent* self) { return (ATL.CStringW*)((nint)self + 4); }
+    internal static unsafe ATL.CStringW* GetComponentString8(CComponent* self) { return (ATL.CStringW*)((nint)self + 8); }
+    internal static unsafe ATL.CStringW* GetComponentString12(CComponent* self) { return (ATL.CStringW*)((nint)self + 12); }
+    internal static unsafe ATL.CStringW* GetComponentString16(CComponent* self) { return (ATL.CStringW*)((nint)self + 16); }
     internal static unsafe GalretiaHLib.CVersion* GetComponentVersion(CComponent* self) { return (GalretiaHLib.CVersion*)((nint)self + 20); }
-    internal static unsafe ATL.ml* GetComponentString84(CComponent* self) { return ((ATL.ml*)((nint)self + 84)); }
-    internal static unsafe ATL.ml* GetComponentString40(CComponent* self) { return (ATL.ml*)((nint)self + 40); }
-    internal static unsafe ATL.ml* GetComponentString44(CComponent* self) { return (ATL.ml*)((nint)self + 44); }
-    internal static unsafe ATL.ml* GetComponentString48(CComponent* self) { return (ATL.ml*)((nint)self + 48); }
-    internal static unsafe ATL.ml* GetComponentString52(CComponent* self) { return (ATL.ml*)((nint)self + 52); }
-    internal static unsafe ATL.ml* GetComponentString56(CComponent* self) { return (ATL.ml*)((nint)self + 56); }
-    internal static unsafe ATL.ml* GetComponentString64(CComponent* self) { return (ATL.ml*)((nint)self + 64); }
-    internal static unsafe ATL.ml* GetComponentString60(CComponent* self) { return (ATL.ml*)((nint)self + 60); }
+    internal static unsafe ATL.CStringW* GetComponentString84(CComponent* self) { return ((ATL.CStringW*)((nint)self + 84)); }
+    internal static unsafe ATL.CStringW* GetComponentString40(CComponent* self) { return (ATL.CStringW*)((nint)self + 40); }
+    internal static unsafe ATL.CStringW* GetComponentString44(CComponent* self) { return (ATL.CStringW*)((nint)self + 44); }
+    internal static unsafe ATL.CStringW* GetComponentString48(CComponent* self) { return (ATL.CStringW*)((nint)self + 48); }
+    internal static unsafe ATL.CStringW* GetComponentString52(CComponent* self) { return (ATL.CStringW*)((nint)self + 52); }
+    internal static unsafe ATL.CStringW* GetComponentString56(CComponent* self) { return (ATL.CStringW*)((nint)self + 56); }
+    internal static unsafe ATL.CStringW* GetComponentString64(CComponent* self) { return (ATL.CStringW*)((nint)self + 64); }
+    internal static unsafe ATL.CStringW* GetComponentString60(CComponent* self) { return (ATL.CStringW*)((nint)self + 60); }
     internal static unsafe int GetComponentValue72(CComponent* self) { return *(int*)((nint)self + 72); }
     internal static unsafe int GetComponentValue68(CComponent* self) { return *(int*)((nint)self + 68); }
-    internal static unsafe ATL.ml* GetComponentString76(CComponent* self) { return (ATL.ml*)((nint)self + 76); }
-    internal static unsafe ATL.ml* GetComponentString80(CComponent* self) { return (ATL.ml*)((nint)self + 80); }
+    internal static unsafe ATL.CStringW* GetComponentString76(CComponent* self) { return (ATL.CStringW*)((nint)self + 76); }
+    internal static unsafe ATL.CStringW* GetComponentString80(CComponent* self) { return (ATL.CStringW*)((nint)self + 80); }
 }

@@ -298,18 +298,18 @@ internal partial class Module1
 
         return f != 0;
     }
-    internal static unsafe std.eu* ElementAt(std.fm* vector, uint position)
+    internal static unsafe std.NarrowString* ElementAt(std.fm* vector, uint position)
     {
         // Elements are 24 bytes apart, starting from the begin pointer. The position is not
         // range-checked.
-        return (std.eu*)(*(int*)vector + (int)(position * 24u));
+        return (std.NarrowString*)(*(int*)vector + (int)(position * 24u));
     }
     internal static unsafe uint Size(std.fm* vector)
     {
         // The count is (last - first) / 24. Example: a 72-byte span holds 3 elements.
         return (uint)((*(int*)((nint)vector + 4) - *(int*)vector) / 24);
     }
-    internal static unsafe uint Find(std.eu* text, sbyte* _Ptr, uint _Off)
+    internal static unsafe uint Find(std.NarrowString* text, sbyte* _Ptr, uint _Off)
     {
         sbyte* end = _Ptr;
         if (*_Ptr != 0)
@@ -325,38 +325,18 @@ internal partial class Module1
         uint length = (uint)(*(int*)((nint)text + 16));
         // The needle length comes from scanning to its null terminator. The search starts at _Off
         // within the string's stored length.
-        return TraitsFind(GetStringPointer((std.gu*)text), length, _Off, _Ptr, (uint)needleLength);
+        return TraitsFind(GetStringPointer((std.NarrowStringValue*)text), length, _Off, _Ptr, (uint)needleLength);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsEmpty(std.eu* text)
+    internal static unsafe bool IsEmpty(std.NarrowString* text)
     {
         return *(int*)((nint)text + 16) == 0;
     }
-    internal static unsafe sbyte* CStr(std.eu* text)
+    internal static unsafe sbyte* CStr(std.NarrowString* text)
     {
-        return GetStringPointer((std.gu*)text);
+        return GetStringPointer((std.NarrowStringValue*)text);
     }
-    internal static unsafe std.eu* Append(std.eu* text, sbyte* _Ptr)
-    {
-        sbyte* end = _Ptr;
-        if (*_Ptr != 0)
-        {
-            do
-            {
-                end = end + 1;
-            }
-            while (*end != 0);
-        }
-
-        int length = (int)(end - _Ptr);
-        return Append(text, _Ptr, (uint)length);
-    }
-    internal static unsafe std.eu* Append(std.eu* text, std.eu* _Right)
-    {
-        uint length = (uint)(*(int*)((nint)_Right + 16));
-        return Append(text, GetStringPointer((std.gu*)_Right), length);
-    }
-    internal static unsafe std.eu* AppendOperator(std.eu* text, sbyte* _Ptr)
+    internal static unsafe std.NarrowString* Append(std.NarrowString* text, sbyte* _Ptr)
     {
         sbyte* end = _Ptr;
         if (*_Ptr != 0)
@@ -371,12 +351,32 @@ internal partial class Module1
         int length = (int)(end - _Ptr);
         return Append(text, _Ptr, (uint)length);
     }
-    internal static unsafe std.eu* AppendOperator(std.eu* text, std.eu* _Right)
+    internal static unsafe std.NarrowString* Append(std.NarrowString* text, std.NarrowString* _Right)
     {
         uint length = (uint)(*(int*)((nint)_Right + 16));
-        return Append(text, GetStringPointer((std.gu*)_Right), length);
+        return Append(text, GetStringPointer((std.NarrowStringValue*)_Right), length);
     }
-    internal static unsafe std.eu* AssignOperator(std.eu* text, sbyte* _Ptr)
+    internal static unsafe std.NarrowString* AppendOperator(std.NarrowString* text, sbyte* _Ptr)
+    {
+        sbyte* end = _Ptr;
+        if (*_Ptr != 0)
+        {
+            do
+            {
+                end = end + 1;
+            }
+            while (*end != 0);
+        }
+
+        int length = (int)(end - _Ptr);
+        return Append(text, _Ptr, (uint)length);
+    }
+    internal static unsafe std.NarrowString* AppendOperator(std.NarrowString* text, std.NarrowString* _Right)
+    {
+        uint length = (uint)(*(int*)((nint)_Right + 16));
+        return Append(text, GetStringPointer((std.NarrowStringValue*)_Right), length);
+    }
+    internal static unsafe std.NarrowString* AssignOperator(std.NarrowString* text, sbyte* _Ptr)
     {
         sbyte* end = _Ptr;
         if (*_Ptr != 0)
@@ -391,7 +391,7 @@ internal partial class Module1
         int length = (int)(end - _Ptr);
         return Assign(text, _Ptr, (uint)length);
     }
-    internal static unsafe std.eu* AssignOperator(std.eu* text, std.eu* _Right)
+    internal static unsafe std.NarrowString* AssignOperator(std.NarrowString* text, std.NarrowString* _Right)
     {
         // Self-assignment returns early, because freeing text first would destroy the source
         // before its contents are taken.
@@ -409,7 +409,7 @@ internal partial class Module1
     internal static unsafe void DestroyCompressedPair(std.gq* pair)
     {
     }
-    internal static unsafe void DestroyStringValue(std.gu* value)
+    internal static unsafe void DestroyStringValue(std.NarrowStringValue* value)
     {
     }
     internal static unsafe uint* MinValue(uint* _Left, uint* _Right)
@@ -426,7 +426,7 @@ internal partial class Module1
 
         return result;
     }
-    internal static unsafe std.eu* ForwardString(std.eu* _Arg)
+    internal static unsafe std.NarrowString* ForwardString(std.NarrowString* _Arg)
     {
         return _Arg;
     }
@@ -461,33 +461,33 @@ internal partial class Module1
 
         return uint.MaxValue;
     }
-    internal static unsafe std.eu* MoveString(std.eu* _Val)
+    internal static unsafe std.NarrowString* MoveString(std.NarrowString* _Val)
     {
         return _Val;
     }
-    internal static unsafe void PropagateAllocatorOnCopy(std.gv* _Left, std.gv* _Right)
+    internal static unsafe void PropagateAllocatorOnCopy(std.CharAllocator* _Left, std.CharAllocator* _Right)
     {
     }
-    internal static unsafe std.gv* ForwardAllocator(std.gv* _Arg)
+    internal static unsafe std.CharAllocator* ForwardAllocator(std.CharAllocator* _Arg)
     {
         return _Arg;
     }
-    internal static unsafe void DestroyBuffer(std.gu._Bxty* buffer)
+    internal static unsafe void DestroyBuffer(std.NarrowStringValue._Bxty* buffer)
     {
     }
-    internal static unsafe std.gv* CopyAllocator(std.gv* allocator, std.gv* _Al)
+    internal static unsafe std.CharAllocator* CopyAllocator(std.CharAllocator* allocator, std.CharAllocator* _Al)
     {
         return allocator;
     }
-    internal static unsafe std.gv* GetAllocator(std.eu* text)
+    internal static unsafe std.CharAllocator* GetAllocator(std.NarrowString* text)
     {
-        return (std.gv*)text;
+        return (std.CharAllocator*)text;
     }
-    internal static unsafe std.gv* GetAllocatorConst(std.eu* text)
+    internal static unsafe std.CharAllocator* GetAllocatorConst(std.NarrowString* text)
     {
-        return (std.gv*)text;
+        return (std.CharAllocator*)text;
     }
-    internal static unsafe uint MaxSize(std.eu* text)
+    internal static unsafe uint MaxSize(std.NarrowString* text)
     {
         return 2147483647u;
     }
@@ -505,11 +505,11 @@ internal partial class Module1
 
         return result;
     }
-    internal static unsafe uint Size(std.eu* text)
+    internal static unsafe uint Size(std.NarrowString* text)
     {
         return (uint)(*(int*)((nint)text + 16));
     }
-    internal static unsafe std.eu* Assign(std.eu* text, sbyte* _Ptr)
+    internal static unsafe std.NarrowString* Assign(std.NarrowString* text, sbyte* _Ptr)
     {
         sbyte* end = _Ptr;
         if (*_Ptr != 0)
@@ -538,7 +538,7 @@ internal partial class Module1
 
         return (uint)(end - _First);
     }
-    internal static unsafe std.gv* ConstructAllocator(std.gv* allocator)
+    internal static unsafe std.CharAllocator* ConstructAllocator(std.CharAllocator* allocator)
     {
         return allocator;
     }
@@ -546,7 +546,7 @@ internal partial class Module1
     {
         return allocator;
     }
-    internal static unsafe std.gv* ConstructAllocator(std.gv* allocator, std.gv* source)
+    internal static unsafe std.CharAllocator* ConstructAllocator(std.CharAllocator* allocator, std.CharAllocator* source)
     {
         return allocator;
     }
@@ -554,7 +554,7 @@ internal partial class Module1
     {
         return (sbyte*)__std_search_1((void*)_First1, (void*)_Last1, (void*)_First2, _Count2);
     }
-    internal static unsafe std.gv* ForwardAllocatorReference(std.gv* _Arg)
+    internal static unsafe std.CharAllocator* ForwardAllocatorReference(std.CharAllocator* _Arg)
     {
         return _Arg;
     }
@@ -562,7 +562,7 @@ internal partial class Module1
     /// Asks the allocator for one byte more than the capacity, for the terminating null, then
     /// restores the caller's value. Example: capacity 15 allocates 16 and still reports 15.
     /// </summary>
-    internal static unsafe sbyte* AllocateForCapacity(std.gv* _Al, uint* _Capacity)
+    internal static unsafe sbyte* AllocateForCapacity(std.CharAllocator* _Al, uint* _Capacity)
     {
         *_Capacity = *_Capacity + 1u;
         uint capacity = *_Capacity;
@@ -582,7 +582,7 @@ internal partial class Module1
     {
         return int.MaxValue;
     }
-    internal static unsafe std.gu* ForwardStringValue(std.gu* _Val)
+    internal static unsafe std.NarrowStringValue* ForwardStringValue(std.NarrowStringValue* _Val)
     {
         return _Val;
     }
@@ -590,32 +590,32 @@ internal partial class Module1
     {
         *(int*)_Obj = *(int*)source;
     }
-    internal static unsafe std.gv* GetPairAllocator(std.gq* pair)
+    internal static unsafe std.CharAllocator* GetPairAllocator(std.gq* pair)
     {
-        return (std.gv*)pair;
+        return (std.CharAllocator*)pair;
     }
-    internal static unsafe std.gv* GetPairAllocatorConst(std.gq* pair)
+    internal static unsafe std.CharAllocator* GetPairAllocatorConst(std.gq* pair)
     {
-        return (std.gv*)pair;
+        return (std.CharAllocator*)pair;
     }
-    internal static unsafe void ClearBuffer(std.gu._Bxty* buffer)
+    internal static unsafe void ClearBuffer(std.NarrowStringValue._Bxty* buffer)
     {
     }
-    internal static unsafe void ClearStringValue(std.gu* value)
+    internal static unsafe void ClearStringValue(std.NarrowStringValue* value)
     {
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsLargeMode(std.gu* value)
+    internal static unsafe bool IsLargeMode(std.NarrowStringValue* value)
     {
         // A capacity above 15 means the characters live in a separate heap buffer. Up to 15
         // characters plus the null fit in the inline buffer.
         return (uint)(*(int*)((nint)value + 20)) > 15u;
     }
-    internal static unsafe uint AllocatorMaxSize(std.gv* allocator)
+    internal static unsafe uint AllocatorMaxSize(std.CharAllocator* allocator)
     {
         return uint.MaxValue;
     }
-    internal static unsafe void SwapProxies(std.eu* text, std.eu* _Right)
+    internal static unsafe void SwapProxies(std.NarrowString* text, std.NarrowString* _Right)
     {
     }
     internal static unsafe sbyte* MoveChars(sbyte* _First1, sbyte* _First2, uint _Count)
@@ -665,7 +665,7 @@ internal partial class Module1
 
         return 0;
     }
-    internal static unsafe sbyte* AllocateCount(std.gv* _Al, uint* _Count)
+    internal static unsafe sbyte* AllocateCount(std.CharAllocator* _Al, uint* _Count)
     {
         return AllocateBytes(_Al, *_Count);
     }
@@ -684,7 +684,7 @@ internal partial class Module1
     internal static unsafe void DestroyPointer(sbyte** _Obj)
     {
     }
-    internal static unsafe sbyte* AllocateBytes(std.gv* allocator, uint _Count)
+    internal static unsafe sbyte* AllocateBytes(std.CharAllocator* allocator, uint _Count)
     {
         void* memory;
         // A zero count yields null without allocating. Counts of 4096 and up take the aligned

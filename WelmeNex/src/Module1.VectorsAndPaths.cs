@@ -265,18 +265,18 @@ internal partial class Module1 {
         return wcscat_s((char*)_Destination, 260u, _Source);
     }
 
-    internal static unsafe std.avu* InitRange(std.avu* self, std.ev* _First_arg, std.ev* _Last_arg) {
+    internal static unsafe std.avu* InitRange(std.avu* self, std.WideString* _First_arg, std.WideString* _Last_arg) {
         *(int*)self = (int)_First_arg;
         *(int*)((nint)self + 4) = (int)_Last_arg;
         return self;
     }
 
-    internal static unsafe std.ev* GetVectorEnd(std.awf* self) {
-        return (std.ev*)*(int*)((nint)self + 4);
+    internal static unsafe std.WideString* GetVectorEnd(std.awf* self) {
+        return (std.WideString*)*(int*)((nint)self + 4);
     }
 
-    internal static unsafe std.ev* GetVectorBegin(std.awf* self) {
-        return (std.ev*)*(int*)self;
+    internal static unsafe std.WideString* GetVectorBegin(std.awf* self) {
+        return (std.WideString*)*(int*)self;
     }
 
     internal static unsafe void ReleaseVectorStorage(std.awf* self) {
@@ -287,7 +287,7 @@ internal partial class Module1 {
         return self;
     }
 
-    internal static unsafe std.ev* UnfancyPointer(std.ev* _Ptr) {
+    internal static unsafe std.WideString* UnfancyPointer(std.WideString* _Ptr) {
         return _Ptr;
     }
 
@@ -304,12 +304,12 @@ internal partial class Module1 {
         return (uint)((*(int*)((nint)self + 4) - *(int*)self) / 24);
     }
 
-    internal static unsafe std.ev* GetRangeEnd(std.avu* self) {
-        return (std.ev*)*(int*)((nint)self + 4);
+    internal static unsafe std.WideString* GetRangeEnd(std.avu* self) {
+        return (std.WideString*)*(int*)((nint)self + 4);
     }
 
-    internal static unsafe std.ev* GetRangeBegin(std.avu* self) {
-        return (std.ev*)*(int*)self;
+    internal static unsafe std.WideString* GetRangeBegin(std.avu* self) {
+        return (std.WideString*)*(int*)self;
     }
 
     [SpecialName]
@@ -321,12 +321,12 @@ internal partial class Module1 {
         return _Arg;
     }
 
-    internal static unsafe std.ev** AddressOfElementPtr(std.ev** _Arg) {
+    internal static unsafe std.WideString** AddressOfElementPtr(std.WideString** _Arg) {
         return _Arg;
     }
 
-    internal static unsafe std.ev* DereferenceIterator(std.ev** _It) {
-        return (std.ev*)*(int*)_It;
+    internal static unsafe std.WideString* DereferenceIterator(std.WideString** _It) {
+        return (std.WideString*)*(int*)_It;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -362,7 +362,7 @@ internal partial class Module1 {
         BuyVectorStorage(self, _Newcapacity);
     }
 
-    internal static unsafe std.ev** ForwardElementPtr(std.ev** _Arg) {
+    internal static unsafe std.WideString** ForwardElementPtr(std.WideString** _Arg) {
         return _Arg;
     }
 
@@ -370,12 +370,12 @@ internal partial class Module1 {
     /// The new element is built at the current last pointer, and last then moves forward one
     /// 24-byte element.
     /// </summary>
-    internal static unsafe void AppendElement(std.awk* self, std.ev* element) {
-        joc((std.ev*)*(int*)((nint)self + 4), element);
+    internal static unsafe void AppendElement(std.awk* self, std.WideString* element) {
+        joc((std.WideString*)*(int*)((nint)self + 4), element);
         *(int*)((nint)self + 4) = *(int*)((nint)self + 4) + 24;
     }
 
-    internal static unsafe std.ev* ForwardElement(std.ev* _Ptr) {
+    internal static unsafe std.WideString* ForwardElement(std.WideString* _Ptr) {
         return _Ptr;
     }
 
@@ -387,17 +387,17 @@ internal partial class Module1 {
     /// Moves the first pointer up to last so the elements built so far are no longer counted, and
     /// returns that position.
     /// </summary>
-    internal static unsafe std.ev* ReleaseBackout(std.awk* self) {
+    internal static unsafe std.WideString* ReleaseBackout(std.awk* self) {
         int last = *(int*)((nint)self + 4);
         *(int*)self = last;
-        return (std.ev*)last;
+        return (std.WideString*)last;
     }
 
     /// <summary>
     /// first and last both start at _Dest, so nothing is counted yet; the allocator is kept at
     /// offset 8.
     /// </summary>
-    internal static unsafe std.awk* InitBackout(std.awk* self, std.ev* _Dest, std.awg* _Al_) {
+    internal static unsafe std.awk* InitBackout(std.awk* self, std.WideString* _Dest, std.awg* _Al_) {
         *(int*)self = (int)_Dest;
         *(int*)((nint)self + 4) = (int)_Dest;
         *(int*)((nint)self + 8) = (int)_Al_;
@@ -413,7 +413,7 @@ internal partial class Module1 {
     /// bytes past begin.
     /// </summary>
     internal static unsafe void BuyVectorStorage(std.awf* self, uint _Newcapacity) {
-        std.ev* storage = AllocateElements((std.awg*)self, _Newcapacity);
+        std.WideString* storage = AllocateElements((std.awg*)self, _Newcapacity);
         *(int*)self = (int)storage;
         *(int*)((nint)self + 4) = (int)storage;
         *(int*)((nint)self + 8) = (int)((int)_Newcapacity * 24 + (nint)storage);
@@ -423,15 +423,15 @@ internal partial class Module1 {
         return 178956970u;
     }
 
-    internal static unsafe std.ev* AddressOfElement(std.ev* _Arg) {
+    internal static unsafe std.WideString* AddressOfElement(std.WideString* _Arg) {
         return _Arg;
     }
 
-    internal static unsafe void ConstructElement(std.awg* allocator, std.ev* _Ptr, std.ev* source) {
+    internal static unsafe void ConstructElement(std.awg* allocator, std.WideString* _Ptr, std.WideString* source) {
         joc(_Ptr, source);
     }
 
-    internal static unsafe std.ev* AllocateForCount(std.awg* _Al, uint* _Count) {
+    internal static unsafe std.WideString* AllocateForCount(std.awg* _Al, uint* _Count) {
         return AllocateElements(_Al, (uint)(*(int*)_Count));
     }
 
@@ -451,7 +451,7 @@ internal partial class Module1 {
     /// Same size limit and the same split between AllocateBigBlock and operator new as AllocateNodes, for
     /// 24-byte elements.
     /// </summary>
-    internal static unsafe std.ev* AllocateElements(std.awg* self, uint _Count) {
+    internal static unsafe std.WideString* AllocateElements(std.awg* self, uint _Count) {
         if (_Count > 178956970u) {
             ThrowBadArrayNewLength();
         }
@@ -472,7 +472,7 @@ internal partial class Module1 {
                 memory = @new(byteCount);
             }
         }
-        return (std.ev*)memory;
+        return (std.WideString*)memory;
     }
 
     internal static unsafe void* @new(uint size, void* _Where, ag.__clr_placement_new_t tag) {
@@ -721,11 +721,11 @@ internal partial class Module1 {
         return 0;
     }
 
-    internal static unsafe void DestroyPath(ATL.ro* self) {
-        DestroyCString((ATL.ml*)self);
+    internal static unsafe void DestroyPath(ATL.CPathW* self) {
+        DestroyCString((ATL.CStringW*)self);
     }
 
-    internal unsafe static int GetModuleFileName(ATL.ml* moduleFileName)
+    internal unsafe static int GetModuleFileName(ATL.CStringW* moduleFileName)
     {
         return mra(0, moduleFileName);
     }
@@ -789,65 +789,65 @@ internal partial class Module1 {
         return CtxHLib.LogEntryType.Value.Information;
     }
 
-    internal static unsafe int CPathStripToRoot(ATL.ro* self) {
+    internal static unsafe int CPathStripToRoot(ATL.CPathW* self) {
         // The in-place edit works on the buffer taken at its current length; passing -1 afterwards
         // makes the path re-measure its length from the terminator, since the Shell call may have
         // shortened it.
-        int result = PathStripToRootW(GetBuffer((ATL.vj*)self, GetLength((ATL.vj*)self)));
-        ReleaseBuffer((ATL.vj*)self, -1);
+        int result = PathStripToRootW(GetBuffer((ATL.CSimpleStringW*)self, GetLength((ATL.CSimpleStringW*)self)));
+        ReleaseBuffer((ATL.CSimpleStringW*)self, -1);
         return result;
     }
 
-    internal static unsafe void CPathStripPath(ATL.ro* self) {
-        PathStripPathW(GetBuffer((ATL.vj*)self, GetLength((ATL.vj*)self)));
-        ReleaseBuffer((ATL.vj*)self, -1);
+    internal static unsafe void CPathStripPath(ATL.CPathW* self) {
+        PathStripPathW(GetBuffer((ATL.CSimpleStringW*)self, GetLength((ATL.CSimpleStringW*)self)));
+        ReleaseBuffer((ATL.CSimpleStringW*)self, -1);
     }
 
-    internal static unsafe int CPathSkipRoot(ATL.ro* self) {
-        char* text = GetString((ATL.vj*)self);
+    internal static unsafe int CPathSkipRoot(ATL.CPathW* self) {
+        char* text = GetString((ATL.CSimpleStringW*)self);
         // Returns the root length in chars: the byte distance to the text after the root, halved.
         return (int)((nint)PathSkipRootW(text) - (nint)text >> 1);
     }
 
-    internal static unsafe void CPathRemoveExtension(ATL.ro* self) {
-        PathRemoveExtensionW(GetBuffer((ATL.vj*)self, GetLength((ATL.vj*)self)));
-        ReleaseBuffer((ATL.vj*)self, -1);
+    internal static unsafe void CPathRemoveExtension(ATL.CPathW* self) {
+        PathRemoveExtensionW(GetBuffer((ATL.CSimpleStringW*)self, GetLength((ATL.CSimpleStringW*)self)));
+        ReleaseBuffer((ATL.CSimpleStringW*)self, -1);
     }
 
-    internal static unsafe int CPathIsDirectory(ATL.ro* self) {
-        return PathIsDirectoryW(GetString((ATL.vj*)self));
+    internal static unsafe int CPathIsDirectory(ATL.CPathW* self) {
+        return PathIsDirectoryW(GetString((ATL.CSimpleStringW*)self));
     }
 
-    internal static unsafe int CPathFileExists(ATL.ro* self) {
-        return PathFileExistsW(GetString((ATL.vj*)self));
+    internal static unsafe int CPathFileExists(ATL.CPathW* self) {
+        return PathFileExistsW(GetString((ATL.CSimpleStringW*)self));
     }
 
-    internal static unsafe void CPathCombine(ATL.ro* self, char* pszDir, char* pszFile) {
+    internal static unsafe void CPathCombine(ATL.CPathW* self, char* pszDir, char* pszFile) {
         // The buffer is taken with room for 260 (MAX_PATH) chars, the size PathCombineW may write,
         // and the length is re-measured afterwards.
-        PathCombineW(GetBuffer((ATL.vj*)self, 260), pszDir, pszFile);
-        ReleaseBuffer((ATL.vj*)self, -1);
+        PathCombineW(GetBuffer((ATL.CSimpleStringW*)self, 260), pszDir, pszFile);
+        ReleaseBuffer((ATL.CSimpleStringW*)self, -1);
     }
 
-    internal static unsafe int CPathAppend(ATL.ro* self, char* pszMore) {
+    internal static unsafe int CPathAppend(ATL.CPathW* self, char* pszMore) {
         // Same 260-char buffer and re-measure as CPathCombine.
-        int result = PathAppendW(GetBuffer((ATL.vj*)self, 260), pszMore);
-        ReleaseBuffer((ATL.vj*)self, -1);
+        int result = PathAppendW(GetBuffer((ATL.CSimpleStringW*)self, 260), pszMore);
+        ReleaseBuffer((ATL.CSimpleStringW*)self, -1);
         return result;
     }
 
-    internal static unsafe char* CPathGetString(ATL.ro* self) {
-        return GetString((ATL.vj*)self);
+    internal static unsafe char* CPathGetString(ATL.CPathW* self) {
+        return GetString((ATL.CSimpleStringW*)self);
     }
 
-    internal unsafe static ATL.ro* ConstructPath(ATL.ro* self, char* pszPath) {
-        ConstructCString((ATL.ml*)self, pszPath);
+    internal unsafe static ATL.CPathW* ConstructPath(ATL.CPathW* self, char* pszPath) {
+        ConstructCString((ATL.CStringW*)self, pszPath);
         return self;
     }
 
-    internal unsafe static ATL.ro* ConstructPath(ATL.ro* self)
+    internal unsafe static ATL.CPathW* ConstructPath(ATL.CPathW* self)
     {
-        ConstructCString((ATL.ml*)self);
+        ConstructCString((ATL.CStringW*)self);
         return self;
     }
 
@@ -880,7 +880,7 @@ internal partial class Module1 {
     /// Measures the null-terminated needle, then searches this string from _Off on. The string's
     /// length is read from offset 16.
     /// </summary>
-    internal static unsafe uint FindString(std.ev* self, char* _Ptr, uint _Off) {
+    internal static unsafe uint FindString(std.WideString* self, char* _Ptr, uint _Off) {
         char* end = _Ptr;
         if (*(short*)_Ptr != 0) {
             do {
@@ -888,7 +888,7 @@ internal partial class Module1 {
             } while (*(short*)end != 0);
         }
         uint size = (uint)(*(int*)((nint)self + 16));
-        return TraitsFind(GetWideStringData((std.gt*)self), size, _Off, _Ptr, (uint)(((int)((nint)end - (nint)_Ptr) >> 1)));
+        return TraitsFind(GetWideStringData((std.WideStringValue*)self), size, _Off, _Ptr, (uint)(((int)((nint)end - (nint)_Ptr) >> 1)));
     }
 
     internal static unsafe uint TraitsFind(char* _Haystack, uint _Hay_size, uint _Start_at, char* _Needle, uint _Needle_size) {
@@ -1009,7 +1009,7 @@ internal partial class Module1 {
         return ((CompareVersion(self, version) > 0) ? 1 : 0) != 0 ? 1 : 0;
     }
 
-    internal unsafe static int GetModuleRootPath(ATL.ml* moduleRootPath)
+    internal unsafe static int GetModuleRootPath(ATL.CStringW* moduleRootPath)
     {
         return nhd(0, moduleRootPath);
     }
@@ -1064,19 +1064,19 @@ internal partial class Module1 {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StringNotEquals(std.eu* _Left, sbyte* _Right) {
+    internal static unsafe bool StringNotEquals(std.NarrowString* _Left, sbyte* _Right) {
         return !StringEqualsTo(_Left, _Right);
     }
 
     /// <summary>
     /// Assigning a string to itself returns at once and copies nothing.
     /// </summary>
-    internal static unsafe std.eu* AssignString(std.eu* self, std.eu* _Right) {
+    internal static unsafe std.NarrowString* AssignString(std.NarrowString* self, std.NarrowString* _Right) {
         if ((nint)self == (nint)_Right) {
             return self;
         }
         uint size = (uint)(*(int*)((nint)_Right + 16));
-        jcz(self, GetNarrowStringData((std.gu*)_Right), size);
+        jcz(self, GetNarrowStringData((std.NarrowStringValue*)_Right), size);
         return self;
     }
 
@@ -1090,9 +1090,9 @@ internal partial class Module1 {
         return (CtxHLib.agk*)((int)(_Pos * 4u) + first);
     }
 
-    internal static unsafe int CPathRemoveFileSpec(ATL.ro* self) {
-        int result = PathRemoveFileSpecW(GetBuffer((ATL.vj*)self, GetLength((ATL.vj*)self)));
-        ReleaseBuffer((ATL.vj*)self, -1);
+    internal static unsafe int CPathRemoveFileSpec(ATL.CPathW* self) {
+        int result = PathRemoveFileSpecW(GetBuffer((ATL.CSimpleStringW*)self, GetLength((ATL.CSimpleStringW*)self)));
+        ReleaseBuffer((ATL.CSimpleStringW*)self, -1);
         return result;
     }
 
@@ -1105,23 +1105,23 @@ internal partial class Module1 {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StringEquals(std.eu* _Left, sbyte* _Right) {
+    internal static unsafe bool StringEquals(std.NarrowString* _Left, sbyte* _Right) {
         return StringEqualsTo(_Left, _Right);
     }
 
-    internal static unsafe void CheckStringCompatible(std.gv* _Left, std.gv* _Right) {
+    internal static unsafe void CheckStringCompatible(std.CharAllocator* _Left, std.CharAllocator* _Right) {
     }
 
     /// <summary>
     /// Empty state: length 0, capacity 15, and the first byte set to the terminator.
     /// </summary>
-    internal static unsafe void ResetString(std.eu* self) {
+    internal static unsafe void ResetString(std.NarrowString* self) {
         *(int*)((nint)self + 16) = 0;
         *(int*)((nint)self + 20) = 15;
         *(sbyte*)self = 0;
     }
 
-    internal static unsafe std.gv* AddressOfStringBase(std.gv* _Arg) {
+    internal static unsafe std.CharAllocator* AddressOfStringBase(std.CharAllocator* _Arg) {
         return _Arg;
     }
 
@@ -1149,7 +1149,7 @@ internal partial class Module1 {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StringEqualsTo(std.eu* self, sbyte* _Ptr) {
+    internal static unsafe bool StringEqualsTo(std.NarrowString* self, sbyte* _Ptr) {
         sbyte* end = _Ptr;
         if (*_Ptr != 0) {
             do {
@@ -1159,6 +1159,6 @@ internal partial class Module1 {
         uint size;
         int length = (int)((nint)end - (nint)_Ptr);
         size = (uint)(*(int*)((nint)self + 16));
-        return nlp(GetNarrowStringData((std.gu*)self), size, _Ptr, (uint)length);
+        return nlp(GetNarrowStringData((std.NarrowStringValue*)self), size, _Ptr, (uint)length);
     }
 }

@@ -227,7 +227,7 @@ partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern ATL.NativeValueHolder* AssignString(ATL.NativeValueHolder* p0, ATL.vj* p1);
+	internal unsafe static extern ATL.NativeValueHolder* AssignString(ATL.NativeValueHolder* p0, ATL.CSimpleStringW* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -268,15 +268,15 @@ partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static extern bool IsStringEmpty(ATL.vj* p0);
+	internal unsafe static extern bool IsStringEmpty(ATL.CSimpleStringW* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void ClearString(ATL.vj* p0);
+	internal unsafe static extern void ClearString(ATL.CSimpleStringW* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern char* GetStringBuffer(ATL.vj* p0);
+	internal unsafe static extern char* GetStringBuffer(ATL.CSimpleStringW* p0);
 
 	/// <summary>
 	/// Returns the index of the first character of p0 found in p1, or the length of p0 if there is
@@ -508,7 +508,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern char* GetConstString(ATL.vj* p0);
+	internal unsafe static extern char* GetConstString(ATL.CSimpleStringW* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -540,7 +540,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int GetStringLength(ATL.vj* p0);
+	internal unsafe static extern int GetStringLength(ATL.CSimpleStringW* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -568,11 +568,11 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void ReleaseStringBuffer(ATL.vj* p0, int p1);
+	internal unsafe static extern void ReleaseStringBuffer(ATL.CSimpleStringW* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern char* GetWritableBuffer(ATL.vj* p0, int p1);
+	internal unsafe static extern char* GetWritableBuffer(ATL.CSimpleStringW* p0, int p1);
 
 	/// <summary>
 	/// Returns the previous UI level. The new level applies to every later install in the process
@@ -796,7 +796,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void ConcatenateStrings(ATL.vj* p0, char* p1, int p2, char* p3, int p4);
+	internal unsafe static extern void ConcatenateStrings(ATL.CSimpleStringW* p0, char* p1, int p2, char* p3, int p4);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -874,11 +874,11 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void DestroySimpleString(ATL.vj* p0);
+	internal unsafe static extern void DestroySimpleString(ATL.CSimpleStringW* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern ATL.vj* ConstructSimpleString(ATL.vj* p0, ATL.IAtlStringMgr* p1);
+	internal unsafe static extern ATL.CSimpleStringW* ConstructSimpleString(ATL.CSimpleStringW* p0, ATL.IAtlStringMgr* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -1059,7 +1059,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void AppendToString(ATL.vj* p0, char* p1);
+	internal unsafe static extern void AppendToString(ATL.CSimpleStringW* p0, char* p1);
 
 	/// <summary>
 	/// p2 controls where dependencies are searched, which differs from plain LoadLibraryW.
@@ -1247,15 +1247,15 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void SetCharAt(ATL.vj* p0, int p1, [MarshalAs(UnmanagedType.U2)] char p2);
+	internal unsafe static extern void SetCharAt(ATL.CSimpleStringW* p0, int p1, [MarshalAs(UnmanagedType.U2)] char p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern char* GetWritableBuffer(ATL.vj* p0);
+	internal unsafe static extern char* GetWritableBuffer(ATL.CSimpleStringW* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void AppendToString(ATL.vj* p0, ATL.vj* p1);
+	internal unsafe static extern void AppendToString(ATL.CSimpleStringW* p0, ATL.CSimpleStringW* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]

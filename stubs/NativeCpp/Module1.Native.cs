@@ -31,11 +31,11 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern std.eu* Append(std.eu* p0, sbyte* p1, uint p2);
+	internal unsafe static extern std.NarrowString* Append(std.NarrowString* p0, sbyte* p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern std.eu* Assign(std.eu* p0, sbyte* p1, uint p2);
+	internal unsafe static extern std.NarrowString* Assign(std.NarrowString* p0, sbyte* p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]

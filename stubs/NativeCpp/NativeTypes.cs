@@ -54,7 +54,7 @@ namespace ATL
 	[NativeCppClass]
 	internal struct _ATL_WIN_MODULE70 { }
 	[NativeCppClass]
-	internal struct ml { }
+	internal struct CStringW { }
 	[NativeCppClass]
 	internal struct ns { }
 	[NativeCppClass]
@@ -102,9 +102,9 @@ namespace ATL
 	[NativeCppClass]
 	internal struct pm { }
 	[NativeCppClass]
-	internal struct ro { }
+	internal struct CPathW { }
 	[NativeCppClass]
-	internal struct vj { }
+	internal struct CSimpleStringW { }
 }
 [NativeCppClass]
 internal struct CArchive { }
@@ -415,9 +415,9 @@ namespace std
 	[NativeCppClass]
 	internal struct bkg { }
 	[NativeCppClass]
-	internal struct eu { }
+	internal struct NarrowString { }
 	[NativeCppClass]
-	internal struct ev { }
+	internal struct WideString { }
 	[NativeCppClass]
 	internal struct exception_ptr { }
 	[NativeCppClass]
@@ -439,15 +439,15 @@ namespace std
 	[NativeCppClass]
 	internal struct gq { }
 	[NativeCppClass]
-	internal struct gt { }
+	internal struct WideStringValue { }
 	[NativeCppClass]
-	internal struct gu
+	internal struct NarrowStringValue
 	{
 		[NativeCppClass]
 		internal struct _Bxty { }
 	}
 	[NativeCppClass]
-	internal struct gv { }
+	internal struct CharAllocator { }
 	[NativeCppClass]
 	internal struct gw { }
 	[NativeCppClass]
