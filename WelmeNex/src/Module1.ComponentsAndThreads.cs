@@ -192,7 +192,7 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool IsNullHandle(GalretiaHLib.tk* c, int nullValue)
 	{
-		return (sbyte)((*(int*)c == 0) ? 1 : 0) != 0;
+		return *(int*)c == 0;
 	}
 
 	internal static unsafe void CloseHandleHolder(GalretiaHLib.tk* c)
@@ -236,7 +236,7 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool CStringEquals(ATL.CStringW* str1, char* psz2)
 	{
-		return (sbyte)((Compare(str1, psz2) == 0) ? 1 : 0) != 0;
+		return Compare(str1, psz2) == 0;
 	}
 
 	internal static unsafe char** Forward(char** arg)
@@ -670,7 +670,7 @@ internal partial class Module1
 	{
 		// Orders strings by CompareNoCase, returning true only when the first sorts strictly before the
 		// second.
-		return (sbyte)((CompareNoCase(string1, GetString((ATL.CSimpleStringW*)string2)) < 0) ? 1 : 0) != 0;
+		return CompareNoCase(string1, GetString((ATL.CSimpleStringW*)string2)) < 0;
 	}
 
 	internal static unsafe void DestroyAppDataProtectionHelper(AppDataProtectionHelper* c)
@@ -727,13 +727,13 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool IteratorsNotEqual(std.aoe* _Left, std.aof* _Right)
 	{
-		return (sbyte)((*(int*)_Left == *(int*)_Right) ? 0 : 1) != 0;
+		return *(int*)_Left != *(int*)_Right;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool IteratorsNotEqual(std.aol* _Left, std.aol* _Right)
 	{
-		return (sbyte)((*(int*)_Left == *(int*)_Right) ? 0 : 1) != 0;
+		return *(int*)_Left != *(int*)_Right;
 	}
 
 	internal static unsafe GalretiaHLib.agk* DereferenceIterator(std.aol* c)
@@ -749,7 +749,7 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool IteratorsEqual(std.aom* _Left, std.aom* _Right)
 	{
-		return (sbyte)((*(int*)_Left == *(int*)_Right) ? 1 : 0) != 0;
+		return *(int*)_Left == *(int*)_Right;
 	}
 
 	internal static unsafe std.aob* GetNodeValue(std.aom* c)
@@ -782,13 +782,13 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool IteratorsNotEqual(std.aoo* _Left, std.aoo* _Right)
 	{
-		return (sbyte)((*(int*)_Left == *(int*)_Right) ? 0 : 1) != 0;
+		return *(int*)_Left != *(int*)_Right;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool IteratorsEqual(std.aoo* _Left, std.aoo* _Right)
 	{
-		return (sbyte)((*(int*)_Left == *(int*)_Right) ? 1 : 0) != 0;
+		return *(int*)_Left == *(int*)_Right;
 	}
 
 	internal static unsafe std.anz* GetNodeValue(std.aoo* c)
@@ -997,15 +997,13 @@ internal partial class Module1
 	{
 		// Returns true when Compare reports the strings as different; CStringEquals is the equality form of the
 		// same comparison.
-		int result = ((Compare(str1, psz2) == 0) ? 0 : 1);
-		return (sbyte)result != 0;
+		return Compare(str1, psz2) != 0;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool CStringNotEquals(ATL.CStringW* str1, ATL.CStringW* str2)
 	{
-		int result = ((Compare(str1, GetString((ATL.CSimpleStringW*)str2)) == 0) ? 0 : 1);
-		return (sbyte)result != 0;
+		return Compare(str1, GetString((ATL.CSimpleStringW*)str2)) != 0;
 	}
 
 	internal static unsafe std.anm* ConstructIterator(std.anm* c, std.aoq* node, std.aor* container)
@@ -1133,7 +1131,7 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool IteratorsEqual(std.aol* _Left, std.aol* _Right)
 	{
-		return (sbyte)((*(int*)_Left == *(int*)_Right) ? 1 : 0) != 0;
+		return *(int*)_Left == *(int*)_Right;
 	}
 
 	internal static unsafe std.aol* IncrementIterator(std.aol* c)

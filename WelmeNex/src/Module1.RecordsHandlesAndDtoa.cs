@@ -20,8 +20,7 @@ internal partial class Module1
 		char* result;
 		do
 		{
-			// Steps back one char (2/2 is 1).
-			_RNext -= 2 / 2;
+			_RNext--;
 			uint num2 = num / 10;
 			*(short*)_RNext = (short)(ushort)((int)num - (int)num2 * 10 + 48);
 			num = num2;

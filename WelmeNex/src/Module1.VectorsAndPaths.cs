@@ -1001,12 +1001,12 @@ internal partial class Module1 {
 
     internal unsafe static int VersionEquals(CtxHLib.CVersion* self, CtxHLib.CVersion* version)
     {
-        return ((CompareVersion(self, version) == 0) ? 1 : 0) != 0 ? 1 : 0;
+        return CompareVersion(self, version) == 0 ? 1 : 0;
     }
 
     internal unsafe static int VersionGreater(CtxHLib.CVersion* self, CtxHLib.CVersion* version)
     {
-        return ((CompareVersion(self, version) > 0) ? 1 : 0) != 0 ? 1 : 0;
+        return CompareVersion(self, version) > 0 ? 1 : 0;
     }
 
     internal unsafe static int GetModuleRootPath(ATL.CStringW* moduleRootPath)
