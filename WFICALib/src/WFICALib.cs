@@ -49,27 +49,9 @@ namespace WFICALib
 		private void Init()
 		{
 			IConnectionPoint connectionPoint;
-			// The bytes form the interface ID of the keyboard event interface. The same ID must be
+			// The interface ID of the keyboard event interface. The same ID must be
 			// passed to FindConnectionPoint or the wrong source, or none, is found.
-			Guid riid = new Guid(new byte[]
-			{
-				223,
-				97,
-				89,
-				138,
-				78,
-				49,
-				124,
-				75,
-				181,
-				127,
-				170,
-				243,
-				94,
-				163,
-				48,
-				121
-			});
+			Guid riid = typeof(_IKeyboardEvents).GUID;
 			// Through this interop signature, a failing HRESULT surfaces as an exception, so Init
 			// never leaves a null connection point behind silently.
 			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
@@ -337,25 +319,7 @@ namespace WFICALib
 			IConnectionPoint connectionPoint;
 			// The interface ID of the window event interface; it must match the source's outgoing
 			// interface.
-			Guid riid = new Guid(new byte[]
-			{
-				109,
-				62,
-				129,
-				73,
-				255,
-				23,
-				161,
-				65,
-				154,
-				123,
-				149,
-				195,
-				213,
-				180,
-				65,
-				133
-			});
+			Guid riid = typeof(_IWindowEvents).GUID;
 			this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
 			this.m_ConnectionPoint = connectionPoint;
 			this.m_aEventSinkHelpers = new ArrayList();
