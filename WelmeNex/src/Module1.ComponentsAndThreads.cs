@@ -678,14 +678,14 @@ internal partial class Module1
 		DestroyRegUtil((ObrotroUtility.RegUtil*)((nint)c + 4));
 	}
 
-	internal static unsafe void ldr(std.anw* c)
+	internal static unsafe void DestroyMap(std.anw* c)
 	{
-		lfy((std.aoc*)c);
+		DestroyTree((std.aoc*)c);
 	}
 
-	internal static unsafe void ldv(std.any* c)
+	internal static unsafe void DestroyMap(std.any* c)
 	{
-		lfj((std.aoh*)c);
+		DestroyTree((std.aoh*)c);
 	}
 
 	internal static unsafe std.anw* GetComponentMap(CComponentManager* c)
@@ -693,9 +693,9 @@ internal partial class Module1
 		return (std.anw*)((nint)c + 8);
 	}
 
-	internal static unsafe void lee(std.aoa* c)
+	internal static unsafe void DestroyMap(std.aoa* c)
 	{
-		lfe((std.aoj*)c);
+		DestroyTree((std.aoj*)c);
 	}
 
 	/// <summary>
@@ -741,7 +741,7 @@ internal partial class Module1
 		return (GalretiaHLib.agk*)(nint)(*(int*)c);
 	}
 
-	internal static unsafe void lfe(std.aoj* c)
+	internal static unsafe void DestroyTree(std.aoj* c)
 	{
 		lhj((std.aow*)c, (std.apa*)c);
 	}
@@ -763,13 +763,13 @@ internal partial class Module1
 		return retref;
 	}
 
-	internal static unsafe std.aon* lfi(std.aoh* c, std.aon* retref)
+	internal static unsafe std.aon* GetEndIterator(std.aoh* c, std.aon* retref)
 	{
 		*(int*)retref = *(int*)c;
 		return retref;
 	}
 
-	internal static unsafe void lfj(std.aoh* c)
+	internal static unsafe void DestroyTree(std.aoh* c)
 	{
 		lhl((std.aot*)c, (std.apb*)c);
 	}
@@ -827,19 +827,19 @@ internal partial class Module1
 		return *(uint*)((nint)c + 4);
 	}
 
-	internal static unsafe std.aoo* lfw(std.aoc* c, std.aoo* retref)
+	internal static unsafe std.aoo* GetEndIterator(std.aoc* c, std.aoo* retref)
 	{
 		*(int*)retref = *(int*)c;
 		return retref;
 	}
 
-	internal static unsafe std.anm* lfw(std.aoc* c, std.anm* retref)
+	internal static unsafe std.anm* GetEndIterator(std.aoc* c, std.anm* retref)
 	{
 		*(int*)retref = *(int*)c;
 		return retref;
 	}
 
-	internal static unsafe void lfy(std.aoc* c)
+	internal static unsafe void DestroyTree(std.aoc* c)
 	{
 		lho((std.aor*)c, (std.apc*)c);
 	}
@@ -1152,12 +1152,12 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.aow* lhy(std.aoj* c)
+	internal static unsafe std.aow* GetTreeValue(std.aoj* c)
 	{
 		return (std.aow*)c;
 	}
 
-	internal static unsafe std.apa* lhz(std.aoj* c)
+	internal static unsafe std.apa* GetTreeAllocator(std.aoj* c)
 	{
 		return (std.apa*)c;
 	}
@@ -1170,7 +1170,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.anw* lic(GalretiaHLib.aog.CData* c)
+	internal static unsafe std.anw* GetMap(GalretiaHLib.aog.CData* c)
 	{
 		return (std.anw*)(nint)(*(int*)((nint)c + 4));
 	}
@@ -1181,12 +1181,12 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.aot* lih(std.aoh* c)
+	internal static unsafe std.aot* GetTreeValue(std.aoh* c)
 	{
 		return (std.aot*)c;
 	}
 
-	internal static unsafe std.apb* lii(std.aoh* c)
+	internal static unsafe std.apb* GetTreeAllocator(std.aoh* c)
 	{
 		return (std.apb*)c;
 	}
@@ -1199,12 +1199,12 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.aoo* lik(std.aoe* c)
+	internal static unsafe std.aoo* AsIterator(std.aoe* c)
 	{
 		return (std.aoo*)c;
 	}
 
-	internal static unsafe std.anm* lil(std.aof* c)
+	internal static unsafe std.anm* AsIterator(std.aof* c)
 	{
 		return (std.anm*)c;
 	}
