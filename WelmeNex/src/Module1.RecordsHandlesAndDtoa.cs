@@ -16,17 +16,17 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static char* WriteUnsignedDecimal(char* _RNext, uint _UVal)
 	{
-		uint num = _UVal;
+		uint value = _UVal;
 		char* result;
 		do
 		{
 			_RNext--;
-			uint num2 = num / 10;
-			*(short*)_RNext = (short)(ushort)((int)num - (int)num2 * 10 + 48);
-			num = num2;
+			uint quotient = value / 10;
+			*(short*)_RNext = (short)(ushort)((int)value - (int)quotient * 10 + 48);
+			value = quotient;
 			result = _RNext;
 		}
-		while (num != 0);
+		while (value != 0);
 		return result;
 	}
 
@@ -92,16 +92,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IteratorNotEquals(PointerIterator* self, PointerIterator* _Right)
 	{
-		int num;
-		if (*(int*)self == *(int*)_Right)
-		{
-			num = 0;
-		}
-		else
-		{
-			num = 1;
-		}
-		return (byte)num != 0;
+		return *(int*)self != *(int*)_Right;
 	}
 
 	/// <summary>
@@ -296,10 +287,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ReleaseBufferOwner(BufferOwner* self)
 	{
-		uint num = (uint)(*(int*)self);
-		if (num != 0)
+		uint storage = (uint)(*(int*)self);
+		if (storage != 0)
 		{
-			DeallocateVectorStorage((VectorStorage*)num);
+			DeallocateVectorStorage((VectorStorage*)storage);
 		}
 	}
 
@@ -342,9 +333,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static _MSIDetail* RewindBufferCursor(BufferCursor* self)
 	{
-		int num = *(int*)((nint)self + 4);
-		*(int*)self = num;
-		return (_MSIDetail*)num;
+		int last = *(int*)((nint)self + 4);
+		*(int*)self = last;
+		return (_MSIDetail*)last;
 	}
 
 	/// <summary>
@@ -419,19 +410,19 @@ internal partial class Module1
 		{
 			ThrowBadArrayNewLength();
 		}
-		uint num = _Count << 3;
+		uint byteCount = _Count << 3;
 		_MSIDetail* result;
-		if (num == 0u)
+		if (byteCount == 0u)
 		{
 			result = null;
 		}
-		else if (num >= 4096u)
+		else if (byteCount >= 4096u)
 		{
-			result = (_MSIDetail*)(void*)AllocateBigBlock(num);
+			result = (_MSIDetail*)(void*)AllocateBigBlock(byteCount);
 		}
 		else
 		{
-			result = (_MSIDetail*)(void*)@new(num);
+			result = (_MSIDetail*)(void*)@new(byteCount);
 		}
 		return result;
 	}
@@ -476,10 +467,10 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseServiceBuffer(UpdateServiceCommunication* self)
 	{
-		uint num = (uint)(*(int*)((nint)self + 4));
-		if (num != 0)
+		uint controlBlock = (uint)(*(int*)((nint)self + 4));
+		if (controlBlock != 0)
 		{
-			DecrementRefCount(num);
+			DecrementRefCount(controlBlock);
 		}
 	}
 
@@ -503,10 +494,10 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseSharedHandle(SharedHandle* self)
 	{
-		uint num = (uint)(*(int*)((nint)self + 4));
-		if (num != 0)
+		uint controlBlock = (uint)(*(int*)((nint)self + 4));
+		if (controlBlock != 0)
 		{
-			DecrementRefCount(num);
+			DecrementRefCount(controlBlock);
 		}
 	}
 
@@ -516,10 +507,10 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ReleaseOwnedHandle(OwnedHandle* self)
 	{
-		uint num = (uint)(*(int*)((nint)self + 4));
-		if (num != 0)
+		uint controlBlock = (uint)(*(int*)((nint)self + 4));
+		if (controlBlock != 0)
 		{
-			DecrementRefCount(num);
+			DecrementRefCount(controlBlock);
 		}
 	}
 
@@ -550,16 +541,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsRecordVectorEmpty(RecordVector* self)
 	{
-		int num;
-		if (*(int*)self == *(int*)((nint)self + 4))
-		{
-			num = 1;
-		}
-		else
-		{
-			num = 0;
-		}
-		return (byte)num != 0;
+		return *(int*)self == *(int*)((nint)self + 4);
 	}
 
 	internal unsafe static void PushRecordBack(RecordVector* self, RecordElement* _Val)
@@ -643,12 +625,12 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static RecordElement* EmplaceRecordBack(RecordVector* self, RecordElement* record)
 	{
-		uint num = (uint)(*(int*)((nint)self + 4));
-		if ((int)num != *(int*)((nint)self + 8))
+		uint last = (uint)(*(int*)((nint)self + 4));
+		if ((int)last != *(int*)((nint)self + 8))
 		{
 			return AppendRecordAtEnd(self, record);
 		}
-		return EmplaceRecordReallocate(self, num, record);
+		return EmplaceRecordReallocate(self, last, record);
 	}
 
 	internal unsafe static RecordVectorBase* InitEmptyRecordVectorBase(RecordVectorBase* self, _Zero_then_variadic_args_t tag)
@@ -670,10 +652,10 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseHandleSlot(HandleSlot* self)
 	{
-		uint num = (uint)(*(int*)((nint)self + 4));
-		if (num != 0)
+		uint controlBlock = (uint)(*(int*)((nint)self + 4));
+		if (controlBlock != 0)
 		{
-			DecrementRefCount(num);
+			DecrementRefCount(controlBlock);
 		}
 	}
 
@@ -688,10 +670,10 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseHandleGuard(HandleGuard* self)
 	{
-		uint num = (uint)(*(int*)((nint)self + 4));
-		if (num != 0)
+		uint controlBlock = (uint)(*(int*)((nint)self + 4));
+		if (controlBlock != 0)
 		{
-			DecrementRefCount(num);
+			DecrementRefCount(controlBlock);
 		}
 	}
 
@@ -707,10 +689,9 @@ internal partial class Module1
 	internal unsafe static RecordElement* AppendRecordAtEnd(RecordVector* self, RecordElement* record)
 	{
 		ConstructRecordAt((RecordElement*)*(int*)((nint)self + 4), record);
-		int num = *(int*)((nint)self + 4);
-		int num2 = num;
-		*(int*)((nint)self + 4) = num + 24;
-		return (RecordElement*)num2;
+		int last = *(int*)((nint)self + 4);
+		*(int*)((nint)self + 4) = last + 24;
+		return (RecordElement*)last;
 	}
 
 	internal unsafe static void DisposeFileOperation(CFileOperation* _Obj)
@@ -813,9 +794,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static RecordElement* ReadRecordIteratorElement(RecordIterator* self)
 	{
-		int num = *(int*)((nint)self + 4);
-		*(int*)self = num;
-		return (RecordElement*)num;
+		int last = *(int*)((nint)self + 4);
+		*(int*)self = last;
+		return (RecordElement*)last;
 	}
 
 	internal unsafe static RecordIterator* InitRecordIterator(RecordIterator* self, RecordElement* _Dest, RecordAllocator* _Al_)
@@ -856,19 +837,19 @@ internal partial class Module1
 		{
 			ThrowBadArrayNewLength();
 		}
-		uint num = _Count * 24;
+		uint byteCount = _Count * 24;
 		RecordElement* result;
-		if (num == 0u)
+		if (byteCount == 0u)
 		{
 			result = null;
 		}
-		else if (num >= 4096u)
+		else if (byteCount >= 4096u)
 		{
-			result = (RecordElement*)(void*)AllocateBigBlock(num);
+			result = (RecordElement*)(void*)AllocateBigBlock(byteCount);
 		}
 		else
 		{
-			result = (RecordElement*)(void*)@new(num);
+			result = (RecordElement*)(void*)@new(byteCount);
 		}
 		return result;
 	}
@@ -935,8 +916,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static StringBuilderCore* AssignStringBuffer(StringBuilderCore* self, StringBuilderCore* _Right)
 	{
-		uint num = (uint)(*(int*)((nint)_Right + 16));
-		return AssignStringChars(self, GetConstStringData((StringCore*)_Right), num);
+		uint size = (uint)(*(int*)((nint)_Right + 16));
+		return AssignStringChars(self, GetConstStringData((StringCore*)_Right), size);
 	}
 
 	/// <summary>
@@ -971,16 +952,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool NeedsReboot(RebootManager* self)
 	{
-		int num;
-		if (!IsRebootPending(self) && !IsRebootScheduled(self))
-		{
-			num = 0;
-		}
-		else
-		{
-			num = 1;
-		}
-		return (byte)num != 0;
+		return IsRebootPending(self) || IsRebootScheduled(self);
 	}
 
 	internal unsafe static AtlEntry* ReadAtlEntry(AtlCursor* self)

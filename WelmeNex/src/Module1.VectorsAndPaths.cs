@@ -1033,8 +1033,8 @@ internal partial class Module1 {
             // The file name starts at byte 44 of WIN32_FIND_DATAW; 46 is '.'.
             if (*(short*)((nint)findData + 44) == 46)
             {
-                ushort num = *(ushort*)((nint)findData + 46);
-                if (num == 0 || (num == 46 && *(short*)((nint)findData + 48) == 0))
+                ushort secondChar = *(ushort*)((nint)findData + 46);
+                if (secondChar == 0 || (secondChar == 46 && *(short*)((nint)findData + 48) == 0))
                 {
                     return;
                 }
