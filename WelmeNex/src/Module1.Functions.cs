@@ -175,7 +175,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void joc(std.WideString* p0, std.WideString* p1);
+	internal unsafe static extern void ConstructWideStringCopy(std.WideString* p0, std.WideString* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -203,11 +203,11 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void jqk(std.WideString* p0);
+	internal unsafe static extern void TidyDeallocate(std.WideString* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void jqm(std.WideString* p0, std.WideString* p1);
+	internal unsafe static extern void TakeContents(std.WideString* p0, std.WideString* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -251,15 +251,11 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern uint kjc(char* p0, uint p1, uint p2, char* p3, uint p4);
+	internal unsafe static extern void Assign(std.WideString* p0, char* p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void kjj(std.WideString* p0, char* p1, uint p2);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern std.WideString* kjl(std.WideString* p0, char* p1, uint p2);
+	internal unsafe static extern std.WideString* Append(std.WideString* p0, char* p1, uint p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -439,7 +435,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern bool nlp(nint p0, uint p1, sbyte* p2, uint p3);
+	internal unsafe static extern bool TraitsEqual(nint p0, uint p1, sbyte* p2, uint p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -513,15 +509,15 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void* sgc(uint p0);
+	internal unsafe static extern void* NewArray(uint p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void sge(sbyte* p0);
+	internal unsafe static extern void DeleteArray(sbyte* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern uint sgk(uint p0);
+	internal unsafe static extern uint FillLowerBits(uint p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]

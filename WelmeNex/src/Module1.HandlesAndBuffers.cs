@@ -253,7 +253,7 @@ internal partial class Module1
 
     internal static uint NextPowerOfTwo(uint _Value)
     {
-        return sgk(_Value - 1u) + 1u;
+        return FillLowerBits(_Value - 1u) + 1u;
     }
 
     internal static unsafe int GetProtectionState(AppDataProtectionHelper* c)
@@ -399,12 +399,12 @@ internal partial class Module1
 
     internal static unsafe void FreeBuffer(msclr.interop.details.NativeBufferHolder* c)
     {
-        sge(*(sbyte**)c);
+        DeleteArray(*(sbyte**)c);
     }
 
     internal static unsafe msclr.interop.details.NativeBufferHolder* AllocBuffer(msclr.interop.details.NativeBufferHolder* c, uint _size)
     {
-        *(void**)c = sgc(_size);
+        *(void**)c = NewArray(_size);
         return c;
     }
 

@@ -381,18 +381,18 @@ internal partial class Module1
         for (pc2 = _Ptr;
              *(ushort*)pc2 != 0; pc2 = (char*)((nint)pc2 + 2)) { }
         uint _Mysize = (uint)(*(int*)((nint)self + 16));
-        return kjc((GetWideStringData((std.WideStringValue*)self)), _Mysize, _Off, _Ptr, (uint)(int)(((nint)pc2 - (nint)_Ptr) >> 1));
+        return TraitsFind((GetWideStringData((std.WideStringValue*)self)), _Mysize, _Off, _Ptr, (uint)(int)(((nint)pc2 - (nint)_Ptr) >> 1));
     }
     /// <summary>
     /// Self-assignment returns at once, so the source buffer is never overwritten while it is being
     /// read.
     /// </summary>
-    internal static unsafe std.WideString* CopyAssignString(std.WideString* self, std.WideString* _Right) { if ((nint)self == (nint)_Right) { return self; } uint _Newsize = (uint)(*(int*)((nint)_Right + 16)); kjj(self, (GetWideStringData((std.WideStringValue*)_Right)), _Newsize); return self; }
+    internal static unsafe std.WideString* CopyAssignString(std.WideString* self, std.WideString* _Right) { if ((nint)self == (nint)_Right) { return self; } uint _Newsize = (uint)(*(int*)((nint)_Right + 16)); Assign(self, (GetWideStringData((std.WideStringValue*)_Right)), _Newsize); return self; }
     /// <summary>
     /// The self check matters here: the target is cleared before the move, which would otherwise
     /// destroy the source too.
     /// </summary>
-    internal static unsafe std.WideString* MoveAssignString(std.WideString* self, std.WideString* _Right) { if ((nint)self == (nint)_Right) { return self; } jqk(self); jqm(self, _Right); return self; }
+    internal static unsafe std.WideString* MoveAssignString(std.WideString* self, std.WideString* _Right) { if ((nint)self == (nint)_Right) { return self; } TidyDeallocate(self); TakeContents(self, _Right); return self; }
     internal static unsafe std.WideString* ForwardString(std.WideString* _Arg) { return _Arg; }
     internal static unsafe std.WideString* MoveStringRef(std.WideString* _Val) { return _Val; }
     internal static unsafe void SwapAllocators(std.gw* _Left, std.gw* _Right) { }
@@ -401,7 +401,7 @@ internal partial class Module1
     internal static unsafe std.WideString* AppendString(std.WideString* self, std.WideString* _Right)
     {
         uint _Right_size = (uint)(*(int*)((nint)_Right + 16));
-        return kjl(self, (GetWideStringData((std.WideStringValue*)_Right)), _Right_size);
+        return Append(self, (GetWideStringData((std.WideStringValue*)_Right)), _Right_size);
     }
     /// <summary>
     /// Gives an empty string in place: size 0, capacity field 7, and a zero first char as

@@ -371,7 +371,7 @@ internal partial class Module1 {
     /// 24-byte element.
     /// </summary>
     internal static unsafe void AppendElement(std.awk* self, std.WideString* element) {
-        joc((std.WideString*)*(int*)((nint)self + 4), element);
+        ConstructWideStringCopy((std.WideString*)*(int*)((nint)self + 4), element);
         *(int*)((nint)self + 4) = *(int*)((nint)self + 4) + 24;
     }
 
@@ -428,7 +428,7 @@ internal partial class Module1 {
     }
 
     internal static unsafe void ConstructElement(std.awg* allocator, std.WideString* _Ptr, std.WideString* source) {
-        joc(_Ptr, source);
+        ConstructWideStringCopy(_Ptr, source);
     }
 
     internal static unsafe std.WideString* AllocateForCount(std.awg* _Al, uint* _Count) {
@@ -1159,6 +1159,6 @@ internal partial class Module1 {
         uint size;
         int length = (int)((nint)end - (nint)_Ptr);
         size = (uint)(*(int*)((nint)self + 16));
-        return nlp(GetNarrowStringData((std.NarrowStringValue*)self), size, _Ptr, (uint)length);
+        return TraitsEqual(GetNarrowStringData((std.NarrowStringValue*)self), size, _Ptr, (uint)length);
     }
 }
