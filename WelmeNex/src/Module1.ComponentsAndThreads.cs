@@ -157,7 +157,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe GalretiaHLib.agk* ConstructNullItem(GalretiaHLib.agk* c, int nullValue)
+	internal static unsafe GalretiaHLib.ComponentPointer* ConstructNullComponentPointer(GalretiaHLib.ComponentPointer* c, int nullValue)
 	{
 		*(int*)c = 0;
 		return c;
@@ -284,9 +284,9 @@ internal partial class Module1
 	/// Moves ownership: the source pointer is cleared before the destination takes it, so only one
 	/// owner ever deletes the 24-byte block.
 	/// </summary>
-	internal static unsafe std.alo* ConstructUniquePointer(std.alo* c, std.alo* _Right)
+	internal static unsafe std.ThreadArgumentsPointer* ConstructUniquePointer(std.ThreadArgumentsPointer* c, std.ThreadArgumentsPointer* _Right)
 	{
-		std.alp* ptr = (std.alp*)(nint)(*(int*)_Right);
+		std.ThreadArgumentsTuple* ptr = (std.ThreadArgumentsTuple*)(nint)(*(int*)_Right);
 		*(int*)_Right = 0;
 		*(int*)c = (int)ptr;
 		return c;
@@ -334,19 +334,19 @@ internal partial class Module1
 	/// Hands the owned pointer to the caller and leaves this holder empty, so DestroyUniquePointer will not delete
 	/// it afterwards.
 	/// </summary>
-	internal static unsafe std.alp* ReleaseUniquePointer(std.alo* c)
+	internal static unsafe std.ThreadArgumentsTuple* ReleaseUniquePointer(std.ThreadArgumentsPointer* c)
 	{
 		int ptr = *(int*)c;
 		*(int*)c = 0;
-		return (std.alp*)(nint)ptr;
+		return (std.ThreadArgumentsTuple*)(nint)ptr;
 	}
 
-	internal static unsafe std.alp* GetUniquePointer(std.alo* c)
+	internal static unsafe std.ThreadArgumentsTuple* GetUniquePointer(std.ThreadArgumentsPointer* c)
 	{
-		return (std.alp*)(nint)(*(int*)c);
+		return (std.ThreadArgumentsTuple*)(nint)(*(int*)c);
 	}
 
-	internal static unsafe void DestroyUniquePointer(std.alo* c)
+	internal static unsafe void DestroyUniquePointer(std.ThreadArgumentsPointer* c)
 	{
 		// Frees the 24-byte block only when a pointer is held; an empty holder is a no-op.
 		uint ptr = *(uint*)c;
@@ -397,13 +397,13 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.alp* ConstructThreadTuple(std.alp* c, a.aln* function, CComponent** component, char** first, char** second, char** third, int* value)
+	internal static unsafe std.ThreadArgumentsTuple* ConstructThreadTuple(std.ThreadArgumentsTuple* c, a.aln* function, CComponent** component, char** first, char** second, char** third, int* value)
 	{
 		kzh(c, default(std._Exact_args_t), function, component, first, second, third, value);
 		return c;
 	}
 
-	internal static unsafe std.alo* ConstructUniquePointer(std.alo* c, std.alp* _Ptr)
+	internal static unsafe std.ThreadArgumentsPointer* ConstructUniquePointer(std.ThreadArgumentsPointer* c, std.ThreadArgumentsTuple* _Ptr)
 	{
 		*(int*)c = (int)_Ptr;
 		return c;
@@ -414,7 +414,7 @@ internal partial class Module1
 		return arg;
 	}
 
-	internal static unsafe std.alr* ConstructUniquePointerPair(std.alr* c, std._One_then_variadic_args_t tag, std.alq* deleter, std.alp** ptr)
+	internal static unsafe std.alr* ConstructUniquePointerPair(std.alr* c, std._One_then_variadic_args_t tag, std.alq* deleter, std.ThreadArgumentsTuple** ptr)
 	{
 		*(int*)c = *(int*)ptr;
 		return c;
@@ -424,7 +424,7 @@ internal partial class Module1
 	/// The 24-byte tuple stores its elements in reverse: the int at 0, then the third, second and
 	/// first strings at 4, 8 and 12, the component at 16 and the function at 20.
 	/// </summary>
-	internal static unsafe a.aln* GetTupleFunction(std.alp* _Tuple)
+	internal static unsafe a.aln* GetTupleFunction(std.ThreadArgumentsTuple* _Tuple)
 	{
 		return (a.aln*)((nint)_Tuple + 20);
 	}
@@ -434,7 +434,7 @@ internal partial class Module1
 		return arg;
 	}
 
-	internal static unsafe CComponent** GetTupleComponent(std.alp* _Tuple)
+	internal static unsafe CComponent** GetTupleComponent(std.ThreadArgumentsTuple* _Tuple)
 	{
 		return (CComponent**)((nint)_Tuple + 16);
 	}
@@ -444,7 +444,7 @@ internal partial class Module1
 		return arg;
 	}
 
-	internal static unsafe char** GetTupleFirst(std.alp* _Tuple)
+	internal static unsafe char** GetTupleFirst(std.ThreadArgumentsTuple* _Tuple)
 	{
 		return (char**)((nint)_Tuple + 12);
 	}
@@ -454,17 +454,17 @@ internal partial class Module1
 		return arg;
 	}
 
-	internal static unsafe char** GetTupleSecond(std.alp* _Tuple)
+	internal static unsafe char** GetTupleSecond(std.ThreadArgumentsTuple* _Tuple)
 	{
 		return (char**)((nint)_Tuple + 8);
 	}
 
-	internal static unsafe char** GetTupleThird(std.alp* _Tuple)
+	internal static unsafe char** GetTupleThird(std.ThreadArgumentsTuple* _Tuple)
 	{
 		return (char**)((nint)_Tuple + 4);
 	}
 
-	internal static unsafe int* GetTupleValue(std.alp* _Tuple)
+	internal static unsafe int* GetTupleValue(std.ThreadArgumentsTuple* _Tuple)
 	{
 		return (int*)_Tuple;
 	}
@@ -499,11 +499,11 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe std.alp* ExchangeTuplePointer(std.alp** _Val, void** _New_val)
+	internal static unsafe std.ThreadArgumentsTuple* ExchangeTuplePointer(std.ThreadArgumentsTuple** _Val, void** _New_val)
 	{
 		int oldValue = *(int*)_Val;
 		*(int*)_Val = *(int*)_New_val;
-		return (std.alp*)(nint)oldValue;
+		return (std.ThreadArgumentsTuple*)(nint)oldValue;
 	}
 
 	internal static unsafe std.alq* GetDeleter(std.alr* c)
@@ -511,12 +511,12 @@ internal partial class Module1
 		return (std.alq*)c;
 	}
 
-	internal static unsafe std.alq* GetDeleter(std.alo* c)
+	internal static unsafe std.alq* GetDeleter(std.ThreadArgumentsPointer* c)
 	{
 		return (std.alq*)c;
 	}
 
-	internal static unsafe void DeleteTuple(std.alq* c, std.alp* _Ptr)
+	internal static unsafe void DeleteTuple(std.alq* c, std.ThreadArgumentsTuple* _Ptr)
 	{
 		delete((void*)_Ptr, 24u);
 	}
@@ -565,13 +565,13 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.alr* ConstructUniquePointerPair(std.alr* c, std._Zero_then_variadic_args_t tag, std.alp** ptr)
+	internal static unsafe std.alr* ConstructUniquePointerPair(std.alr* c, std._Zero_then_variadic_args_t tag, std.ThreadArgumentsTuple** ptr)
 	{
 		*(int*)c = *(int*)ptr;
 		return c;
 	}
 
-	internal static unsafe std.alp** Forward(std.alp** arg)
+	internal static unsafe std.ThreadArgumentsTuple** Forward(std.ThreadArgumentsTuple** arg)
 	{
 		return arg;
 	}
@@ -586,7 +586,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.alp** Move(std.alp** arg)
+	internal static unsafe std.ThreadArgumentsTuple** Move(std.ThreadArgumentsTuple** arg)
 	{
 		return arg;
 	}
@@ -736,9 +736,9 @@ internal partial class Module1
 		return *(int*)_Left != *(int*)_Right;
 	}
 
-	internal static unsafe GalretiaHLib.agk* DereferenceIterator(std.aol* c)
+	internal static unsafe GalretiaHLib.ComponentPointer* DereferenceIterator(std.aol* c)
 	{
-		return (GalretiaHLib.agk*)(nint)(*(int*)c);
+		return (GalretiaHLib.ComponentPointer*)(nint)(*(int*)c);
 	}
 
 	internal static unsafe void DestroyTree(std.aoj* c)
@@ -920,7 +920,7 @@ internal partial class Module1
 		return retref;
 	}
 
-	internal static unsafe void ClearItemVector(std.nj* c)
+	internal static unsafe void ClearComponentPointerVector(std.nj* c)
 	{
 		// Releases every non-null element and then sets the end pointer back to the start;
 		// capacity is kept, so the vector can be refilled without reallocating.
@@ -943,7 +943,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void PushBack(std.nj* c, GalretiaHLib.agk* _Val)
+	internal static unsafe void PushBack(std.nj* c, GalretiaHLib.ComponentPointer* _Val)
 	{
 		EmplaceBack(c, _Val);
 	}
@@ -1030,7 +1030,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.aop* ConstructIterator(std.aop* c, GalretiaHLib.agk* item, std._Container_base0* container)
+	internal static unsafe std.aop* ConstructIterator(std.aop* c, GalretiaHLib.ComponentPointer* item, std._Container_base0* container)
 	{
 		*(int*)c = (int)item;
 		return c;
@@ -1047,7 +1047,7 @@ internal partial class Module1
 		return arg;
 	}
 
-	internal static unsafe GalretiaHLib.agk* Forward(GalretiaHLib.agk* arg)
+	internal static unsafe GalretiaHLib.ComponentPointer* Forward(GalretiaHLib.ComponentPointer* arg)
 	{
 		return arg;
 	}
@@ -1090,7 +1090,7 @@ internal partial class Module1
 		return _Val;
 	}
 
-	internal static unsafe void DestroyRange(GalretiaHLib.agk* _First, GalretiaHLib.agk* _Last, std.ape* _Al)
+	internal static unsafe void DestroyRange(GalretiaHLib.ComponentPointer* _First, GalretiaHLib.ComponentPointer* _Last, std.ape* _Al)
 	{
 		if ((nint)_First != (nint)_Last)
 		{
@@ -1102,13 +1102,13 @@ internal partial class Module1
 					ReleaseComponent(item);
 					*(int*)_First = 0;
 				}
-				_First = (GalretiaHLib.agk*)((nint)_First + 4);
+				_First = (GalretiaHLib.ComponentPointer*)((nint)_First + 4);
 			}
 			while ((nint)_First != (nint)_Last);
 		}
 	}
 
-	internal static unsafe GalretiaHLib.agk* EmplaceBack(std.nj* c, GalretiaHLib.agk* _Insert_this)
+	internal static unsafe GalretiaHLib.ComponentPointer* EmplaceBack(std.nj* c, GalretiaHLib.ComponentPointer* _Insert_this)
 	{
 		// Appends in place while the end pointer differs from the capacity pointer at offset 8;
 		// when they are equal lko reallocates before inserting.
@@ -1140,7 +1140,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal static unsafe std.aol* ConstructIterator(std.aol* c, GalretiaHLib.agk* _Parg, std._Container_base0* _Pvector)
+	internal static unsafe std.aol* ConstructIterator(std.aol* c, GalretiaHLib.ComponentPointer* _Parg, std._Container_base0* _Pvector)
 	{
 		*(int*)c = (int)_Parg;
 		return c;

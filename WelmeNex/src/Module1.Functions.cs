@@ -291,7 +291,7 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void kzh(std.alp* p0, std._Exact_args_t p1, a.aln* p2, CComponent** p3, char** p4, char** p5, char** p6, int* p7);
+	internal unsafe static extern void kzh(std.ThreadArgumentsTuple* p0, std._Exact_args_t p1, a.aln* p2, CComponent** p3, char** p4, char** p5, char** p6, int* p7);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
@@ -335,11 +335,11 @@ partial class Module1
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern GalretiaHLib.agk* lkn(std.nj* p0, GalretiaHLib.agk* p1);
+	internal unsafe static extern GalretiaHLib.ComponentPointer* lkn(std.nj* p0, GalretiaHLib.ComponentPointer* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern GalretiaHLib.agk* lko(std.nj* p0, uint p1, GalretiaHLib.agk* p2);
+	internal unsafe static extern GalretiaHLib.ComponentPointer* lko(std.nj* p0, uint p1, GalretiaHLib.ComponentPointer* p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]

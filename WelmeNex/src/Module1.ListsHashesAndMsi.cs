@@ -252,7 +252,7 @@ internal partial class Module1
         *(int*)((nint)_Str + 0) = (int)_Bx;
         return _Str;
     }
-    internal static unsafe void DestroyComponentPointer(GalretiaHLib.agk* self)
+    internal static unsafe void DestroyComponentPointer(GalretiaHLib.ComponentPointer* self)
     {
         uint _Ptr = (uint)(*(int*)((nint)self + 0));
         if (_Ptr != 0u)
@@ -265,13 +265,13 @@ internal partial class Module1
     /// This copy takes an extra reference on the shared data (count at offset 8) and does not
     /// release anything self held before. It serves construction, not assignment.
     /// </summary>
-    internal static unsafe GalretiaHLib.agk* CopyComponentPointer(GalretiaHLib.agk* self, GalretiaHLib.agk* autoPointer)
+    internal static unsafe GalretiaHLib.ComponentPointer* CopyComponentPointer(GalretiaHLib.ComponentPointer* self, GalretiaHLib.ComponentPointer* autoPointer)
     {
         int _Ptr = *(int*)((nint)autoPointer + 0);
         *(int*)((nint)self + 0) = _Ptr;
         if (_Ptr != 0)
         {
-            GalretiaHLib.agk.CData* data = (GalretiaHLib.agk.CData*)_Ptr;
+            GalretiaHLib.ComponentPointer.CData* data = (GalretiaHLib.ComponentPointer.CData*)_Ptr;
             *(int*)((nint)data + 8) = *(int*)((nint)data + 8) + 1;
         }
         return self;
@@ -316,17 +316,17 @@ internal partial class Module1
         }
         return _Result != 0;
     }
-    internal static unsafe void ReleaseComponentPointer(GalretiaHLib.agk* self) { uint _Ptr = (uint)(*(int*)((nint)self + 0)); if (_Ptr != 0u) { ReleaseComponent(_Ptr); *(int*)((nint)self + 0) = 0; } }
+    internal static unsafe void ReleaseComponentPointer(GalretiaHLib.ComponentPointer* self) { uint _Ptr = (uint)(*(int*)((nint)self + 0)); if (_Ptr != 0u) { ReleaseComponent(_Ptr); *(int*)((nint)self + 0) = 0; } }
     /// <summary>
     /// The new reference is taken before the old one is released, so assigning a holder to itself
     /// keeps its data.
     /// </summary>
-    internal static unsafe GalretiaHLib.agk* AssignComponentPointer(GalretiaHLib.agk* self, GalretiaHLib.agk* autoPointer)
+    internal static unsafe GalretiaHLib.ComponentPointer* AssignComponentPointer(GalretiaHLib.ComponentPointer* self, GalretiaHLib.ComponentPointer* autoPointer)
     {
         int _Ptr = *(int*)((nint)autoPointer + 0);
         if (_Ptr != 0)
         {
-            GalretiaHLib.agk.CData* data = (GalretiaHLib.agk.CData*)_Ptr;
+            GalretiaHLib.ComponentPointer.CData* data = (GalretiaHLib.ComponentPointer.CData*)_Ptr;
             *(int*)((nint)data + 8) = *(int*)((nint)data + 8) + 1;
         }
         ReleaseComponentPointer(self);
@@ -334,22 +334,22 @@ internal partial class Module1
         return self;
     }
     internal static unsafe char* ForwardChars(char* _Ptr) { return _Ptr; }
-    internal static unsafe CComponent* GetComponent(GalretiaHLib.agk.CData* self) { return (CComponent*)(*(int*)((nint)self + 4)); }
+    internal static unsafe CComponent* GetComponent(GalretiaHLib.ComponentPointer.CData* self) { return (CComponent*)(*(int*)((nint)self + 4)); }
     internal static unsafe void SeekConstIterator(std.ahg* self, char* _It) { *(int*)((nint)self + 0) = (int)_It; }
     /// <summary>
     /// A null pointer is skipped, so an empty holder stays valid.
     /// </summary>
-    internal static unsafe void AddRefComponentPointer(GalretiaHLib.agk* self)
+    internal static unsafe void AddRefComponentPointer(GalretiaHLib.ComponentPointer* self)
     {
         uint _Ptr = (uint)(*(int*)((nint)self + 0));
         if (_Ptr != 0u)
         {
-            GalretiaHLib.agk.CData* data = (GalretiaHLib.agk.CData*)_Ptr;
+            GalretiaHLib.ComponentPointer.CData* data = (GalretiaHLib.ComponentPointer.CData*)_Ptr;
             *(int*)((nint)data + 8) = *(int*)((nint)data + 8) + 1;
         }
     }
     internal static unsafe char* ForwardCharsUnchecked(char* _Ptr) { return _Ptr; }
-    internal static unsafe void IncrementReferenceCount(GalretiaHLib.agk.CData* self) { (*(int*)((nint)self + 8))++; }
+    internal static unsafe void IncrementReferenceCount(GalretiaHLib.ComponentPointer.CData* self) { (*(int*)((nint)self + 8))++; }
     internal static unsafe void* @new(uint __unnamed000, void* _Where, aa.__clr_placement_new_t __unnamed002) { return _Where; }
     /// <summary>
     /// Stops after _N chars, even if a zero char comes first. Returns null when nothing matches.

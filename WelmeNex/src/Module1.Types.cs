@@ -133,7 +133,7 @@ namespace GalretiaHLib
 		internal struct CData { }
 	}
 	[NativeCppClass]
-	internal struct agk
+	internal struct ComponentPointer
 	{
 		[NativeCppClass]
 		internal struct CData { }

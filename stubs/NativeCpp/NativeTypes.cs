@@ -301,9 +301,9 @@ namespace std
 	[NativeCppClass]
 	internal struct ais { }
 	[NativeCppClass]
-	internal struct alo { }
+	internal struct ThreadArgumentsPointer { }
 	[NativeCppClass]
-	internal struct alp { }
+	internal struct ThreadArgumentsTuple { }
 	[NativeCppClass]
 	internal struct alq { }
 	[NativeCppClass]
